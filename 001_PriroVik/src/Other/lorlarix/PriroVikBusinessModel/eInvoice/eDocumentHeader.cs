@@ -1,0 +1,7 @@
+namespace PriroVik.Model.eInvoice
+{
+    public class eDocumentHeader
+    {
+        public string Title { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PriroVik.Helper.BluetoothManager
+{
+    public class eBlutoothDevice
+    {
+        public string Name { get; set; }
+        public string MacAddress { get; set; }
+    }
+}

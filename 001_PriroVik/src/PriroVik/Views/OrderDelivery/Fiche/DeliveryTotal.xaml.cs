@@ -1,0 +1,8 @@
+using PriroVik.CustomControls;
+
+namespace PriroVik.Views.OrderDelivery.Fiche
+{
+    public partial class DeliveryTotal : mContentPage
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace PriroVik.EntityMain.Invoice
+{
+    public class eInvoiceFiche:FicheGeneral.eFicheHeader
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace PriroVik.EntityMain.Invoice
+{
+    public class eInvoiceLine : FicheGeneral.eFicheLine
+    {
+
+    }
+}

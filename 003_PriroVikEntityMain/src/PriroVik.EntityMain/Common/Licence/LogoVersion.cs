@@ -1,0 +1,7 @@
+namespace PriroVik.EntityMain.Common.Licence
+{
+    public enum LogoVersion
+    {
+        GO, TIGER
+    }
+}

@@ -1,0 +1,7 @@
+namespace PriroVik.EntityMain.Common.Licence
+{
+    public enum UpdateTypes
+    {
+        UNLIMITED, BY_AGREEMENT
+    }
+}

@@ -1,0 +1,7 @@
+namespace PriroVik.EntityMain.Common.Licence
+{
+    public enum VerificationTypes
+    {
+        ONLINE, OFFLINE, DEMO, PARTNER
+    }
+}

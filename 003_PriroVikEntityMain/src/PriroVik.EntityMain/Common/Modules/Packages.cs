@@ -1,0 +1,10 @@
+namespace PriroVik.EntityMain.Common.Modules
+{
+    public enum Packages
+    {
+        TamPaket,
+        SatisPaketi,
+        RaporPaketi,
+        StarterPaket
+    }
+}

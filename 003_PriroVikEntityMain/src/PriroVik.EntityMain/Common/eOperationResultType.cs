@@ -1,0 +1,8 @@
+namespace PriroVik.EntityMain.Common
+{
+    public enum eOperationResultType
+    {
+        Succeeded, 
+        Failed
+    }
+}
