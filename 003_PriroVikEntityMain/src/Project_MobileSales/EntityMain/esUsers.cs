@@ -196,7 +196,7 @@ namespace PriroVik.EntityMain.User
 
         public eGpsTrack()
         {
-            Language = MobileLanguages.Languages.NONE;
+            Language = MobileLanguages.Languages.TURKISH;
             UserName = "";
             DateTime td = DateTime.Now;
             TrackDate = td.Date;

@@ -1,4 +1,3 @@
-using MelbenexMobile;
 
 namespace MobileLanguages.Language.Stock
 {

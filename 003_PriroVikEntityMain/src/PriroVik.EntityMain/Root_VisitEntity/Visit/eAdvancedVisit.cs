@@ -59,7 +59,7 @@ namespace PriroVik.EntityMain.Root_VisitEntity.Visit
         public eAdvancedVisit()
         {
             this.ID = 0;
-            this.Language = Languages.Turkish;
+            this.Language = Languages.TURKISH;
             this.Status = 0;
             this.StartDate = DateTime.Now.Date.Date.ToString("yyyy-MM-dd");
             this.EndDate = DateTime.Now.Date.Date.ToString("yyyy-MM-dd");

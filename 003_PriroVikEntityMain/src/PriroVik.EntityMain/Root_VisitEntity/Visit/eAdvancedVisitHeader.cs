@@ -10,7 +10,7 @@ namespace PriroVik.EntityMain.Root_VisitEntity.Visit
 
         public eAdvancedVisitHeader()
         {
-            this.Language = Languages.Turkish;
+            this.Language = Languages.TURKISH;
             this.HeaderText = "";
         }
 

@@ -9,7 +9,7 @@ namespace PriroVik.EntityMain.User
     public class UserSP
     {
         public UserSP() {
-            this.Language = Languages.Turkish;
+            this.Language = Languages.TURKISH;
             this.Company = null;
             this.UserName = "";
             this.Password = "";

@@ -14,7 +14,7 @@ namespace PriroVik.EntityMain.Common.Company
             ID = 0;
             PreviousCompanyNumber = "";
             PreviousPeriodNumber = "";
-            Language = Languages.TurkishTurkey;
+            Language = Languages.TURKISH;
             DefaultCurrencyCode = "TL";
             DefaultCurrencyNumber = 160;
         }

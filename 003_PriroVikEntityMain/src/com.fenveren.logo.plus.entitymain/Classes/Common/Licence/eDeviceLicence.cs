@@ -6,7 +6,7 @@ namespace PriroVik.EntityMain.Common.Licence
     {
         public eDeviceLicence()
         {
-            Language = Languages.TurkishTurkey;
+            Language = Languages.TURKISH;
             LicenceOrder = 1;
             LicenceCount = 0;
             DeviceNumber = 0;

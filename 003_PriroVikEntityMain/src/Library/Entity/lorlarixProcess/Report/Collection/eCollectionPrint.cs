@@ -9,7 +9,7 @@ namespace PriroVik.EntityMain.Report.Collection
     {
         public eCollectionPrint()
         {
-            this.Language = Languages.Turkish;
+            this.Language = Languages.TURKISH;
         }
         public List<eCollectionPrintReport> Collection { get; set; }
         public eReportParameter Parameters { get; set; }

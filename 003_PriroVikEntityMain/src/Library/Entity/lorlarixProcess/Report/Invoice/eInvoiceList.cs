@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PriroVik.EntityMain.lorlarixProcess.Fiche;
+using PriroVik.EntityMain.i2bProcess.Fiche;
 
 namespace PriroVik.EntityMain.Report.Invoice.InvoiceList
 {

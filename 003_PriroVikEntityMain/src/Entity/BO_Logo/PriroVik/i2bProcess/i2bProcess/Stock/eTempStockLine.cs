@@ -1,6 +1,4 @@
 using PriroVik.EntityMain;
-using PriroVik.EntityMain.Common.Language;
-using PriroVik.EntityMain.Common.Common;
 namespace PriroVik.EntityMain.i2bProcess.Stock
 {
     public class eTempStockLine

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using PriroVik.EntityMain.Report.FichePrint;
-using PriroVik.EntityMain.lorlarixProcess;
+using PriroVik.EntityMain.i2bProcess;
 using PriroVik.EntityMain.Printer.Objects.Bluetooth;
 
 namespace PriroVik.EntityMain.Report.Order.TempFichePrint
