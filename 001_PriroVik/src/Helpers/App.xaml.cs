@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using Plugin.DeviceInfo;
 using System.Runtime.CompilerServices;
 using PriroVik.Views.Login;
-using PriroVik.Language;
 using Xamarin.Forms;
 using MobileLanguages;
 using MobileLanguages.Language.Common;
@@ -53,25 +52,25 @@ namespace PriroVik
                         switch (setting.Language)
                         {
                             case 0:
-                                LNG = Languages.TR;
+                                LNG = Languages.TURKISH;
                                 break;
                             case 1:
-                                LNG = Languages.EN;
+                                LNG = Languages.ENGLISH;
                                 break;
                             case 2:
-                                LNG = Languages.IQ;
+                                LNG = Languages.ARABIC;
                                 break;
                             case 3:
-                                LNG = Languages.IQK;
+                                LNG = Languages.SORANI;
                                 break;
                             default:
-                                LNG = Languages.TR;
+                                LNG = Languages.TURKISH;
                                 break;
                         }
                     }
                     else
                     {
-                        LNG = Languages.TR;
+                        LNG = Languages.TURKISH;
                     }
 
                     sData.DefaultLanguage = LNG;
@@ -223,7 +222,7 @@ namespace PriroVik
                     var device = CrossDeviceInfo.Current;
                     eDeviceLicence licenceDevice = new eDeviceLicence
                     {
-                        DeviceIdentifier = PriroVik.Helper.sData.Hash("i2b" + device.Id),
+                        DeviceIdentifier = PriroVik.Helper.sData.Hash("lorlarix" + device.Id),
                         UserName = "Sample Vendor-" + device.Id + "_" + device.Platform.ToString() + "_" + device.Model
                     };
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(
@@ -270,16 +269,16 @@ namespace PriroVik
             string DefaultLanguage = "";
             switch (LNG)
             {
-                case Languages.TR:
+                case Languages.TURKISH:
                     DefaultLanguage = "tr-TR";
                     break;
-                case Languages.EN:
+                case Languages.ENGLISH:
                     DefaultLanguage = "en-US";
                     break;
-                case Languages.IQ:
+                case Languages.ARABIC:
                     DefaultLanguage = "ar-IQ";
                     break;
-                case Languages.IQK:
+                case Languages.SORANI:
                     DefaultLanguage = "ar-IQ";
                     break;
                 default:

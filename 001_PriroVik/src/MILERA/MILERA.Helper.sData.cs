@@ -1,4 +1,3 @@
-using lorlarix.Helper.ApplicationManagement;
 
 using PriroVik.Model;
 using PriroVik.Model.LocalDB;
@@ -693,5 +692,56 @@ namespace PriroVik.Helper
             Stream stream = assembly.GetManifestResourceStream("PriroVik.sounds." + filename);
             return stream;
         }
+
+        #region Biçimlendirme (Converter'lar)
+        public static bool isDouble(object Value)
+        {
+            return Value is double;
+        }
+        public static String stringFormat(String Caption, double Value)
+        {
+            return stringFormat(Caption, Value, ActiveUser == null ? "N2" : TotalDecimal());
+        }
+        public static String stringFormat(String Caption, double Value, String Format)
+        {
+            String Text = convertStringFromDouble(Format, Value);
+            return String.IsNullOrWhiteSpace(Caption) ? Text : Caption + " : " + Text;
+        }
+        #endregion
+
+        #region Durum Kodları
+        /// <summary>
+        /// Gönderilmemiş / gönderilmiş kayıt durumu (STATUS)
+        /// </summary>
+        public const int Unsent = 1;
+        public const int Sent = 2;
+
+        /// <summary>
+        /// Ambar fişi türleri (TRCODE)
+        /// </summary>
+        public enum Processcode
+        {
+            StockDispatch = 25,
+            StockVirtualTotal = 50
+        }
+
+        /// <summary>
+        /// LoginSettings.UsageType
+        /// </summary>
+        public enum UsageType
+        {
+            Online = 0,
+            Offline = 1,
+            Hybrid = 2
+        }
+
+        /// <summary>
+        /// Fişin aktarım durumu (STATUS): servise kaydedildi
+        /// </summary>
+        public enum TransferStatus
+        {
+            Saved = 3
+        }
+        #endregion
     }
 }

@@ -1,7 +1,6 @@
 using PriroVik.Model;
 using PriroVik.Services;
 using PCLStorage;
-using lorlarix.Helper.ApplicationManagement;
 using PriroVik.EntityMain.CreateSQLITE;
 using System.Threading;
 using System.IO;
@@ -10,7 +9,6 @@ using System.Threading.Tasks;
 using ICSharpCode.SharpZipLib.Zip;
 using Xamarin.Forms;
 using MobileLanguages;
-using lorlarix.Helper.Startup;
 
 namespace PriroVik.Helper.TransferManager
 {

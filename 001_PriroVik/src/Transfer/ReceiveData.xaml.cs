@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using MobileLanguages;
-using PriroVik.Model.i2bProcess.Collection;
-using PriroVik.Model.i2bProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Collection;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.SQLiteManager.Collection;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Worker.Fiche;

@@ -48,7 +48,7 @@ namespace PriroVik.Worker.User
                     }
                 case (int)eUsageType.Local:
                     {
-                        using (i2bLocalDB i2bDB = new i2bLocalDB())
+                        using (lorlarixLocalDB i2bDB = new lorlarixLocalDB())
                         {
                             user = i2bDB.UserInfo(Parameters, out operationResult);
                             if (operationResult.IsSucceeded == false)
@@ -77,7 +77,7 @@ namespace PriroVik.Worker.User
                         }
                         else
                         {
-                            using (i2bLocalDB i2bDB = new i2bLocalDB())
+                            using (lorlarixLocalDB i2bDB = new lorlarixLocalDB())
                             {
                                 user = i2bDB.UserInfo(Parameters, out operationResult);
                                 if (operationResult.IsSucceeded == false)
@@ -134,7 +134,7 @@ namespace PriroVik.Worker.User
                     }
                 case (int)eUsageType.Local:
                     {
-                        using (i2bLocalDB i2bDB = new i2bLocalDB())
+                        using (lorlarixLocalDB i2bDB = new lorlarixLocalDB())
                         {
                             licResult = i2bDB.GetDeviceLicence(licence.DeviceIdentifier, out licenceOperationResult);
                             if (licenceOperationResult.IsSucceeded == true)
@@ -160,7 +160,7 @@ namespace PriroVik.Worker.User
                         }
                         else
                         {
-                            using (i2bLocalDB i2bDB = new i2bLocalDB())
+                            using (lorlarixLocalDB i2bDB = new lorlarixLocalDB())
                             {
                                 licResult = i2bDB.GetDeviceLicence(licence.DeviceIdentifier, out licenceOperationResult);
                                 if (licenceOperationResult.IsSucceeded == true)

@@ -3,7 +3,6 @@ using PriroVik.EntityMain.Order;
 using PriroVik.EntityMain.User;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.lorlarixProcess.Customer;
 using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Services.Order;
 using PriroVik.SQLiteManager.Fiche;
@@ -13,7 +12,6 @@ using MobileLanguages.Language;
 using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Fiche;
 using MobileLanguages.Language.Main;
-using MobileLanguages.Language.Process;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.XForms.Buttons;
@@ -24,7 +22,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.Views.OrderDelivery
 {
@@ -215,7 +212,7 @@ namespace PriroVik.Views.OrderDelivery
                         {
                             _Parameters.CyphCodes = dbg.CyphCode(new eCyphCode()
                             {
-                                ModuleName = _Parameters.TRCODE == 1 ? CyphCodes.OrderNML : CyphCodes.OrderImp
+                                ModuleName = _Parameters.TRCODE == 1 ? CyphCodes.SalesOrder : CyphCodes.PurchOrder
                             }, true);
                         }
                     }

@@ -1,6 +1,4 @@
 using Acr.UserDialogs;
-using PriroVik.BaseLayers.Services.Backup;
-using PriroVik.BaseLayers.Services.DesignLoad;
 using PriroVik.EntityMain;
 using PriroVik.CustomControls;
 using System.Collections.Generic;

@@ -89,7 +89,7 @@ namespace PriroVik.Views.Collection
                             {
                                 string _cyphCode = G.CyphCode(new PriroVik.EntityMain.User.eCyphCode()
                                 {
-                                    ModuleName = PriroVik.EntityMain.User.CyphCodes.CollectionMobile
+                                    ModuleName = PriroVik.EntityMain.User.CyphCodes.CashProcess
                                 }
                                 , true);
                                 if (!string.IsNullOrWhiteSpace(_cyphCode))

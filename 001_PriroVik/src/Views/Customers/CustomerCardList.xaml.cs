@@ -33,7 +33,7 @@ namespace PriroVik.Views.Customers
         int _Source;
         int RootOrderNumber = 0;
         int _AddressID = 0;
-        Model.i2bProcess.Fiche.eTempFicheParameters _Parameters;
+        Model.lorlarixProcess.Fiche.eTempFicheParameters _Parameters;
         Model.Visit.eVisitSP _VisitParameters;
         eAuthorization _Auth;
         eGeneralSettings _General;
@@ -42,7 +42,7 @@ namespace PriroVik.Views.Customers
 
         #region Events
 
-        public CustomerCardList(int Source, Model.i2bProcess.Fiche.eTempFicheParameters Parameters)
+        public CustomerCardList(int Source, Model.lorlarixProcess.Fiche.eTempFicheParameters Parameters)
         {
             _Auth = Helper.sData.ActiveUser.AuthorizationDetail;
             _General = Helper.sData.ActiveUser.GeneralSettings;
@@ -54,7 +54,7 @@ namespace PriroVik.Views.Customers
 
             if (_Parameters is null)
             {
-                _Parameters = new Model.i2bProcess.Fiche.eTempFicheParameters();
+                _Parameters = new Model.lorlarixProcess.Fiche.eTempFicheParameters();
             }
 
             this.InitializeComponent();
@@ -652,7 +652,7 @@ namespace PriroVik.Views.Customers
                     return;
                 }
 
-                _ = wfi.SetTempFiche(Navigation, indicator, _Parameters);
+                wfi.SetTempFiche(Navigation, indicator, _Parameters);
             }
         }
 
@@ -849,5 +849,15 @@ namespace PriroVik.Views.Customers
         }
 
         #endregion
+
+        private void viewCustomerCardList_Appearing(object sender, EventArgs e)
+        {
+            ViewCell viewCell = (ViewCell)sender;
+            if (viewCell.BindingContext is PriroVik.EntityMain.Customer.CARD.eCustomerCardDefination card && !string.IsNullOrWhiteSpace(card.CUSTOM_AREA))
+            {
+                viewCell.FindByName<Label>("lblCustomArea").Text = card.CUSTOM_AREA;
+                viewCell.FindByName<StackLayout>("stackCustomArea").IsVisible = true;
+            }
+        }
     }
 }

@@ -1,8 +1,8 @@
 using PriroVik.CustomControls;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Fiche;
 using System;
 using System.Collections.Generic;

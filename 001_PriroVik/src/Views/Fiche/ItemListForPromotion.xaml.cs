@@ -10,10 +10,10 @@ namespace PriroVik.Views.Fiche
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ItemListForPromotion : Rg.Plugins.Popup.Pages.PopupPage
     {
-        IList<Model.i2bProcess.ItemLine.eTempItemLine> _ItemList;
-        Model.i2bProcess.ItemLine.eTempItemLine ItemLine;
+        IList<Model.lorlarixProcess.ItemLine.eTempItemLine> _ItemList;
+        Model.lorlarixProcess.ItemLine.eTempItemLine ItemLine;
 
-        public ItemListForPromotion(List<Model.i2bProcess.ItemLine.eTempItemLine> ItemList)
+        public ItemListForPromotion(List<Model.lorlarixProcess.ItemLine.eTempItemLine> ItemList)
         {
             _ItemList = ItemList;
             InitializeComponent();
@@ -31,7 +31,7 @@ namespace PriroVik.Views.Fiche
         {
             if (_ItemList != null)
             {
-                IList<Model.i2bProcess.ItemLine.eTempItemLine> _lstItem = _ItemList;
+                IList<Model.lorlarixProcess.ItemLine.eTempItemLine> _lstItem = _ItemList;
                 if (!string.IsNullOrEmpty(SearchText)) _lstItem = _lstItem.Where(c =>
                      (c.STOCK_NAME.ToLower().Contains(SearchText.ToLower())
                      || c.STOCK_CODE.ToLower().Contains(SearchText.ToLower())
@@ -54,8 +54,8 @@ namespace PriroVik.Views.Fiche
         {
             if (lstItemList.SelectedItem != null)
             {
-                ItemLine = lstItemList.SelectedItem as Model.i2bProcess.ItemLine.eTempItemLine;
-                MessagingCenter.Send<ItemListForPromotion, Model.i2bProcess.ItemLine.eTempItemLine>(this, "promotionItem", ItemLine);
+                ItemLine = lstItemList.SelectedItem as Model.lorlarixProcess.ItemLine.eTempItemLine;
+                MessagingCenter.Send<ItemListForPromotion, Model.lorlarixProcess.ItemLine.eTempItemLine>(this, "promotionItem", ItemLine);
                 await System.Threading.Tasks.Task.Delay(100);
                 await Navigation.PopAllPopupAsync();
 
@@ -68,7 +68,7 @@ namespace PriroVik.Views.Fiche
 
         async void btnClose_Clicked(object sender, EventArgs e)
         {
-            MessagingCenter.Send<ItemListForPromotion, Model.i2bProcess.ItemLine.eTempItemLine>(this, "promotionItem", null);
+            MessagingCenter.Send<ItemListForPromotion, Model.lorlarixProcess.ItemLine.eTempItemLine>(this, "promotionItem", null);
             await System.Threading.Tasks.Task.Delay(100);
             await Navigation.PopAllPopupAsync();
         }

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.lorlarix;
 using PriroVik.EntityMain.FicheGeneral;
@@ -27,7 +27,7 @@ namespace PriroVik.Views.Fiche
         {
             using (var fLDB = new FicheLocalDB())
             {
-                using (var i2bLDB = new i2bLocalDB())
+                using (var i2bLDB = new lorlarixLocalDB())
                 {
                     if (await ControlCampaignAndUpdateFiche() == false)
                     {

@@ -1,4 +1,3 @@
-using PriroVik.Base;
 using PriroVik.Helper;
 using PriroVik.EntityMain.Common.Licence;
 using PriroVik.Worker.User;
@@ -30,7 +29,7 @@ namespace PriroVik.Views.Login
                 txtDeviceBrand.Text = info.Model;
 
                 txtDeviceOS.Text = info.Platform.ToString();
-                txtDeviceSerialNumber.Text = sData.Hash("i2b" + info.Id);
+                txtDeviceSerialNumber.Text = sData.Hash("lorlarix" + info.Id);
                 eDeviceLicence edl = new eDeviceLicence();
                 edl.DeviceIdentifier = txtDeviceSerialNumber.Text; ;
                 edl.Language = sData.DefaultLanguage;

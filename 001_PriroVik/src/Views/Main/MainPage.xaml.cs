@@ -1,9 +1,6 @@
 using System;
-using PriroVik.AlertSystem;
 using PriroVik.Helper;
-using PriroVik.InternetControl;
 using PriroVik.Model;
-using PriroVik.Model.MobileMsg;
 using PriroVik.Model.UserMenu;
 using PriroVik.SQLiteManager.UserMenu;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.Views.Main
 {

@@ -43,7 +43,7 @@ namespace PriroVik.Views.Main
                 lblVersionHeader.Text = lngLogin.UpdateNotice + "\n\n";
                 Message = lngLogin.NewVersionReleased + "\n\n";
 
-                if (_Licence != null && _Licence.UpdateType == PriroVik.EntityMain.Common.Licence.UpdateTypes.Limited)
+                if (_Licence != null && _Licence.UpdateType == PriroVik.EntityMain.Common.Licence.UpdateTypes.BY_AGREEMENT)
                 {
                     Message += lngLogin.UpdateExpiryDate + " : " + 
                     Helper.sData.DateTimeFromDatabase(_Licence.ContractEndDate).ToString("dd.MM.yyyy") + "\n ";
@@ -55,7 +55,7 @@ namespace PriroVik.Views.Main
                 lblVersionHeader.Text = lngLogin.UpdateNotice + "\n\n";
                 Message = lngLogin.ServerversionOlder + "\n \n";
 
-                if (_Licence != null && _Licence.UpdateType == PriroVik.EntityMain.Common.Licence.UpdateTypes.Limited)
+                if (_Licence != null && _Licence.UpdateType == PriroVik.EntityMain.Common.Licence.UpdateTypes.BY_AGREEMENT)
                 {
                     Message += lngLogin.UpdateExpiryDate + " : " +
                         Helper.sData.DateTimeFromDatabase(_Licence.ContractEndDate).ToString("dd.MM.yyyy") + "\n ";
@@ -75,7 +75,7 @@ namespace PriroVik.Views.Main
                 lblVersionHeader.Text = lngLogin.UpdatePeriodEnded + "\n\n";
                 Message = lngLogin.DiffrentVersionServerAndDevice;
 
-                if (_Licence != null && _Licence.UpdateType == PriroVik.EntityMain.Common.Licence.UpdateTypes.Limited)
+                if (_Licence != null && _Licence.UpdateType == PriroVik.EntityMain.Common.Licence.UpdateTypes.BY_AGREEMENT)
                 {
                     Message += lngLogin.UpdateExpiryDate + " : " +
                         Helper.sData.DateTimeFromDatabase(_Licence.ContractEndDate).ToString("dd.MM.yyyy") + "\n ";

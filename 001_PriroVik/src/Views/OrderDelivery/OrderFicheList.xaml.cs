@@ -1,6 +1,4 @@
-using PriroVik.Controller;
 using PriroVik.CustomControls;
-using PriroVik.WebServiceAgent;
 using Syncfusion.SfBusyIndicator.XForms;
 using System;
 using System.Collections.Generic;

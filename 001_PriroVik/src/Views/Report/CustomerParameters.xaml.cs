@@ -237,7 +237,7 @@ namespace PriroVik.Views.Report
         #region Methods
         private void SetDesignList()
         {
-            using (i2bLocalDB db = new i2bLocalDB())
+            using (lorlarixLocalDB db = new lorlarixLocalDB())
             {
                 var user = sData.ActiveUser;
                 var designs = db.geti2bDesigns((user.UserDetail.PrinterSection));

@@ -11,20 +11,10 @@ using PriroVik.EntityMain.Common.Factory;
 using PriroVik.EntityMain.Common.Warehouse;
 using PriroVik.EntityMain.Report;
 using PriroVik.EntityMain.User;
-using PriroVik.Model.Fiche;
-using PriroVik.Views.MenuPages;
 using PriroVik.Views.Main;
-using PriroVik.Views.Customer;
-using PriroVik.Views.Report.Customers.Order;
-using PriroVik.Views.Report.Customers.Order.Details;
-using PriroVik.Views.Report.Customers.AccountStatement;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using PriroVik.helper;
-using PriroVik.I18N;
-using PriroVik.DependencyServices;
 using System.IO;
-using PriroVik.EntityMain.Common.Doviz;
 
 
 namespace PriroVik.Views.Report

@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using PriroVik.CustomControls;
-using PriroVik.ViewModels.Stock;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Pages;

@@ -1,5 +1,5 @@
 using PriroVik.CustomControls;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using MobileLanguages.Language.Stock;
 using Plugin.SimpleAudioPlayer;
 using Rg.Plugins.Popup.Extensions;

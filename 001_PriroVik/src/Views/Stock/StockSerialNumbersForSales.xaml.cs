@@ -7,7 +7,7 @@ using PriroVik.Helper;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using Plugin.SimpleAudioPlayer;
 
 namespace PriroVik.Views.Stock

@@ -1,9 +1,7 @@
-using PriroVik.Controller.Visit_Advanced;
 using PriroVik.CustomControls;
 using PriroVik.Helper;
 using PriroVik.Model;
 using PriroVik.Model.GPS;
-using PriroVik.Model.Users;
 using PriroVik.Model.Visit;
 using PriroVik.Model.Visit_Advanced;
 using PriroVik.Services.Visit;
@@ -11,8 +9,9 @@ using PriroVik.SQLiteManager.lorlarix;
 using PriroVik.SQLiteManager.Visit_Advanced;
 using PriroVik.Worker.Customer;
 using PriroVik.Worker.GPS;
-using PriroVik.Worker.Visit.Validator;
 using PriroVik.EntityMain.Root_VisitEntity.Visit;
+using eVisit = PriroVik.Model.Visit.eVisit;
+using eAdvancedVisit = PriroVik.Model.Visit_Advanced.eAdvancedVisit;
 using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Customer;
 using MobileLanguages.Language.Fiche;
@@ -29,7 +28,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.Views.Visit_Advanced
 {
@@ -52,7 +50,7 @@ namespace PriroVik.Views.Visit_Advanced
             {
                 btnGetGPS.IsVisible = string.IsNullOrWhiteSpace(_Visit.CustomerCode);
             }
-            using (i2bLocalDB service = new i2bLocalDB())
+            using (lorlarixLocalDB service = new lorlarixLocalDB())
             {
                 customAreaList = service.GetAdvancedVisitDefinition();
             }

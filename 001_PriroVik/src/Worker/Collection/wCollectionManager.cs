@@ -1,10 +1,9 @@
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Collection;
+using PriroVik.Model.lorlarixProcess.Collection;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Collection;
 using PriroVik.SQLiteManager.Fiche;
-using PriroVik.EntityMain.DataBase;
 using MobileLanguages.Language;
 using MobileLanguages.Language.Common;
 using Newtonsoft.Json;

@@ -1,14 +1,13 @@
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Collection;
-using PriroVik.Model.i2bProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Collection;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Services.Customer;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Collection;
 using PriroVik.SQLiteManager.Customer;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.EntityMain.Customer.CARD;
-using PriroVik.EntityMain.DataBase;
 using PriroVik.EntityMain.User;
 using MobileLanguages.Language;
 using MobileLanguages.Language.Common;
@@ -58,7 +57,7 @@ namespace PriroVik.Worker.Customer
                 case 1:
                     using (CustomerLocalDB CustomerDB = new CustomerLocalDB())
                     {
-                        list = await CustomerDB.customerCardList(Code);
+                        list = await CustomerDB.customerCardList(Code, false);
                         if (list == null || list.Count == 0) sData.ShortMessage(lngCustomerMessage.CustomerNotFoundMessage + "[ " + Code + " ] ");
                     }
                         break;
@@ -79,7 +78,7 @@ namespace PriroVik.Worker.Customer
                     {
                         using (CustomerLocalDB CustomerDB = new CustomerLocalDB())
                         {
-                            list = await CustomerDB.customerCardList(Code);
+                            list = await CustomerDB.customerCardList(Code, false);
                             if (list != null && list.Count > 0)
                             {
                                 sData.ShortMessage(lngCommon.OfflineWorkMessage);

@@ -13,16 +13,14 @@ using System.Linq;
 using PriroVik.EntityMain.Common.Warehouse;
 using PriroVik.CustomControls;
 using PriroVik.EntityMain.User;
-using PriroVik.Worker.CrashReport;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Model.Rota;
 using PriroVik.SQLiteManager.Rota;
 using PriroVik.Model.GPS;
 using PriroVik.Worker.GPS;
 using PriroVik.Services.Fiche;
-using static PriroVik.Model.i2bProcess.Fiche.FICHE;
-using PriroVik.Model.eDocument;
+using static PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 using Rg.Plugins.Popup.Extensions;
 
 namespace PriroVik.Views.Fiche
@@ -213,7 +211,7 @@ namespace PriroVik.Views.Fiche
                             {
                                 try
                                 {
-                                    eGpsTrack track = new eGpsTrack();
+                                    Model.GPS.eGpsTrack track = new Model.GPS.eGpsTrack();
                                     track.CustomerName = PrintableData.FicheHeader.CUSTOMERNAME;
                                     track.ModuleName = PrintableData.FicheHeader.SOURCE == (int)eDocument.eDocumentSource.Invoices ? lngMain.Invoice : PrintableData.FicheHeader.SOURCE == (int)eDocument.eDocumentSource.Dispatch ? lngMain.Dispatch : PrintableData.FicheHeader.SOURCE == (int)eDocument.eDocumentSource.Order ? lngMain.Order : "";
                                     track.RefNo = 0;

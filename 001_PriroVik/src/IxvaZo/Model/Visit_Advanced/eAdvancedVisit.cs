@@ -5,7 +5,7 @@ using MobileLanguages;
 using SQLite;
 using System;
 using System.Collections.Generic;
-using vDataType = MobileLanguages.DataType.Type;
+using vDataType = PriroVik.EntityMain.Root_VisitEntity.Visit.vDataType;
 namespace PriroVik.Model.Visit_Advanced
 {
     public class eAdvancedVisit

@@ -32,7 +32,7 @@ namespace PriroVik.Services.Customer
             {
                 using (GeneralLocalDB GenSrv = new GeneralLocalDB())
                 {
-                    string Codes = GenSrv.CyphCode(new eCyphCode { ModuleName = CyphCodes.BirSeriKapsadi }, true);
+                    string Codes = GenSrv.CyphCode(new eCyphCode { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(Codes))
                     {
                         Parameters.CyphCodes = Codes;
@@ -62,7 +62,7 @@ namespace PriroVik.Services.Customer
             {
                 using (GeneralLocalDB GenSrv = new GeneralLocalDB())
                 {
-                    string Codes = GenSrv.CyphCode(new eCyphCode { ModuleName = CyphCodes.MusteriAdres }, true);
+                    string Codes = GenSrv.CyphCode(new eCyphCode { ModuleName = CyphCodes.DeliveryAddress }, true);
 
                     if (!string.IsNullOrWhiteSpace(Codes))
                     {

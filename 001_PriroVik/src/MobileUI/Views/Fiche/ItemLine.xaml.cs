@@ -9,8 +9,6 @@ using Xamarin.Forms.Xaml;
 using PriroVik.CustomControls;
 using PriroVik.Worker.Fiche;
 using PriroVik.Model.lorlarixProcess;
-using PriroVik.EntityMain.Customers;
-using PriroVik.EntityMain.Promotion;
 using PriroVik.EntityMain.Stock;
 using Syncfusion.XForms.Buttons;
 

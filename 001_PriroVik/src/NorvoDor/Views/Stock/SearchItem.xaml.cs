@@ -1,7 +1,5 @@
 using Acr.UserDialogs;
-using PriroVik.Entity;
 using PriroVik.Helper;
-using PriroVik.Entity.PurchaseInvoice;
 using MobileLanguages.Language.Stock;
 using Xamarin.Essentials;
 using Xamarin.Forms;

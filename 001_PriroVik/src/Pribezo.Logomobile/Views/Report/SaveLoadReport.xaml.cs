@@ -24,7 +24,7 @@ namespace PriroVik.Views.Report
             InitializeComponent();
             if(Helper.sData.ActiveUser != null)
             {
-                using (i2bLocalDB db = new i2bLocalDB())
+                using (lorlarixLocalDB db = new lorlarixLocalDB())
                 {
                     List<eCompanyInfo> companies = db.geti2bMobileCompany();
                     if(companies != null && companies.Count > 0)
@@ -109,7 +109,7 @@ namespace PriroVik.Views.Report
                 Helper.sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.ServerConnectionErrorShortMessage);
                 return;
             }
-            using(i2bLocalDB i2b = new i2bLocalDB())
+            using(lorlarixLocalDB i2b = new lorlarixLocalDB())
             {
                 var companies = i2b.geti2bMobileCompany();
                 if(companies != null && companies.Count>0)

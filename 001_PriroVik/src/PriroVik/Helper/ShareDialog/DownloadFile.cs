@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using PriroVik.Model;
-using PriroVik.Workers;
 using PCLStorage;
 using Syncfusion.SfBusyIndicator.XForms;
 using Xamarin.Essentials;

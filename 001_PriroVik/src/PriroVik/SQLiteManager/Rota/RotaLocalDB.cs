@@ -2,7 +2,6 @@ using PriroVik.EntityMain.Picture;
 using PriroVik.EntityMain.Stock;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.Queries;
 using PriroVik.Model.Rota;
 
 using MobileLanguages.Language;

@@ -1,7 +1,8 @@
 using PriroVik.Helper;
 using PriroVik.Model;
 using PriroVik.Model.GPS;
-using PriroVik.Model.i2bProcess.Collection;
+using eGpsTrack = PriroVik.Model.GPS.eGpsTrack;
+using PriroVik.Model.lorlarixProcess.Collection;
 using PriroVik.Model.Rota;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Collection;
@@ -258,9 +259,9 @@ namespace PriroVik.Views.Collection
                                                     using (wFicheManager fm = new wFicheManager())
                                                     {
                                                         var Modules = new List<string>() { "Customer" };
-                                                        var result = await fm.FileTransfer(Modules, false);
+                                                        await fm.FileTransfer(Modules, false);
                                                         var Modulesr = new List<string>() { "Rota" };
-                                                        var result2 = await fm.FileTransfer(Modulesr, false);
+                                                        await fm.FileTransfer(Modulesr, false);
                                                     }
                                                 }
                                                 #endregion === Transfer Sonrası Genel Güncelleme Csoyaları Status = 2 ===

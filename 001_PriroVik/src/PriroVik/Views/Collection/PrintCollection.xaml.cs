@@ -10,17 +10,17 @@ namespace PriroVik.Views.Collection
 {
     public partial class PrintCollection : PriroVik.CustomControls.mContentPage
     {
-        private async Task<Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>> getLocalPrintData(Model.i2bProcess.Collection.eCollection Fiche, bool Printing, bool ShareFile)
+        private async Task<Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>> getLocalPrintData(Model.lorlarixProcess.Collection.eCollection Fiche, bool Printing, bool ShareFile)
         {
             using (SQLiteManager.Collection.CollectionLocalDB cDB = new SQLiteManager.Collection.CollectionLocalDB())
             {
-                using (SQLiteManager.i2b.i2bLocalDB i2bDB = new SQLiteManager.i2b.i2bLocalDB())
+                using (SQLiteManager.lorlarix.lorlarixLocalDB i2bDB = new SQLiteManager.lorlarix.lorlarixLocalDB())
                 {
                     PriroVik.EntityMain.Report.Collection.eCollectionPrint result = null;
 
                     if (Fiche == null)
                     {
-                        return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.ItemsNotfoundMessage) { ReturnData = null };
+                        return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.ItemsNotfoundMessage) { ReturnData = null };
                     }
 
                     string PickerLocalDesignText = PickerLocalDesignList.SelectedItem == null ? "" : PickerLocalDesignList.SelectedItem.ToString();
@@ -31,13 +31,13 @@ namespace PriroVik.Views.Collection
                     {
                         if (string.IsNullOrWhiteSpace(PickerLocalDesignText))
                         {
-                            return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectDesignMessage) { ReturnData = null };
+                            return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectDesignMessage) { ReturnData = null };
 
                         }
 
                         if (string.IsNullOrWhiteSpace(PickerLocalPrinterText))
                         {
-                            return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectPrinterMessage) { ReturnData = null };
+                            return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectPrinterMessage) { ReturnData = null };
                         }
                     }
                     else
@@ -46,14 +46,14 @@ namespace PriroVik.Views.Collection
                         {
                             if (string.IsNullOrWhiteSpace(PickerLocalDesignText))
                             {
-                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectDesignMessage) { ReturnData = null };
+                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectDesignMessage) { ReturnData = null };
                             }
                         }
                         else
                         {
                             if (string.IsNullOrWhiteSpace(PickerMailDesign))
                             {
-                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectDesignMessage) { ReturnData = null };
+                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.SelectDesignMessage) { ReturnData = null };
                             }
                         }
                     }
@@ -79,7 +79,7 @@ namespace PriroVik.Views.Collection
 
                         if (LocalPrinter == null)
                         {
-                            return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.PrinterNotFoundMessage) { ReturnData = null };
+                            return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.PrinterNotFoundMessage) { ReturnData = null };
                         }
 
                         Ret.PrinterName = LocalPrinter.PrinterPath;
@@ -109,7 +109,7 @@ namespace PriroVik.Views.Collection
                             }
                             catch (Exception)
                             {
-                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.DesignNotCorrect) { ReturnData = null };
+                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.DesignNotCorrect) { ReturnData = null };
                             }
                         }
                         else
@@ -126,7 +126,7 @@ namespace PriroVik.Views.Collection
                             }
                             catch (Exception)
                             {
-                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.DesignNotCorrect);
+                                return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Failed, "", MobileLanguages.Language.Printer.lngPrinter.DesignNotCorrect);
                             }
                         }
                     }
@@ -135,12 +135,12 @@ namespace PriroVik.Views.Collection
                     result.Collection = ePrintHeader;
                     result.Parameters = Ret;
 
-                    return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(Model.eOperationResultType.Succeeded, "", MobileLanguages.Language.Common.lngCommon.OK) { ReturnData = result };
+                    return new Model.eOperationResult<PriroVik.EntityMain.Report.Collection.eCollectionPrint>(PriroVik.EntityMain.Common.eOperationResultType.Succeeded, "", MobileLanguages.Language.Common.lngCommon.OK) { ReturnData = result };
                 }
             }
         }
 
-        private async Task<PriroVik.EntityMain.Printer.Objects.eCollectionHeader> Header(Model.i2bProcess.Collection.eCollection f)
+        private async Task<PriroVik.EntityMain.Printer.Objects.eCollectionHeader> Header(Model.lorlarixProcess.Collection.eCollection f)
         {
             using (SQLiteManager.General.GeneralLocalDB gDB = new SQLiteManager.General.GeneralLocalDB())
             {
@@ -264,10 +264,10 @@ namespace PriroVik.Views.Collection
             }
         }
 
-        private List<PriroVik.EntityMain.Printer.Objects.eCollectionLine> Lines(Model.i2bProcess.Collection.eCollection Line)
+        private List<PriroVik.EntityMain.Printer.Objects.eCollectionLine> Lines(Model.lorlarixProcess.Collection.eCollection Line)
         {
             List<PriroVik.EntityMain.Printer.Objects.eCollectionLine> result = new List<PriroVik.EntityMain.Printer.Objects.eCollectionLine>();
-            Model.i2bProcess.Collection.eCollection e = Line;
+            Model.lorlarixProcess.Collection.eCollection e = Line;
 
             PriroVik.EntityMain.Printer.Objects.eCollectionLine ret = new PriroVik.EntityMain.Printer.Objects.eCollectionLine()
             {
@@ -384,7 +384,7 @@ namespace PriroVik.Views.Collection
                 if (await Helper.sData.isServerConnected())
                 {
                     var re = new List<string>();
-                    re.Add("i2b");
+                    re.Add("lorlarix");
                     Helper.sData.showIndicator(indicator);
                     await fm.FileTransfer(re, false);
                     Helper.sData.hideIndicator(indicator);

@@ -4,6 +4,7 @@ using PriroVik.Model;
 using PriroVik.Model.Currency;
 using PriroVik.SQLiteManager.Currency;
 using PriroVik.EntityMain.Currency;
+using eCurrencyRate = PriroVik.Model.Currency.eCurrencyRate;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,8 @@
 using PriroVik.CustomControls;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.Cache;
 using PriroVik.Model.DailyProcess;
 using MobileLanguages.Language.Common;
-using PriroVik.Model.Fiche;
 using PriroVik.SQLiteManager.Customer;
 using PriroVik.SQLiteManager.DailyProcess;
 using PriroVik.SQLiteManager.Fiche;
@@ -25,20 +23,17 @@ using PriroVik.Services.Fiche;
 
 using Newtonsoft.Json;
 using PriroVik.EntityMain.Customer.CARD;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.ItemLine;
-using PriroVik.Worker.Campaign;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.EntityMain.Campaign;
 using Rg.Plugins.Popup.Extensions;
 using PriroVik.Views.Stock;
 using MobileLanguages.Language.Fiche;
 using MobileLanguages.Language.Customer;
 using PriroVik.EntityMain.User;
-using PriroVik.Model.i2bProcess.Fiche.Enum;
 using PriroVik.EntityMain.Common.TradingGroup;
 using PriroVik.EntityMain.Common.Specodes;
 using PriroVik.EntityMain.Common.Transporter;
-using PriroVik.Model.User;
 using PriroVik.Model.Customer;
 
 namespace PriroVik.Views.Fiche

@@ -21,7 +21,7 @@ using PriroVik.CustomControls;
 using Syncfusion.XForms.Buttons;
 using System.Threading.Tasks;
 using PriroVik.Worker.Fiche;
-using PriroVik.Model.i2bProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using MobileLanguages.Language.Printer;
 using MobileLanguages.Language.Settings;
 using Xamarin.Essentials;
@@ -59,7 +59,7 @@ namespace PriroVik.Views.Fiche
 
         private void GetPrintersAndDesigns()
         {
-            using (var PrinterManager = new i2bLocalDB())
+            using (var PrinterManager = new lorlarixLocalDB())
             {
                 if (sData.ActiveUser != null)
                 {

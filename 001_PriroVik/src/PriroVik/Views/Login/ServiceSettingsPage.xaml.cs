@@ -344,24 +344,24 @@ namespace PriroVik.Views.Login
             {
                 case 0:
 
-                    change_language = Languages.TrTr;
+                    change_language = Languages.TURKISH;
                     break;
 
                 case 1:
 
-                    change_language = Languages.EnUs;
+                    change_language = Languages.ENGLISH;
                     break;
 
                 case 2:
-                    change_language = Languages.ArSA;
+                    change_language = Languages.ARABIC;
                     break;
                 case 3:
-                    change_language = Languages.CkbIQ;
+                    change_language = Languages.SORANI;
 
                     break;
                 default:
 
-                    change_language = Languages.EnUs;
+                    change_language = Languages.ENGLISH;
                     break;
             }
 

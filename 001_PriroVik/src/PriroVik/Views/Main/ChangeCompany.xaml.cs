@@ -29,7 +29,7 @@ namespace PriroVik.Views.Main
             InitializeComponent();
             Title = Language.Main.lngMain.CompanyList;
 
-            using (i2bLocalDB localDB = new i2bLocalDB())
+            using (lorlarixLocalDB localDB = new lorlarixLocalDB())
             {
                 _CompanyList = localDB.geti2bMobileCompany();
                 lstCompanyList.ItemsSource = _CompanyList;
@@ -59,7 +59,7 @@ namespace PriroVik.Views.Main
                     return;
                 var deviceInfo = CrossDeviceInfo.Current;
 
-                string co = sData.Hash("i2b" + deviceInfo.Id);
+                string co = sData.Hash("lorlarix" + deviceInfo.Id);
 
                 eProgramInfo prog = new eProgramInfo();
                 UserSP us = new UserSP
@@ -98,7 +98,7 @@ namespace PriroVik.Views.Main
                 lstCompanyList.SelectedItem = null;
 
                 {
-                    using (i2bLocalDB localDB = new i2bLocalDB())
+                    using (lorlarixLocalDB localDB = new lorlarixLocalDB())
                     {
                         eOperationResult<eUser> resul;
                         eGeneralSettings settings = localDB.geti2bGeneralSettings(out resul);
@@ -125,7 +125,7 @@ namespace PriroVik.Views.Main
                     {
                         Company = company,
                         User = sData.ActiveUser,
-                        ModuleName = new List<string> { "i2b", "General" }
+                        ModuleName = new List<string> { "lorlarix", "General" }
                     };
                     await fileTransfer.TransferDatabase(eFile, 90d);
 
@@ -134,7 +134,7 @@ namespace PriroVik.Views.Main
 
                     {
                         eFile.ModuleName = new List<string> { "Rota" };
-                        eOperationResult<bool> o = await fileTransfer.TransferDatabase(eFile, 90d);
+                        var o = await fileTransfer.TransferDatabase(eFile, 90d);
 
                         if (!o.IsSucceeded)
                         {
@@ -145,7 +145,7 @@ namespace PriroVik.Views.Main
 
                         sData.ShortMessage(Language.Common.lngCommon.ServerUpdateSuccessMessage);
 
-                        using (i2bLocalDB localDB = new i2bLocalDB())
+                        using (lorlarixLocalDB localDB = new lorlarixLocalDB())
                         {
                             eOperationResult<eUser> resul;
                             eGeneralSettings settings = localDB.geti2bGeneralSettings(out resul);

@@ -301,6 +301,94 @@ namespace PriroVik.Views.Main
 
             Content = MainGrid;
         }
+
+        private MasterDetailPage mainPage;
+        private PriroVik.EntityMain.User.eAuthorization _Auth;
+
+        public MainPage(MasterMainPage masterPage)
+        {
+            InitializeComponent();
+            mainPage = masterPage;
+            _Auth = sData.ActiveUser?.AuthorizationDetail;
+
+            // Menü: ClassId ile dokunma olayları (TapMainMenu_Tapped / TapSubMenuItem_Tapped)
+            SetMenuTap(frameFavoriteMain, "frameFavoriteMain", TapMainMenu_Tapped);
+            SetMenuTap(frameManagerMain, "frameManagerMain", TapMainMenu_Tapped);
+            SetMenuTap(frameCustomerMain, "frameCustomerMain", TapMainMenu_Tapped);
+            SetMenuTap(frameInvoiceMain, "frameInvoiceMain", TapMainMenu_Tapped);
+            SetMenuTap(frameWaybillMain, "frameWaybillMain", TapMainMenu_Tapped);
+            SetMenuTap(frameOrderMain, "frameOrderMain", TapMainMenu_Tapped);
+            SetMenuTap(frameStockMain, "frameStockMain", TapMainMenu_Tapped);
+            SetMenuTap(frameCommonMain, "frameCommonMain", TapMainMenu_Tapped);
+            SetMenuTap(frameOrderDeliveryMain, "frameOrderDeliveryMain", TapMainMenu_Tapped);
+            SetMenuTap(frameVisitMain, "frameVisitMain", TapMainMenu_Tapped);
+            SetMenuTap(frameCollectionMain, "frameCollectionMain", TapMainMenu_Tapped);
+            SetMenuTap(frameReportMain, "frameReportMain", TapMainMenu_Tapped);
+            SetMenuTap(frameCurrencyMain, "frameCurrencyMain", TapMainMenu_Tapped);
+            SetMenuTap(frameChangeCompanyMain, "frameChangeCompanyMain", TapMainMenu_Tapped);
+            SetMenuTap(frameTransferMain, "frameTransferMain", TapMainMenu_Tapped);
+            SetMenuTap(frameExitMain, "frameExitMain", TapMainMenu_Tapped);
+            SetMenuTap(stackSalesInvoice, "frameSalesInvoice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackPurchInvoice, "framePurchInvoice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackPurchInvoiceForGSM, "framePurchInvoiceForGSM", TapSubMenuItem_Tapped);
+            SetMenuTap(stackPurchServicesInvoice, "framePurchServicesInvoice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackWaitingInvoice, "frameWaitingInvoice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCompletedInvoice, "frameCompletedInvoice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackSalesWaybill, "frameSalesWaybill", TapSubMenuItem_Tapped);
+            SetMenuTap(stackPurchWaybill, "framePurchWaybill", TapSubMenuItem_Tapped);
+            SetMenuTap(stackWaitingWaybill, "frameWaitingWaybill", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCompletedWaybill, "frameCompletedWaybill", TapSubMenuItem_Tapped);
+            SetMenuTap(stackSalesOrder, "frameSalesOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackPurchOrder, "framePurchOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackOrderConfirm, "frameOrderConfirm", TapSubMenuItem_Tapped);
+            SetMenuTap(stackWaitingOrder, "frameWaitingOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCompletedOrder, "frameCompletedOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackOrderTracking, "frameOrderTracking", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCommonInvoice, "frameCommonInvoice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCommonWaybill, "frameCommonWaybill", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCommonOrder, "frameCommonOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackDeliverOrder, "frameDeliverOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackWaitingDeliveryOrder, "frameWaitingDeliveryOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackUncompletedDeliveryOrder, "frameUncompletedDeliveryOrder", TapSubMenuItem_Tapped);
+            SetMenuTap(stackNewCollection, "frameNewCollection", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCompletedCollectionList, "frameCollectionList", TapSubMenuItem_Tapped);
+            SetMenuTap(stackOldCustomerVisit, "frameOldCustomerVisit", TapSubMenuItem_Tapped);
+            SetMenuTap(stackNewCustomerVisit, "frameNewCustomerVisit", TapSubMenuItem_Tapped);
+            SetMenuTap(stackVisitList, "frameVisitList", TapSubMenuItem_Tapped);
+            SetMenuTap(stackAdvancedVisitList, "frameAdvancedVisitList", TapSubMenuItem_Tapped);
+            SetMenuTap(stackStockCardinfo, "frameStockCardinfo", TapSubMenuItem_Tapped);
+            SetMenuTap(stackSeePrice, "frameSeePrice", TapSubMenuItem_Tapped);
+            SetMenuTap(stackAddBarcode, "frameAddBarcode", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCountFiche, "frameCountFiche", TapSubMenuItem_Tapped);
+            SetMenuTap(stackWarehouseFiche, "frameWarehouseFiche", TapSubMenuItem_Tapped);
+            SetMenuTap(stackFastProductionFiche, "frameFastProductionFiche", TapSubMenuItem_Tapped);
+            SetMenuTap(stackStockFicheList, "frameStockFicheList", TapSubMenuItem_Tapped);
+            SetMenuTap(stackCustomerReport, "frameCustomerReport", TapSubMenuItem_Tapped);
+            SetMenuTap(stackStockReport, "frameStockReport", TapSubMenuItem_Tapped);
+            SetMenuTap(stackOrderReport, "frameOrderReport", TapSubMenuItem_Tapped);
+            SetMenuTap(stackInvoiceReport, "frameInvoiceReport", TapSubMenuItem_Tapped);
+            SetMenuTap(stackWaybillReport, "frameWaybillReport", TapSubMenuItem_Tapped);
+            SetMenuTap(stackDailySummaryReport, "frameDailySummaryReport", TapSubMenuItem_Tapped);
+            SetMenuTap(stackOtherReport, "frameOtherReport", TapSubMenuItem_Tapped);
+        }
+
+        private void SetMenuTap(View view, string classId, System.EventHandler tapped)
+        {
+            view.ClassId = classId;
+            RegisterName(classId, view);
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += tapped;
+            view.GestureRecognizers.Add(tap);
+        }
+
+        private void ClearBackgroundColor()
+        {
+            foreach (var view in stackMainMenuItems.Children)
+            {
+                if (view is StackLayout stack && stack.Children.Count > 0 && stack.Children[0] is Frame frame)
+                    frame.BackgroundColor = Color.White;
+            }
+        }
     }
     public class MasterMainPage : MasterDetailPage
     {

@@ -1,4 +1,3 @@
-using PriroVik.Resources.Language;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;
@@ -13,30 +12,10 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using PriroVik.Model.Entities;
-using PriroVik.Model.Temp;
-using PriroVik.Model.Global;
-using PriroVik.Model.Stock;
-using PriroVik.Model.Purchase;
-using PriroVik.Model.i2bProcess;
-using PriroVik.Model.General;
-using PriroVik.Model.Project;
-using PriroVik.Model.CurrentAccount;
-using PriroVik.Model.Generic;
-using PriroVik.Model.Search;
-using PriroVik.Model.Item;
-using PriroVik.Model.Sales;
-using PriroVik.Model.PlanningFile;
-using PriroVik.Model.Finance;
-using PriroVik.Model.Invoice;
+using PriroVik.Model.lorlarixProcess;
 using PriroVik.CustomControls;
 
 using PriroVik.Helper;
-using PriroVik.Communication;
-using PriroVik.ViewModels.i2bProcess;
-using PriroVik.ViewModels.Purchase;
-using PriroVik.ViewModels.CurrentAccount;
-using PriroVik.ViewModels.Sales;
 
 namespace PriroVik.Views.OrderDelivery
 {
@@ -45,9 +24,9 @@ namespace PriroVik.Views.OrderDelivery
     {
 		// Properties 
 		protected override bool OnBackgroundClicked() { return false; }
-		List<PriroVik.Model.i2bProcess.ItemLine.eTempItemLine> _Lines;
+		List<PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine> _Lines;
 		// Constructors 
-		public popOrderDetail(List<PriroVik.Model.i2bProcess.ItemLine.eTempItemLine> Lines)
+		public popOrderDetail(List<PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine> Lines)
         {
 			_Lines = Lines;
 			InitializeComponent();
@@ -67,7 +46,7 @@ namespace PriroVik.Views.OrderDelivery
 		{
 
 			// filtre is Text
-			List<PriroVik.Model.i2bProcess.ItemLine.eTempItemLine> search = _Lines;
+			List<PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine> search = _Lines;
 			if (string.IsNullOrWhiteSpace(SearchText) == false)
 			{
 				search = search.Where(c =>

@@ -1,9 +1,6 @@
-using DevExpress.Mobile.Grid.Scheduler;
 using PriroVik;
 using PriroVik.EntityMain.Common.Specodes;
 using PriroVik.EntityMain.Stock;
-using PriroVik.EntityMain.Service.Results;
-using PriroVik.EntityMain.Service.Requests;
 using PriroVik.Helper;
 using PriroVik.SQLiteManager.lorlarix;
 using MobileLanguages.Language;
@@ -155,7 +152,7 @@ namespace PriroVik.Views.Report
         }
         void SetDesignList()
         {
-            using (i2bLocalDB db = new i2bLocalDB())
+            using (lorlarixLocalDB db = new lorlarixLocalDB())
             {
                 var user = sData.ActiveUser;
                 List<eDesign> designs = db.geti2bDesigns(user.UserDetail.PrinterSection);

@@ -11,13 +11,12 @@ using PriroVik.Helper;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.Common;
 using PriroVik.EntityMain.Common.Specodes;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Stock;
 using PriroVik.SQLiteManager.Customer;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Worker.Stock;
 using PriroVik.Worker.Fiche;
-using PriroVik.Views.Common;
 using PriroVik.Views.Fiche;
 
 using PriroVik.CustomControls;

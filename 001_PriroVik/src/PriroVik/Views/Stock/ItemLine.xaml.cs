@@ -4,7 +4,6 @@ using System.Linq;
 using MobileLanguages.Language.Stock;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using i2bframework.Tools;
 using PriroVik.CustomControls;
 using PriroVik.EntityMain.Common.Warehouse;
 using PriroVik.EntityMain.Currency;

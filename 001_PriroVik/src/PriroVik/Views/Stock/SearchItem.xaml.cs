@@ -121,7 +121,7 @@ namespace PriroVik.Views.Stock
                     {
                         using (StockLocalDB sld = new StockLocalDB())
                         {
-                            var stockCard = await sld.GetStockCardByBarcode(BarcodeCode);
+                            var stockCard = await sld.GetStockCardByBarcode(BarcodeCode, null);
                             if (stockCard != null)
                                 fiche.cardDetailInfo(indicator, this.Navigation, stockCard.LOGICALREF, stockCard.CODE);
 

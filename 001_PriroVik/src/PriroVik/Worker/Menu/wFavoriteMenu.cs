@@ -1,31 +1,8 @@
-using PriroVik.Model.Common;
-using PriroVik.Model.Fiche;
 using PriroVik.Model.UserMenu;
 using PriroVik.SQLiteManager.General;
 using PriroVik.SQLiteManager.UserMenu;
-using PriroVik.Views.Collection.CollectionList;
-using PriroVik.Views.Invoice.CompletedInvoice;
-using PriroVik.Views.Invoice.NotTransfererdInvoice;
-using PriroVik.Views.Invoice.WaitingInvoice;
-using PriroVik.Views.Order;
-using PriroVik.Views.Order2;
-using PriroVik.Views.Order.CompletedOrder;
-using PriroVik.Views.Order.NotTransfererdOrder;
-using PriroVik.Views.Order.WaitingOrder;
-using PriroVik.Views.OrderDelivery.NotTransfererdOrderDelivery;
-using PriroVik.Views.OrderDelivery.OrderDelivery;
-using PriroVik.Views.OrderDelivery.WaitingOrderDelivery;
 using PriroVik.Views.Report.Manager;
-using PriroVik.Views.Report.Viewer;
-using PriroVik.Views.Stock.AddBarcode;
-using PriroVik.Views.Stock.CardInfo;
-using PriroVik.Views.Stock.CompletedStockFiche;
-using PriroVik.Views.Stock.NotTransferredStockFiche;
-using PriroVik.Views.Stock.ProductionFiche;
-using PriroVik.Views.Stock.WarehouseFiche;
 using PriroVik.Views.Visit;
-using PriroVik.Views.Visit.CompletedVisit;
-using PriroVik.Views.Visit.NotTransfererdVisit;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
@@ -34,11 +11,7 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using PriroVik;
 using PriroVik.EntityMain.Waybill;
-using PriroVik.Views.Waybill.CompletedWaybill;
-using PriroVik.Views.Waybill.WaitingWaybill;
-using PriroVik.Views.Waybill.NotTransfererdWaybill;
 using PriroVik.EntityMain.Invoice;
-using PriroVik.Views.Reports2;
 namespace PriroVik.Worker.Menu
 {
    public class wFavoriteMenu : Helper.WorkerBase

@@ -1,5 +1,6 @@
 using PriroVik.SQLiteManager.DailyProcess;
 using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

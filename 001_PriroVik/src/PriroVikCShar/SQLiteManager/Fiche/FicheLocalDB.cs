@@ -16,7 +16,6 @@ using MobileLanguages.Language.Stock;
 using SQLite;
 using Xamarin.Forms;
 using CARD = PriroVik.EntityMain.Customer.CARD;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.SQLiteManager.Fiche
 {

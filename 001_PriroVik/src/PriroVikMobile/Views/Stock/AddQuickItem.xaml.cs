@@ -9,28 +9,13 @@ using PriroVik.Model;
 using PriroVik.EntityMain.User;
 using PriroVik.Worker.Fiche;
 using Rg.Plugins.Popup.Extensions;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 
 namespace PriroVik.Views.Stock
 {
     [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class AddQuickItem : PopupPage
     {
-        eStockCard _StockCard;
-        eTempItemLine _TempLine;
-
-        List<PriroVik.EntityMain.Stock.eStockUnit> _StockUnits;
-        PriroVik.Model.i2bProcess.Fiche.eTempFiche _CurrentFiche;               
-
-        bool _isUpdate;
-        int _TempLineID;
-
-        eAuthorization _Auth;
-        eGeneralSettings _General;
-
-        private bool NetPriceFocused = false;
-        private bool GrossPriceFocused = false;
-
         void txtPrice_Unfocused(object sender, FocusEventArgs e)
         {
             NetPriceFromGrossPrice();
@@ -206,7 +191,7 @@ namespace PriroVik.Views.Stock
                             }
                         }
 
-                        data = tempResult.ReturnData as PriroVik.Model.i2bProcess.ItemLine.eTempItemLine;
+                        data = tempResult.ReturnData as PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
                         if (_isUpdate)
                         {
                             data.ID = _TempLineID;
@@ -320,9 +305,5 @@ namespace PriroVik.Views.Stock
                 NetPriceFromGrossPrice();
             }
         }
-
-        private int _LineType;
-
-        private int _Source;
     }
 }

@@ -16,15 +16,15 @@ namespace PriroVik.Views.Stock
         double _ItemCount;
         int _ItemRef;
         int _SLTYPE;
-        List<Model.i2bProcess.ItemLine.eStockSerialNumber> _SerialNumberList;
-        List<Model.i2bProcess.ItemLine.eStockSerialNumber> _OldList;
+        List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> _SerialNumberList;
+        List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> _OldList;
         bool SelectClicked;
-        public StockSerialNumbersForPurch(List<Model.i2bProcess.ItemLine.eStockSerialNumber> SerialNumberList, double ItemCount, int ItemRef, int SLTYPE)
+        public StockSerialNumbersForPurch(List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> SerialNumberList, double ItemCount, int ItemRef, int SLTYPE)
         {
             _SerialNumberList = SerialNumberList;
             if (_SerialNumberList == null)
             {
-                _SerialNumberList = new List<Model.i2bProcess.ItemLine.eStockSerialNumber>();
+                _SerialNumberList = new List<Model.lorlarixProcess.ItemLine.eStockSerialNumber>();
             }
             _OldList = ConvertList(_SerialNumberList);
 
@@ -85,7 +85,7 @@ namespace PriroVik.Views.Stock
                 using (Worker.Stock.wStockManager ws = new Worker.Stock.wStockManager())
                 {
                     string UsedSerials = "";
-                    List<Model.i2bProcess.ItemLine.eStockSerialNumber> GetControledSerials = await ws.ControlSerialNumberListForPurch(_ItemRef, _SLTYPE, _SerialNumberList);
+                    List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> GetControledSerials = await ws.ControlSerialNumberListForPurch(_ItemRef, _SLTYPE, _SerialNumberList);
                     if (GetControledSerials != null && GetControledSerials.Count > 0)
                     {
                         List<string> existSerial = _SerialNumberList.Select(c => c.CODE).ToList();
@@ -139,7 +139,7 @@ namespace PriroVik.Views.Stock
                 string action = await DisplayActionSheet(MobileLanguages.Language.Common.lngCommon.Choose, MobileLanguages.Language.Common.lngCommon.Cancel, null, DeleteString);
                 if (action == DeleteString)
                 {
-                    var selectedItem = (lstSerialNumbers.SelectedItem as Model.i2bProcess.ItemLine.eStockSerialNumber);
+                    var selectedItem = (lstSerialNumbers.SelectedItem as Model.lorlarixProcess.ItemLine.eStockSerialNumber);
                     if (selectedItem != null)
                     {
                         _SerialNumberList.Remove(selectedItem);
@@ -165,7 +165,7 @@ namespace PriroVik.Views.Stock
                 return;
             }
             ReOrderList();
-            _SerialNumberList.Add(new Model.i2bProcess.ItemLine.eStockSerialNumber()
+            _SerialNumberList.Add(new Model.lorlarixProcess.ItemLine.eStockSerialNumber()
             {
                 ITEMREF = _ItemRef,
                 CODE = txtAddSerial.Text.ToUpper(),
@@ -211,17 +211,17 @@ namespace PriroVik.Views.Stock
             }
         }
 
-        private List<Model.i2bProcess.ItemLine.eStockSerialNumber> ConvertList(List<Model.i2bProcess.ItemLine.eStockSerialNumber> list)
+        private List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> ConvertList(List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> list)
         {
             if (list == null)
             {
                 return null;
             }
-            List<Model.i2bProcess.ItemLine.eStockSerialNumber> temp = new List<Model.i2bProcess.ItemLine.eStockSerialNumber>();
+            List<Model.lorlarixProcess.ItemLine.eStockSerialNumber> temp = new List<Model.lorlarixProcess.ItemLine.eStockSerialNumber>();
             for (int i = 0; i < list.Count; i++)
             {
                 var c = list[i];
-                var a = new Model.i2bProcess.ItemLine.eStockSerialNumber();
+                var a = new Model.lorlarixProcess.ItemLine.eStockSerialNumber();
 
                 a.SOURCE_LINEREF = c.SOURCE_LINEREF;
                 a.CODE = c.CODE;

@@ -137,7 +137,7 @@ namespace PriroVik.Views.Report
         }
         private void SetDesignList()
         {
-            using (i2bLocalDB _localDb = new i2bLocalDB())
+            using (lorlarixLocalDB _localDb = new lorlarixLocalDB())
             {
                 var user = PriroVik.Helper.sData.ActiveUser;
                 List<eDesign> list = _localDb.geti2bDesigns(user.UserDetail.PrinterSection);

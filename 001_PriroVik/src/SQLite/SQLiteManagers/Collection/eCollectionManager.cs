@@ -1,7 +1,7 @@
 using PriroVik.EntityMain.Customer.CARD;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Collection;
+using PriroVik.Model.lorlarixProcess.Collection;
 using SQLite;
 using System;
 using System.Collections.Generic;

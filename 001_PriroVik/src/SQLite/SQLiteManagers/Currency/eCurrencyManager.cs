@@ -2,7 +2,7 @@ using PriroVik.EntityMain.Currency;
 using PriroVik.Helper;
 using PriroVik.Model;
 using PriroVik.Model.Currency;
-using PriroVik.Worker.Currency;
+using eCurrencyRate = PriroVik.Model.Currency.eCurrencyRate;
 using SQLite;
 using System;
 using System.Collections.Generic;

@@ -20,7 +20,7 @@ namespace PriroVik.Views.Collection
         int _Source = -1;
         int _Type = -1;
 
-        public CollectionDetail(CollectionMain Main, PriroVik.EntityMain.Customer.CARD.eCustomerCardDefination Customer, int Source, int Type)
+        public CollectionDetail(CollectionMain Main, PriroVik.EntityMain.Customer.CARD.eCustomerCardDefination Customer, int Source, int Type = -1)
         {
             _Auth = Helper.sData.ActiveUser.AuthorizationDetail;
             _General = Helper.sData.ActiveUser.GeneralSettings;

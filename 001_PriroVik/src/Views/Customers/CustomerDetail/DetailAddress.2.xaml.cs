@@ -4,17 +4,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Syncfusion.SfBusyIndicator.XForms;
-using PriroVik.ViewModels.Customer;
 using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Customer;
-using DevTools;
-using PriroVik.ViewModels.Trip;
-using mCore.Common;
-using static mCore.Common.CommonDefinitions;
-using EntitiesMain;
 using PriroVik.EntityMain;
 using DevExpress.Mobile.Core;
-using static PriroVik.EntityMain.enm.myCol;
 
 namespace PriroVik.Views.Customers.CustomerDetail
 {

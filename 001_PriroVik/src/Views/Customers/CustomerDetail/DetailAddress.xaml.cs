@@ -1,9 +1,7 @@
 using PriroVik.EntityMain.Customer.CARD;
 using PriroVik.EntityMain.User;
-using PriroVik.Data;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Resources;
 using PriroVik.Worker.Customer;
 using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Customer;

@@ -7,7 +7,6 @@ using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.General;
 using PriroVik.SQLiteManager.Visit;
 using PriroVik.SQLiteManager.Visit_Advanced;
-using PriroVik.Views.Account;
 using PriroVik.Views.Collection;
 using PriroVik.Views.Visit;
 using PriroVik.Views.Visit_Advanced;
@@ -15,7 +14,6 @@ using PriroVik.Worker.Customer;
 using PriroVik.Worker.Fiche;
 using PriroVik.Worker.Menu;
 using PriroVik.EntityMain.Customer.CARD;
-using PriroVik.EntityMain.Customer.Report;
 using PriroVik.EntityMain.Order;
 using PriroVik.EntityMain.User;
 using MobileLanguages;
@@ -23,8 +21,6 @@ using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Customer;
 using MobileLanguages.Language.Fiche;
 using MobileLanguages.Language.Main;
-using MobileLanguages.Language.Visit_Advanced;
-using MobileLanguages.Language.Visit_Original;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Text.RegularExpressions;
@@ -68,7 +64,7 @@ namespace PriroVik.Views.Customers.CustomerDetail
 
         protected override void OnAppearing()
         {
-            MessagingCenter.Subscribe<PriroVik.Views.Customers.CustomerDetail.CustomerAddress, eCustomerAddress>(this, "customerAddress", (page, address) =>
+            MessagingCenter.Subscribe<PriroVik.Views.Customers.CustomerAddress, eCustomerAddress>(this, "customerAddress", (page, address) =>
             {
                 if (address != null)
                 {
@@ -294,7 +290,7 @@ namespace PriroVik.Views.Customers.CustomerDetail
                     if (_addressList.Count > 1)
                     {
                         await Task.Delay(50);
-                        await Navigation.PushPopupAsync(new PriroVik.Views.Customers.CustomerDetail.CustomerAddress(_addressList), true);
+                        await Navigation.PushPopupAsync(new PriroVik.Views.Customers.CustomerAddress(_addressList), true);
                     }
                     else
                     {
@@ -846,7 +842,7 @@ namespace PriroVik.Views.Customers.CustomerDetail
                     _VisitParameters = new eVisitSP();
                     _VisitParameters.CustomerCode = _CardDetail.CardDefination.CODE;
                     _VisitParameters.CustomerID = _CardDetail.CardDefination.LOGICALREF;
-                    _VisitParameters.Status = (int)eVisitStatus.Active;
+                    _VisitParameters.Status = (int)EVisitStatus.Active;
                     _VisitParameters.RootEnable = _Auth.RootTracking;
                     _VisitParameters.RootOrderEnable = _Auth.OrderRootTracking;
                     _VisitParameters.RootOrderNumber = _CardDetail.CardDefination.ROOT_ORDERNUMBER;

@@ -6,15 +6,10 @@ using DevExpress.Mobile.DataGrid;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PriroVik;
-using PriroVik.Classes.Fiche;
-using PriroVik.Models.CommonModels;
 using Xamarin.Essentials;
-using PriroVik.Models.Common;
 using PriroVik.CustomControls;
 using System.Net.Http;
-using PriroVik.Classes.Company;
 using System.Linq;
-using Common.Enums;
 using PriroVik.Services;
 using Acr.UserDialogs;
 

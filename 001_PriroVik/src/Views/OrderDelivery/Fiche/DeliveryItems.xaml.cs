@@ -463,7 +463,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                             for (int i = 0; i < _LineList.Count; i++)
                             {
                                 eTempItemLine Line = _LineList[i];
-                                var Stock = await TempData.GetStockCard(Line.STOCKREF);
+                                var Stock = await TempData.GetStockCard(Line.STOCKREF, null);
                                 if (Stock != null)
                                 {
                                     eOperationResult<eTempItemLine> prepareResult;
@@ -482,7 +482,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                                     }
                                     else
                                     {
-                                        prepareResult = await TempFiche.PrepareTempLineForSave(Stock, Line, true, Line.LINETYPE);
+                                        prepareResult = await TempFiche.PrepareTempLineForSave(Stock, Line, true, Line.LINETYPE, null);
 
                                         if (!prepareResult.IsSucceeded)
                                         {

@@ -13,7 +13,6 @@ using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Customer;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.Stock;
-using PriroVik.SQLiteManager.User;
 using PriroVik.Worker.Customer;
 using PriroVik.Worker.Fiche;
 using PriroVik.Worker.GPS;
@@ -146,7 +145,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                         try
                         {
                             //GPS Lokasyon Kaydediliyor
-                            var track = new eGpsTrack();
+                            var track = new PriroVik.Model.GPS.eGpsTrack();
                             track.CustomerName = printingFiche.FicheHeader.CUSTOMERNAME;
                             track.ModuleName = printingFiche.FicheHeader.SOURCE == 1 ? "Fatura" : printingFiche.FicheHeader.SOURCE == 2 ? "İrsaliye" : printingFiche.FicheHeader.SOURCE == 3 ? "Sipariş" : "";
                             track.RefNo = 0;

@@ -6,13 +6,12 @@ using PriroVik.EntityMain.Common.Transporter;
 using PriroVik.EntityMain.Common.Warehouse;
 using PriroVik.EntityMain.User;
 using PriroVik.CustomControls;
-using PriroVik.Enums;
 using PriroVik.Helper;
 using PriroVik.Model;
 using PriroVik.Model.GPS;
-using PriroVik.Model.i2bProcess;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.General;
 using PriroVik.Views.Fiche;
@@ -392,7 +391,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                             {
                                 try
                                 {
-                                    eGpsTrack gpsTrack = new eGpsTrack();
+                                    PriroVik.Model.GPS.eGpsTrack gpsTrack = new PriroVik.Model.GPS.eGpsTrack();
                                     gpsTrack.CustomerName = printingFiche.FicheHeader.CUSTOMERNAME;
                                     gpsTrack.ModuleName = printingFiche.FicheHeader.SOURCE == (int)eFicheSource.FROMFICHE ? "Fatura" : printingFiche.FicheHeader.SOURCE == (int)eFicheSource.FROMDISPATCH ? "İrsaliye" : printingFiche.FicheHeader.SOURCE == (int)eFicheSource.FROMORDER ? "Sipariş" : "";
                                     gpsTrack.RefNo = 0;

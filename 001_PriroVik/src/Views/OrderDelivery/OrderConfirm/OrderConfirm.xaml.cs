@@ -1,5 +1,4 @@
 using PriroVik.CustomControls;
-using PriroVik.Models;
 using MobileLanguages.Language.Common;
 using Plugin.DeviceInfo;
 using System;
@@ -7,23 +6,17 @@ using System.Collections.Generic;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PriroVik.Base;
 using PriroVik.Helper;
-using PriroVik.Models.BusinessObject;
-using PriroVik.Models.Common;
  
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms.Internals;
 using System.Linq;
-using PriroVik.Managers;
 using Plugin.Media;
 using ZXing;
 using Rg.Plugins.Popup.Services;
-using PriroVik.CustomControls.CustomPopups;
 using PriroVik.Views.OrderDelivery.OrderConfirm;
 using Plugin.SimpleAudioPlayer;
 
-using static PriroVik.Helper.enumHelper;
 using System.Collections.ObjectModel;
 
 namespace PriroVik.Views.OrderDelivery.OrderConfirm

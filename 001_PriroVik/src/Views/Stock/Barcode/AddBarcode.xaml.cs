@@ -45,7 +45,7 @@ namespace PriroVik.Views.Stock.Barcode
                 {
                     sData.showIndicator(indicator);
 
-                    eStockCard Card = await sm.GetCard(_Card.LOGICALREF, _Card.CODE);
+                    eStockCard Card = await sm.GetCard(_Card.LOGICALREF, _Card.CODE, 0, null);
                     _Card = Card;
                     _StockUnits = _Card.Units;
                     if (_StockUnits != null && _StockUnits.Count > 0)
@@ -111,7 +111,7 @@ namespace PriroVik.Views.Stock.Barcode
             List<eStockCard> list;
             using (wStockManager ws = new wStockManager())
             {
-                list = await ws.stockCardListByCode(txtSearchByCode.Text);
+                list = await ws.stockCardListByCode(txtSearchByCode.Text, 0);
                 if (list == null)
                 {
                     btnSearchByCode.IsEnabled = true;
@@ -122,7 +122,7 @@ namespace PriroVik.Views.Stock.Barcode
             }
 
             await Task.Delay(50);
-            await Navigation.PushAsync(new StockCardList(5, list), true);
+            await Navigation.PushAsync(new StockCardList(5, list, 0, ""), true);
 
             btnSearchByCode.IsEnabled = true;
 
@@ -177,7 +177,7 @@ namespace PriroVik.Views.Stock.Barcode
                 else
                 {
                     await Task.Delay(50);
-                    await Navigation.PushPopupAsync(new CameraPage(false));
+                    await Navigation.PushPopupAsync(new CameraPage(false, -1, 0d));
                 }
             }
 

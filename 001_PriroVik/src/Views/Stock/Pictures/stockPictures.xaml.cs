@@ -1,6 +1,5 @@
 using PriroVik.CustomControls;
 using PriroVik.Helper;
-using PriroVik.Views.Fiche.QuickOperation;
 using PriroVik.EntityMain.Stock;
 using Rg.Plugins.Popup.Extensions;
 using System;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static PriroVik.Messages.cMessages;
 
 namespace PriroVik.Views.Stock.Pictures
 {
@@ -93,7 +91,7 @@ namespace PriroVik.Views.Stock.Pictures
                 {
                     using (PriroVik.Worker.Stock.wStockManager sm = new PriroVik.Worker.Stock.wStockManager())
                     {
-                        await sm.CardDetailInfo(new eStockCard { LOGICALREF = tappedPicture.STOCKREF, CODE = tappedPicture.STOCKCODE }, Navigation, indicator);
+                        await sm.CardDetailInfo(new eStockCard { LOGICALREF = tappedPicture.STOCKREF, CODE = tappedPicture.STOCKCODE }, Navigation, indicator, null);
                     }
                 }
             };
@@ -177,7 +175,7 @@ namespace PriroVik.Views.Stock.Pictures
                                             isUpdate = true;
 
                                             await Task.Delay(50);
-                                            await Navigation.PushPopupAsync(new PriroVik.Views.Fiche.QuickOperation.AddQuickItem(
+                                            await Navigation.PushPopupAsync(new PriroVik.Views.Stock.AddQuickItem(
                                                                                 Card,
                                                                                 TempLine,
                                                                                 isUpdate,
@@ -207,7 +205,7 @@ namespace PriroVik.Views.Stock.Pictures
 
                                     sData.hideIndicator(indicator);
                                     await Task.Delay(50);
-                                    await Navigation.PushPopupAsync(new PriroVik.Views.Fiche.QuickOperation.AddQuickItem(Card,
+                                    await Navigation.PushPopupAsync(new PriroVik.Views.Stock.AddQuickItem(Card,
                                         TempLine,
                                         isUpdate,
                                         0,

@@ -1,10 +1,7 @@
 using DevExpress.Data;
 using PriroVik.CustomControls;
 using PriroVik.Helper;
-using PriroVik.Messages;
-using PriroVik.Views.Fiche.QuickOperation;
 using PriroVik.EntityMain.Stock;
-using PriroVik.EntityMain.StockPriceList;
 using MobileLanguages;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.SfBusyIndicator.XForms;
@@ -16,10 +13,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing.Net.Mobile.Forms;
-using static PriroVik.Model.Fiche;
-using static PriroVik.Model.Proses;
-using static PriroVik.ServiceBroker.cSetting;
-using static PriroVik.ServiceBroker.cStockManager;
 
 namespace PriroVik.Views.Stock.SeePrice
 {

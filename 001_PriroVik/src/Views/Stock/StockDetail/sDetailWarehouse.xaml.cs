@@ -1,7 +1,5 @@
 using PriroVik.CustomControls;
-using PriroVik.Modals.Popups;
 using PriroVik.EntityMain.Stock;
-using MobileLanguages.Language.Order;
 using MobileLanguages.Language.Stock;
 using System.Collections.Generic;
 using Xamarin.Forms;

@@ -1,9 +1,4 @@
-using PriroVik.Class.Common;
-using PriroVik.Class.Entity;
-using PriroVik.Class.WsMobile.Callers.Stock;
-using PriroVik.Class.WsMobile.Managers.Stock;
 using PriroVik.Helper;
-using PriroVik.Views.Common;
 using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Stock;
 using Rg.Plugins.Popup.Animations;

@@ -1,7 +1,7 @@
 using PriroVik.CustomControls;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Worker.Fiche;

@@ -6,7 +6,7 @@ using PriroVik.EntityMain.User;
 using PriroVik.CustomControls;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Worker.Stock;
 using Xamarin.Forms;

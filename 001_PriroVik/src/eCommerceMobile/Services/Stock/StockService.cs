@@ -1,7 +1,6 @@
 using PriroVik.EntityMain.Stock;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.StockModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -27,7 +26,7 @@ namespace PriroVik.Services.Stock
                 using (PriroVik.SQLiteManager.General.GeneralLocalDB db = new PriroVik.SQLiteManager.General.GeneralLocalDB())
                 {
                     PriroVik.EntityMain.User.eCyphCode cyphCode = new PriroVik.EntityMain.User.eCyphCode();
-                    cyphCode.ModuleName = PriroVik.EntityMain.User.CyphCodes.SalesProcess;
+                    cyphCode.ModuleName = PriroVik.EntityMain.User.CyphCodes.StockCard;
                     var cyphCodeStr = db.CyphCode(cyphCode, true);
 
                     if (!string.IsNullOrWhiteSpace(cyphCodeStr))
@@ -91,7 +90,7 @@ namespace PriroVik.Services.Stock
                 using (PriroVik.SQLiteManager.General.GeneralLocalDB db = new PriroVik.SQLiteManager.General.GeneralLocalDB())
                 {
                     PriroVik.EntityMain.User.eCyphCode cyphCode = new PriroVik.EntityMain.User.eCyphCode();
-                    cyphCode.ModuleName = PriroVik.EntityMain.User.CyphCodes.SalesProcess;
+                    cyphCode.ModuleName = PriroVik.EntityMain.User.CyphCodes.StockCard;
                     var cyphCodeStr = db.CyphCode(cyphCode, true);
 
                     if (!string.IsNullOrWhiteSpace(cyphCodeStr))

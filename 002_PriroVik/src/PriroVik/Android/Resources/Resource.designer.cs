@@ -976,6 +976,18 @@ public partial class Styleable {
 		}
 }
 
+public class Layout {
+		
+		public const int splash = 2131492864;
+		
+		static Layout() {
+			Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+		
+		private Layout() {
+		}
+}
+
 public class Xml {
 		
 		public const int file_paths = 2131755008;

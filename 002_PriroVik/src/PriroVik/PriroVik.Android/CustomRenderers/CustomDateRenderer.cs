@@ -6,7 +6,6 @@ using PriroVik.Droid.CustomRenderers;
 using PriroVik;
 using System.Threading;
 using Android.OS;
-using DevExpress.Mobile.Core;
 using Java.Util;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -7,7 +7,7 @@ using PriroVik;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly:ExportRenderer(typeof(NoneBorderEntry),typeof(NoneBorderEntryRenderer))]
+[assembly:ExportRenderer(typeof(PriroVik.CustomControls.mEntryNoneBorder),typeof(NoneBorderEntryRenderer))]
 
 namespace PriroVik.Droid.CustomRenderers
 {

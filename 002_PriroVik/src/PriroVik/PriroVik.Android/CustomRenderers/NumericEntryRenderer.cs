@@ -5,7 +5,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(NumericEntry), typeof(NumericEntryRenderer))]
+[assembly: ExportRenderer(typeof(PriroVik.CustomControls.mNumericEntry), typeof(NumericEntryRenderer))]
 
 namespace PriroVik.Droid.CustomRenderers
 {

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Threading;
 using Android.Content.Res;
 using Android.OS;
-using PriroVik.Language;
 
 namespace PriroVik.Droid.Language
 {

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Android.Bluetooth;
 using Android.Content;
 using Android.OS;
-using Android.Provider;
+using PriroVik.EntityMain.Common;
 using Java.Util;
 using PriroVik.Helper.BluetoothManager;
 using PriroVik.Model;
@@ -30,12 +30,12 @@ namespace PriroVik.Droid.Helper
         {
             try
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Successfull, "", "");
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Succeeded, "", "");
                 return bluetoothAdapter.BondedDevices.Select(bd => new eBlutoothDevice() { Name = bd.Name, MacAddress = bd.Address }).ToList();
             }
             catch (Exception ex)
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", ex.ToString());
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", ex.ToString());
                 return null;
             }
 
@@ -50,13 +50,13 @@ namespace PriroVik.Droid.Helper
             }
             catch (Exception)
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", "Bluetooth yetkileri set edilmemiş...");
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", "Bluetooth yetkileri set edilmemiş...");
                 return false;
             }
 
             if (device == null)
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", lngCommon.BuleutoothCannotFound);
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", lngCommon.BuleutoothCannotFound);
                 return false;
             }
 
@@ -72,12 +72,12 @@ namespace PriroVik.Droid.Helper
                 catch (Exception)
                 {
                     socket.Close();
-                    Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", lngSettings.ConnectionError);
+                    Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", lngSettings.ConnectionError);
                     return false;
                 }
             }
 
-            Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Successfull, "", lngSettings.ConnectionOK);
+            Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Succeeded, "", lngSettings.ConnectionOK);
             Java.Lang.Thread.Sleep(1000);
             socket.Close();
             return true;
@@ -87,12 +87,12 @@ namespace PriroVik.Droid.Helper
         {
             try
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Successfull, "", "");
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Succeeded, "", "");
                 bluetoothAdapter.Enable();//bluetoothu açar
             }
             catch (Exception ex)
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", ex.ToString());
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", ex.ToString());
             }
         }
 
@@ -100,12 +100,12 @@ namespace PriroVik.Droid.Helper
         {
             try
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Successfull, "", "");
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Succeeded, "", "");
                 return bluetoothAdapter.IsEnabled;
             }
             catch (Exception ex)
             {
-                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", ex.ToString());
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", ex.ToString());
                 return false;
             }
 
@@ -126,13 +126,13 @@ namespace PriroVik.Droid.Helper
                 }
                 catch (Exception)
                 {
-                    Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", lngSettings.ConnectionError);
+                    Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", lngSettings.ConnectionError);
                     return;
                 }
 
                 if (device == null)
                 {
-                    Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", lngCommon.BuleutoothCannotFound);
+                    Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", lngCommon.BuleutoothCannotFound);
                     return;
                 }
 
@@ -150,7 +150,7 @@ namespace PriroVik.Droid.Helper
                     catch (Exception)
                     {
                         socket.Close();
-                        Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Error, "", lngCommon.BuleutoothDeviceClosed);
+                        Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", lngCommon.BuleutoothDeviceClosed);
                         return;
                     }
                 }
@@ -182,7 +182,7 @@ namespace PriroVik.Droid.Helper
             {
             }
 
-            Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Successfull, "");
+            Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Succeeded, "");
         }
 
 

@@ -1,4 +1,3 @@
-using Android.Media;
 using PriroVik.Helper.TransferManager;
 using System;
 using System.Threading.Tasks;

@@ -2803,6 +2803,48 @@ namespace MobileLanguages.Language.Common
                 }
             }
         }
+        public static string SaveErrorMessage
+        {
+            get
+            {
+                switch (SelectedLanguage)
+                {
+                    case Languages.TURKISH:
+                        return "Kayıt sırasında hata oluştu.";
+                    case Languages.ENGLISH:
+                        return "An error occurred while saving.";
+                    case Languages.ARABIC:
+                        return "حدث خطأ أثناء الحفظ.";
+                    case Languages.GERMANY:
+                        return "Beim Speichern ist ein Fehler aufgetreten.";
+                    case Languages.SORANI:
+                        return "هەڵەیەک لە کاتی پاشەکەوتکردن ڕوویدا.";
+                    default:
+                        return "An error occurred while saving.";
+                }
+            }
+        }
+        public static string NoResult
+        {
+            get
+            {
+                switch (SelectedLanguage)
+                {
+                    case Languages.TURKISH:
+                        return "Sonuç bulunamadı.";
+                    case Languages.ENGLISH:
+                        return "No results found.";
+                    case Languages.ARABIC:
+                        return "لم يتم العثور على نتائج.";
+                    case Languages.GERMANY:
+                        return "Keine Ergebnisse gefunden.";
+                    case Languages.SORANI:
+                        return "هیچ ئەنجامێک نەدۆزرایەوە.";
+                    default:
+                        return "No results found.";
+                }
+            }
+        }
     }
 
 }

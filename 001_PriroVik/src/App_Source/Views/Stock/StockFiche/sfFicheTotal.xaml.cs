@@ -1,12 +1,10 @@
 using PriroVik.CustomControls;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.DocumentPlus.EWaybill;
 using PriroVik.Model.GPS;
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.General;
-using PriroVik.SQLiteManager.Operation;
 using PriroVik.Worker.GPS;
 using PriroVik.EntityMain.Common.Branch;
 using PriroVik.EntityMain.Common.Factory;
@@ -321,7 +319,7 @@ namespace PriroVik.Views.Stock.StockFiche
                                 {
                                     try
                                     {
-                                        eGpsTrack track = new eGpsTrack();
+                                        PriroVik.Model.GPS.eGpsTrack track = new PriroVik.Model.GPS.eGpsTrack();
                                         track.CustomerName = _Fiche.CUSTOMERCODE;
                                         track.ModuleName = lngMain.Products;
                                         track.RefNo = 0;

@@ -7,9 +7,9 @@ using PriroVik.EntityMain.SalesCondition;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.User;
 using PriroVik.Helper;
-using PriroVik.Model.i2bProcess;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.General;
 
 namespace PriroVik.SQLiteManager.Stock
@@ -123,7 +123,7 @@ namespace PriroVik.SQLiteManager.Stock
 
                     using (GeneralLocalDB GenDB = new GeneralLocalDB())
                     {
-                        string userCyphCodes = GenDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                        string userCyphCodes = GenDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                         if (!string.IsNullOrWhiteSpace(userCyphCodes))
                         {
                             string CypchCodeLine = GenDB.EditCyphCodes(userCyphCodes);
@@ -300,7 +300,7 @@ namespace PriroVik.SQLiteManager.Stock
 
                     using (GeneralLocalDB GenDB = new GeneralLocalDB())
                     {
-                        string userCyphCodes = GenDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                        string userCyphCodes = GenDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                         if (!string.IsNullOrWhiteSpace(userCyphCodes))
                         {
                             string CypchCodeLine = GenDB.EditCyphCodes(userCyphCodes);
@@ -925,7 +925,7 @@ namespace PriroVik.SQLiteManager.Stock
 
                     if (eBalance != null && eBalance.Count > 0)
                     {
-                        var WareHouses = GenConnection.GetWareHouseList();
+                        var WareHouses = GenConnection.GetWareHouseList(null, null);
 
                         if (WareHouses != null)
                         {

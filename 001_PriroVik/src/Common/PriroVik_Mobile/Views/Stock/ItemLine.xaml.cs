@@ -15,7 +15,6 @@ using PriroVik.SQLiteManager.Fiche;
 using PriroVik.EntityMain.Currency;
 using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.EntityMain.Common.Warehouse;
-using PriroVik.EntityMain.Fiche;
 using PriroVik.Views.Fiche;
 using Lottie.Forms;
 using Acr.UserDialogs;

@@ -8,7 +8,7 @@ namespace PriroVik.Model.Visit
     {
         public eVisit()
         {
-            Language = MobileLanguages.Languages.Turkish;
+            Language = MobileLanguages.Languages.TURKISH;
             ID = 0;
             Status = 0;
             StartDate = DateTime.Now.Date.ToString(Helper.sData.DateStringFormatForDatabase());

@@ -8,7 +8,7 @@ namespace PriroVik.Model.Visit
         {
 
             VisitID = 0;
-            Language = MobileLanguages.Languages.Turkish;
+            Language = MobileLanguages.Languages.TURKISH;
             Status = 0;
             Date1 = DateTime.Now.Date;
             Date2 = DateTime.Now.Date;

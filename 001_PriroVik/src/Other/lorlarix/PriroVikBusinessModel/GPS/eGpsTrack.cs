@@ -15,7 +15,7 @@ namespace PriroVik.Model.GPS
 
         public eGpsTrack()
         {
-            this.Language = Languages.English;
+            this.Language = Languages.ENGLISH;
             this.ID = 0;
             this.UserName = "";
             this.TrackDate = System.DateTime.Now.Date;

@@ -4,6 +4,7 @@ using System.Linq;
 using PriroVik.Worker.Customer;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
+using Map = Xamarin.Forms.Maps.Map;
 using Xamarin.Forms.Xaml;
 using Syncfusion.SfBusyIndicator.XForms;
 using PriroVik.CustomControls;

@@ -6,6 +6,7 @@ using PriroVik.EntityMain.User;
 using PriroVik.EntityMain.Waybill;
 using PriroVik.CustomControls;
 using PriroVik.Model;
+using PriroVik.Helper;
 using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Fiche;
@@ -51,9 +52,9 @@ namespace PriroVik.Views.Fiche.Search
                         if (User.UserDetail.isActiveCyphCodes)
                         {
                             if (SegFicheTypeControl.SelectedIndex == 0)
-                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.PurchInvoice }, includeAllValue: true);
+                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.PurchInvoice }, ForReport: true);
                             else
-                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.SalesInvoice }, includeAllValue: true);
+                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.SalesInvoice }, ForReport: true);
                         }
                     }
                     else
@@ -75,9 +76,9 @@ namespace PriroVik.Views.Fiche.Search
                         if (User.UserDetail.isActiveCyphCodes)
                         {
                             if (SegFicheTypeControl.SelectedIndex == 0)
-                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.PurchWaybill }, includeAllValue: true);
+                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.PurchWaybill }, ForReport: true);
                             else
-                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.SalesWaybill }, includeAllValue: true);
+                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.SalesWaybill }, ForReport: true);
                         }
                     }
                     else
@@ -99,9 +100,9 @@ namespace PriroVik.Views.Fiche.Search
                         if (User.UserDetail.isActiveCyphCodes)
                         {
                             if (SegFicheTypeControl.SelectedIndex == 0)
-                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.PurchOrder }, includeAllValue: true);
+                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.PurchOrder }, ForReport: true);
                             else
-                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.SalesOrder }, includeAllValue: true);
+                                _Parameters.CyphCodes = generalLocalDiskDB.CyphCode(new eCyphCode() { ModuleName = CyphCodes.SalesOrder }, ForReport: true);
                         }
                     }
                     else
@@ -121,7 +122,7 @@ namespace PriroVik.Views.Fiche.Search
             if (lstFicheList.SelectedItem != null)
             {
                 eTempFiche Fiche = null;
-                if (_PageSource == (int)Page.Waiting)
+                if (_PageSource == (int)FicheListSources.Waiting)
                 {
                     string Activate = Language.Common.lngCommon.Activate;
                     string Delete = Language.Common.lngCommon.Delete;
@@ -147,7 +148,7 @@ namespace PriroVik.Views.Fiche.Search
                     }
                     else lstFicheList.SelectedItem = null;
                 }
-                else if (_PageSource == (int)Page.CommonFiches)
+                else if (_PageSource == (int)FicheListSources.CommonFiches)
                 {
                     string Edit = Language.Common.lngCommon.Edit;
                     string Delete = Language.Common.lngCommon.Delete;
@@ -220,7 +221,7 @@ namespace PriroVik.Views.Fiche.Search
                         hideIndicator(indicator);
                     }
                 }
-                else if (_PageSource == (int)Page.Fiche || _PageSource == (int)Page.Order)
+                else if (_PageSource == (int)FicheListSources.UnTransferred || _PageSource == (int)FicheListSources.Transferred)
                 {
                     string CollectionPayment = Language.Fiche.lngFiche.CollectionPayment;
                     string Edit = Language.Common.lngCommon.Edit;
@@ -349,7 +350,7 @@ namespace PriroVik.Views.Fiche.Search
                         hideIndicator(indicator);
                     }
                 }
-                else if (_PageSource == (int)Page.OrderTrackingFiche)
+                else if (_PageSource == (int)FicheListSources.DispatchStatus)
                 {
                     Fiche = lstFicheList.SelectedItem as eTempFiche;
                     if (Fiche != null)

@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 using PriroVik.Helper;
 using PriroVik.Model;
 using PriroVik.Worker.Reports;
-using PriroVik.Model.i2bProcess.CashSale;
 
 using PriroVik.Helper.BluetoothManager;
 using PriroVik.Worker.Bluetooth;
@@ -23,10 +22,9 @@ using PriroVik.EntityMain.User;
 
 using PriroVik.EntityMain.Printer.Objects.Local;
 
-using PriroVik.Model.Settings;
 using PriroVik.SQLiteManager.Customer;
 using PriroVik.SQLiteManager.Collection;
-using PriroVik.Model.i2bProcess.Collection;
+using PriroVik.Model.lorlarixProcess.Collection;
 using PriroVik.SQLiteManager.lorlarix;
 using PriroVik.EntityMain.Printer.Objects;
 using PriroVik.EntityMain.Printer.Objects.Bluetooth;
@@ -67,7 +65,7 @@ namespace PriroVik.Views.Collection
 
         void GetPrintersAndDesigns()
         {
-            using (i2bLocalDB mng = new i2bLocalDB())
+            using (lorlarixLocalDB mng = new lorlarixLocalDB())
             {
                 if (PriroVik.Helper.sData.ActiveUser != null)
                 {
@@ -458,7 +456,7 @@ namespace PriroVik.Views.Collection
         {
             using (CollectionLocalDB mng = new CollectionLocalDB())
             {
-                using (i2bLocalDB i2b = new i2bLocalDB())
+                using (lorlarixLocalDB i2b = new lorlarixLocalDB())
                 {
                     string DesignName = (PickerBluetoothDesignList.SelectedItem == null ? "" : PickerBluetoothDesignList.SelectedItem.ToString());
                     string PrinterName = (PickerBluetoothPrinterList.SelectedItem == null ? "" : PickerBluetoothPrinterList.SelectedItem.ToString());

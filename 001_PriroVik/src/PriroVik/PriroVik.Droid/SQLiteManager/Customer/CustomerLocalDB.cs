@@ -122,7 +122,7 @@ namespace PriroVik.SQLiteManager.Customer
                 {
                     using (var myDB = new GeneralLocalDB())
                     {
-                        var CyphCodes = myDB.CyphCode(new PriroVik.EntityMain.User.eCyphCode() { ModuleName = PriroVik.EntityMain.User.CyphCodes.Customers }, true);
+                        var CyphCodes = myDB.CyphCode(new PriroVik.EntityMain.User.eCyphCode() { ModuleName = PriroVik.EntityMain.User.CyphCodes.CustomerCard }, true);
                         if (!string.IsNullOrWhiteSpace(CyphCodes))
                         {
                             var CShips = myDB.EditCyphCodes(CyphCodes);
@@ -388,7 +388,7 @@ namespace PriroVik.SQLiteManager.Customer
             {
                 using (var myDB = new GeneralLocalDB())
                 {
-                    CyphCodes = myDB.CyphCode(new PriroVik.EntityMain.User.eCyphCode() { ModuleName = PriroVik.EntityMain.User.CyphCodes.customeraddress }, true);
+                    CyphCodes = myDB.CyphCode(new PriroVik.EntityMain.User.eCyphCode() { ModuleName = PriroVik.EntityMain.User.CyphCodes.DeliveryAddress }, true);
                 }
             }
             try

@@ -6,7 +6,6 @@ using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.Model.Visit;
 using PriroVik.Services.Fiche;
-using PriroVik.Services.ServicesClient;
 using PriroVik.Services.Visit;
 using PriroVik.SQLiteManager.Collection;
 using PriroVik.SQLiteManager.Fiche;
@@ -18,7 +17,6 @@ using PriroVik;
 using PriroVik.EntityMain.User;
 using MobileLanguages.Language.Common;
 using MobileLanguages.Language.Main;
-using MobileLanguages.Language.PageMain;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -26,7 +24,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.Views.Transfer
 {

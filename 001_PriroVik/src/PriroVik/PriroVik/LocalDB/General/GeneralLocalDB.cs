@@ -262,10 +262,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "SATIŞ"; break;
-                                        case Languages.English: result.NAME = "SALES"; break;
-                                        case Languages.Arabic: result.NAME = "مبيعات"; break;
-                                        case Languages.Kurdish: result.NAME = "فرؤشتن"; break;
+                                        case Languages.TURKISH: result.NAME = "SATIŞ"; break;
+                                        case Languages.ENGLISH: result.NAME = "SALES"; break;
+                                        case Languages.ARABIC: result.NAME = "مبيعات"; break;
+                                        case Languages.SORANI: result.NAME = "فرؤشتن"; break;
                                         default: result.NAME = "SALES"; break;
                                     }
                                 }
@@ -275,10 +275,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "ALIŞ"; break;
-                                        case Languages.English: result.NAME = "PURCHASE"; break;
-                                        case Languages.Arabic: result.NAME = "شراء"; break;
-                                        case Languages.Kurdish: result.NAME = "وەرگرتن"; break;
+                                        case Languages.TURKISH: result.NAME = "ALIŞ"; break;
+                                        case Languages.ENGLISH: result.NAME = "PURCHASE"; break;
+                                        case Languages.ARABIC: result.NAME = "شراء"; break;
+                                        case Languages.SORANI: result.NAME = "وەرگرتن"; break;
                                         default: result.NAME = "PURCHASE"; break;
                                     }
                                 }
@@ -310,10 +310,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "PERAKENDE \nSATIŞ"; break;
-                                        case Languages.English: result.NAME = "RETAIL \nSALE"; break;
-                                        case Languages.Arabic: result.NAME = "بيع\n بالتجزئة"; break;
-                                        case Languages.Kurdish: result.NAME = "پارچە سېتىش"; break;
+                                        case Languages.TURKISH: result.NAME = "PERAKENDE \nSATIŞ"; break;
+                                        case Languages.ENGLISH: result.NAME = "RETAIL \nSALE"; break;
+                                        case Languages.ARABIC: result.NAME = "بيع\n بالتجزئة"; break;
+                                        case Languages.SORANI: result.NAME = "پارچە سېتىش"; break;
                                         default: result.NAME = "RETAIL \nSALE"; break;
                                     }
                                 }
@@ -322,10 +322,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "TOPTAN \nSATIŞ"; break;
-                                        case Languages.English: result.NAME = "WHOLESALE"; break;
-                                        case Languages.Arabic: result.NAME = "بالجملة"; break;
-                                        case Languages.Kurdish: result.NAME = "توپ تارقىتىش"; break;
+                                        case Languages.TURKISH: result.NAME = "TOPTAN \nSATIŞ"; break;
+                                        case Languages.ENGLISH: result.NAME = "WHOLESALE"; break;
+                                        case Languages.ARABIC: result.NAME = "بالجملة"; break;
+                                        case Languages.SORANI: result.NAME = "توپ تارقىتىش"; break;
                                         default: result.NAME = "WHOLESALE"; break;
                                     }
                                 }
@@ -334,10 +334,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "PERAKDENDE \nSATIŞ İADE"; break;
-                                        case Languages.English: result.NAME = "RETAIL SALES \nRETURN"; break;
-                                        case Languages.Arabic: result.NAME = "مبيعات \nالتجزئة العائد"; break;
-                                        case Languages.Kurdish: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
+                                        case Languages.TURKISH: result.NAME = "PERAKDENDE \nSATIŞ İADE"; break;
+                                        case Languages.ENGLISH: result.NAME = "RETAIL SALES \nRETURN"; break;
+                                        case Languages.ARABIC: result.NAME = "مبيعات \nالتجزئة العائد"; break;
+                                        case Languages.SORANI: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
                                         default: result.NAME = "RETAIL SALES \nRETURN"; break;
                                     }
                                 }
@@ -346,10 +346,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "TOPTAN \nSATIŞ İADE"; break;
-                                        case Languages.English: result.NAME = "WHOLESALE \nRETURN"; break;
-                                        case Languages.Arabic: result.NAME = "العودة\n بالجملة"; break;
-                                        case Languages.Kurdish: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
+                                        case Languages.TURKISH: result.NAME = "TOPTAN \nSATIŞ İADE"; break;
+                                        case Languages.ENGLISH: result.NAME = "WHOLESALE \nRETURN"; break;
+                                        case Languages.ARABIC: result.NAME = "العودة\n بالجملة"; break;
+                                        case Languages.SORANI: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
                                         default: result.NAME = "WHOLESALE \nRETURN"; break;
                                     }
                                 }
@@ -359,10 +359,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "SATIN \nALMA"; break;
-                                        case Languages.English: result.NAME = "PURCHASE"; break;
-                                        case Languages.Arabic: result.NAME = "شراء"; break;
-                                        case Languages.Kurdish: result.NAME = "وەرگرتن"; break;
+                                        case Languages.TURKISH: result.NAME = "SATIN \nALMA"; break;
+                                        case Languages.ENGLISH: result.NAME = "PURCHASE"; break;
+                                        case Languages.ARABIC: result.NAME = "شراء"; break;
+                                        case Languages.SORANI: result.NAME = "وەرگرتن"; break;
                                         default: result.NAME = "PURCHASE"; break;
                                     }
                                 }
@@ -371,10 +371,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "SATINALMA \nİADE"; break;
-                                        case Languages.English: result.NAME = "PURCHASING \nRETURN"; break;
-                                        case Languages.Arabic: result.NAME = "شراء \nالعودة"; break;
-                                        case Languages.Kurdish: result.NAME = "گەڕاندنەوەی \n وەرگرتن"; break;
+                                        case Languages.TURKISH: result.NAME = "SATINALMA \nİADE"; break;
+                                        case Languages.ENGLISH: result.NAME = "PURCHASING \nRETURN"; break;
+                                        case Languages.ARABIC: result.NAME = "شراء \nالعودة"; break;
+                                        case Languages.SORANI: result.NAME = "گەڕاندنەوەی \n وەرگرتن"; break;
                                         default: result.NAME = "PURCHASING \nRETURN"; break;
                                     }
                                 }
@@ -383,10 +383,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "ALINAN \nHİZMET"; break;
-                                        case Languages.English: result.NAME = "PURCHASING \nSERVICES"; break;
-                                        case Languages.Arabic: result.NAME = "شراء\n الخدمة"; break;
-                                        case Languages.Kurdish: result.NAME = "خزمەتگوزاری"; break;
+                                        case Languages.TURKISH: result.NAME = "ALINAN \nHİZMET"; break;
+                                        case Languages.ENGLISH: result.NAME = "PURCHASING \nSERVICES"; break;
+                                        case Languages.ARABIC: result.NAME = "شراء\n الخدمة"; break;
+                                        case Languages.SORANI: result.NAME = "خزمەتگوزاری"; break;
                                         default: result.NAME = "PURCHASING \nSERVICES"; break;
                                     }
                                 }
@@ -395,10 +395,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "MÜSTAHSİL"; break;
-                                        case Languages.English: result.NAME = "PRODUCER \nRECEIPT"; break;
-                                        case Languages.Arabic: result.NAME = "إيصال\n  المنتج"; break;
-                                        case Languages.Kurdish: result.NAME = "إيصال\n المنتج"; break;
+                                        case Languages.TURKISH: result.NAME = "MÜSTAHSİL"; break;
+                                        case Languages.ENGLISH: result.NAME = "PRODUCER \nRECEIPT"; break;
+                                        case Languages.ARABIC: result.NAME = "إيصال\n  المنتج"; break;
+                                        case Languages.SORANI: result.NAME = "إيصال\n المنتج"; break;
                                         default: result.NAME = "PRODUCER \nRECEIPT"; break;
                                     }
                                 }
@@ -433,10 +433,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "PERAKENDE \nSATIŞ"; break;
-                                        case Languages.English: result.NAME = "RETAIL \nSALE"; break;
-                                        case Languages.Arabic: result.NAME = "بيع\n بالتجزئة"; break;
-                                        case Languages.Kurdish: result.NAME = "پارچە سېتىش"; break;
+                                        case Languages.TURKISH: result.NAME = "PERAKENDE \nSATIŞ"; break;
+                                        case Languages.ENGLISH: result.NAME = "RETAIL \nSALE"; break;
+                                        case Languages.ARABIC: result.NAME = "بيع\n بالتجزئة"; break;
+                                        case Languages.SORANI: result.NAME = "پارچە سېتىش"; break;
                                         default: result.NAME = "RETAIL \nSALE"; break;
                                     }
                                 }
@@ -445,10 +445,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "TOPTAN \nSATIŞ"; break;
-                                        case Languages.English: result.NAME = "WHOLESALE"; break;
-                                        case Languages.Arabic: result.NAME = "بالجملة"; break;
-                                        case Languages.Kurdish: result.NAME = "توپ تارقىتىش"; break;
+                                        case Languages.TURKISH: result.NAME = "TOPTAN \nSATIŞ"; break;
+                                        case Languages.ENGLISH: result.NAME = "WHOLESALE"; break;
+                                        case Languages.ARABIC: result.NAME = "بالجملة"; break;
+                                        case Languages.SORANI: result.NAME = "توپ تارقىتىش"; break;
                                         default: result.NAME = "WHOLESALE"; break;
                                     }
                                 }
@@ -457,10 +457,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "PERAKDENDE \nSATIŞ İADE"; break;
-                                        case Languages.English: result.NAME = "RETAIL SALES \nRETURN"; break;
-                                        case Languages.Arabic: result.NAME = "مبيعات \nالتجزئة العائد"; break;
-                                        case Languages.Kurdish: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
+                                        case Languages.TURKISH: result.NAME = "PERAKDENDE \nSATIŞ İADE"; break;
+                                        case Languages.ENGLISH: result.NAME = "RETAIL SALES \nRETURN"; break;
+                                        case Languages.ARABIC: result.NAME = "مبيعات \nالتجزئة العائد"; break;
+                                        case Languages.SORANI: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
                                         default: result.NAME = "RETAIL SALES \nRETURN"; break;
                                     }
                                 }
@@ -469,10 +469,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "TOPTAN \nSATIŞ İADE"; break;
-                                        case Languages.English: result.NAME = "WHOLESALE \nRETURN"; break;
-                                        case Languages.Arabic: result.NAME = "العودة\n بالجملة"; break;
-                                        case Languages.Kurdish: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
+                                        case Languages.TURKISH: result.NAME = "TOPTAN \nSATIŞ İADE"; break;
+                                        case Languages.ENGLISH: result.NAME = "WHOLESALE \nRETURN"; break;
+                                        case Languages.ARABIC: result.NAME = "العودة\n بالجملة"; break;
+                                        case Languages.SORANI: result.NAME = "گەڕاندنەوەی \nفرۆشتن"; break;
                                         default: result.NAME = "WHOLESALE \nRETURN"; break;
                                     }
                                 }
@@ -482,10 +482,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "SATIN \nALMA"; break;
-                                        case Languages.English: result.NAME = "PURCHASE"; break;
-                                        case Languages.Arabic: result.NAME = "شراء"; break;
-                                        case Languages.Kurdish: result.NAME = "وەرگرتن"; break;
+                                        case Languages.TURKISH: result.NAME = "SATIN \nALMA"; break;
+                                        case Languages.ENGLISH: result.NAME = "PURCHASE"; break;
+                                        case Languages.ARABIC: result.NAME = "شراء"; break;
+                                        case Languages.SORANI: result.NAME = "وەرگرتن"; break;
                                         default: result.NAME = "PURCHASE"; break;
                                     }
                                 }
@@ -494,10 +494,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "SATINALMA \nİADE"; break;
-                                        case Languages.English: result.NAME = "PURCHASING \nRETURN"; break;
-                                        case Languages.Arabic: result.NAME = "شراء \nالعودة"; break;
-                                        case Languages.Kurdish: result.NAME = "گەڕاندنەوەی \n وەرگرتن"; break;
+                                        case Languages.TURKISH: result.NAME = "SATINALMA \nİADE"; break;
+                                        case Languages.ENGLISH: result.NAME = "PURCHASING \nRETURN"; break;
+                                        case Languages.ARABIC: result.NAME = "شراء \nالعودة"; break;
+                                        case Languages.SORANI: result.NAME = "گەڕاندنەوەی \n وەرگرتن"; break;
                                         default: result.NAME = "PURCHASING \nRETURN"; break;
                                     }
                                 }
@@ -506,10 +506,10 @@ namespace PriroVik.SQLiteManager.General
                                 {
                                     switch (sData.DefaultLanguage)
                                     {
-                                        case Languages.Turkish: result.NAME = "MÜSTAHSİL"; break;
-                                        case Languages.English: result.NAME = "PRODUCER \nRECEIPT"; break;
-                                        case Languages.Arabic: result.NAME = "إيصال\n المنتج"; break;
-                                        case Languages.Kurdish: result.NAME = "إيصال\n المنتج"; break;
+                                        case Languages.TURKISH: result.NAME = "MÜSTAHSİL"; break;
+                                        case Languages.ENGLISH: result.NAME = "PRODUCER \nRECEIPT"; break;
+                                        case Languages.ARABIC: result.NAME = "إيصال\n المنتج"; break;
+                                        case Languages.SORANI: result.NAME = "إيصال\n المنتج"; break;
                                         default: result.NAME = "PRODUCER \nRECEIPT"; break;
                                     }
                                 }
@@ -781,7 +781,7 @@ namespace PriroVik.SQLiteManager.General
             if (Codes != null && Codes.Count > 0)
             {
                 var CodeFind = Codes.FirstOrDefault(z => z.Active && z.ModuleName == Code.ModuleName);
-                var ModuleFind = Codes.FirstOrDefault(z => z.Active && z.ModuleName == CyphCodes.MAIN);
+                var ModuleFind = Codes.FirstOrDefault(z => z.Active && z.ModuleName == CyphCodes.AllProcess);
 
                 if (CodeFind != null)
                 {

@@ -1,7 +1,7 @@
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.Worker.Stock;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.User;

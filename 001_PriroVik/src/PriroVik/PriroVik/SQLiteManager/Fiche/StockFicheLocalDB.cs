@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.SQLiteManager.Fiche
 {

@@ -3,11 +3,11 @@ using Xamarin.Forms;
 using Mim.Barcode;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using PriroVik.Model.i2bProcess;
+using PriroVik.Model.lorlarixProcess;
 using PriroVik.Worker.Fiche;
 using MobileLanguages.Language.Common;
-using PriroVik.Model.i2bProcess.Stock;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.Stock;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Stock;
 
 namespace PriroVik.Views.Camera
@@ -17,7 +17,7 @@ namespace PriroVik.Views.Camera
         #region [ Event Methods ]
         private void BarcodeScanner_BarcodeDecoded(object sender, BarcodeEventArgs e)
         {
-            var activeFiche = App.activeFicheBase as eActiveFiche;
+            var activeFiche = Helper.sData.ActiveFiche;
 
             Device.BeginInvokeOnMainThread(async () =>
             {
@@ -143,7 +143,7 @@ namespace PriroVik.Views.Camera
                             {
                                 using (StockLocalDB db = new StockLocalDB())
                                 {
-                                    var stockCard = await db.GetStockCardByBarcode(e.Barcode.Result);
+                                    var stockCard = await db.GetStockCardByBarcode(e.Barcode.Result, null);
                                     if(stockCard != null)
                                     {
                                         ficheManager.cardDetailInfo(null, Navigation, stockCard.LOGICALREF, stockCard.CODE);

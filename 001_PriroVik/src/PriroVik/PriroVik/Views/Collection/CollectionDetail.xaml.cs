@@ -5,17 +5,8 @@ namespace PriroVik.Views.Collection
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using Acr.UserDialogs;
-    using PriroVik.Models;
-    using EntityMain;
-    using PriroVik.Properties;
-    using TaxOfficeEntityMain;
     using Plugin.SimpleAudioPlayer;
-    using PriroVik.Lib;
-    using PriroVik.Lib.Connection;
-    using PriroVik.Lib.DataManager;
-    using PriroVik.Lib.MDebug;
     using Newtonsoft.Json;
-    using PriroVik.Lib.Model;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CollectionDetail : PriroVik.CustomControls.mContentPage
     {

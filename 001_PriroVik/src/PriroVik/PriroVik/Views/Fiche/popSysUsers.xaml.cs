@@ -75,7 +75,7 @@ namespace PriroVik.Views.Fiche
 
         void GetCardList()
         {
-            using (var repo = new i2bLocalDB())
+            using (var repo = new lorlarixLocalDB())
             {
                 _sysUserList = repo.GetSysUsers();
                 if (_sysUserList != null && _sysUserList.Count > 0)

@@ -7,7 +7,6 @@ using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Currency;
 using PriroVik.Worker.Stock;
-using PriroVik.EntityMain.Common.Currency;
 using PriroVik.EntityMain.Common.Warehouse;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.User;
@@ -262,7 +261,7 @@ namespace PriroVik.Views.Stock
         {
             using (wStockManager sm = new wStockManager())
             {
-                await sm.CardDetailInfo(_StockCard, Navigation, indicator);
+                await sm.CardDetailInfo(_StockCard, Navigation, indicator, null);
             }
         }
 

@@ -9,7 +9,7 @@ namespace PriroVik.Worker.Menu
     using PriroVik.EntityMain.Report;
     using PriroVik.Model;
     using PriroVik.SQLiteManager.Fiche;
-    using PriroVik.Model.i2bProcess.Fiche;
+    using PriroVik.Model.lorlarixProcess.Fiche;
     using PriroVik.SQLiteManager.General;
     using PriroVik.EntityMain.User;
     using PriroVik.Views.Fiche;
@@ -20,16 +20,14 @@ namespace PriroVik.Worker.Menu
     using MobileLanguages.Language.Common;
     using PriroVik.Views.Stock;
     using PriroVik.Views.Stock.StockFiche;
-    using PriroVik.Model.i2bProcess.Stock;
+    using PriroVik.Model.lorlarixProcess.Stock;
     using PriroVik.SQLiteManager.Stock;
     using PriroVik.Model.Visit;
     using PriroVik.Model.Visit_Advanced;
-    using PriroVik.Model.Collection;
     using PriroVik.SQLiteManager.Collection;
     using PriroVik.Worker.Visit;
     using Xamarin.Essentials;
     using PriroVik.SQLiteManager.Visit_Advanced;
-    using PriroVik.Model.i2bProcess.OrderDelivery;
     using PriroVik.Worker.Reports;
     using PriroVik.EntityMain.Customer.CARD;
     using PriroVik.EntityMain.Stock;
@@ -37,8 +35,6 @@ namespace PriroVik.Worker.Menu
     using PriroVik.Views.Report;
     using PriroVik.Model.Report.Customer.GPSReport;
     using System.Collections.ObjectModel;
-    using DevExpress.Mobile.Grid;
-    using PriroVik.Model.Common;
 
     public class wMenuManager : WorkerBase
     {

@@ -1,4 +1,4 @@
-using PriroVik.Model.i2bProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Worker.Fiche;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Helper;
@@ -15,7 +15,6 @@ using PriroVik.EntityMain.User;
 using PriroVik.EntityMain.Report;
 using PriroVik.Model.Report;
 using PriroVik.Model.Report.Customer.FicheCost;
-using PriroVik.EntityMain.UserDetail.Enums;
 using PriroVik.Views.Report;
 using MobileLanguages;
 
@@ -24,9 +23,6 @@ namespace PriroVik.Views.Fiche.Search
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SearchFicheList : mContentPage
     {
-        eTempFicheParameters _Parameters;
-        eAuthorization _Auth;
-
         private async void UpdateOrder(int FicheID, int LogoRefNo)
         {
             using (wFicheManager fWorker = new wFicheManager())

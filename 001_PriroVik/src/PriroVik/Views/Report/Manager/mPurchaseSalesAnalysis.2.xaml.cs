@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 using System.Collections.ObjectModel;
 using PriroVik.EntityMain;
-using PriroVik.ModelMain;
 using Mim.Barcode;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
@@ -16,7 +15,6 @@ using Syncfusion.Pdf;
 using Syncfusion.Pdf.Graphics;
 using Syncfusion.Pdf.Tables;
 using MobileLanguages;
-using PriroVik.MethodMain;
 using Syncfusion.Pdf.Grid;
 using PriroVik.CustomControls;
 using Rg.Plugins.Popup.Extensions;

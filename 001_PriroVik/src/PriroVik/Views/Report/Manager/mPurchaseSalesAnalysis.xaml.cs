@@ -51,7 +51,7 @@ namespace PriroVik.Views.Report.Manager
 
         private void SetDesignList()
         {
-            using (i2bLocalDB _i2bLocal = new i2bLocalDB())
+            using (lorlarixLocalDB _i2bLocal = new lorlarixLocalDB())
             {
                 eUser aktifKullanici = sData.ActiveUser;
                 List<eDesign> Designs = _i2bLocal.geti2bDesigns(aktifKullanici.UserDetail.PrinterSection);

@@ -1,14 +1,10 @@
 using System;
-using PriroVik.Classes;
-using PriroVik.Classes.PredefinedClasses;
 using PriroVik.CustomControls;
 using PriroVik.Worker.Menu;
 using PriroVik.Worker.Reports;
 using PriroVik.EntityMain.Customer.CARD;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static PriroVik.Classes.PredefinedClasses.pFavoriteItems;
-using static PriroVik.Classes.PredefinedClasses.pIcons;
 
 namespace PriroVik.Views.Report.Reports
 {

@@ -2,7 +2,6 @@ using PriroVik.CustomControls;
 using PriroVik.EntityMain.Stock;
 using MobileLanguages.Language.Stock;
 using System;
-using Xamarin.CustomControls.AccordionView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace PriroVik.Views.Stock.StockDetail

@@ -10,7 +10,7 @@ using PriroVik.Worker.Customer;
 using System.Linq;
 using MobileLanguages;
 using PriroVik.CustomControls;
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess.Stock;
 using System;
 using PriroVik.EntityMain.Report;
 using PriroVik.EntityMain.Report.FichePrint;
@@ -24,7 +24,7 @@ namespace PriroVik.Views.Stock.StockFiche
 
         private async Task<eOperationResult<eTempFichePrintReport>> getBluetoothPrintData(bool forWifi)
         {
-            using var res = new i2bLocalDB();
+            using var res = new lorlarixLocalDB();
             UpdateLocalFiche();
             var Fiche = _Fiche;
             if (Fiche == null) { return new eOperationResult<eTempFichePrintReport>(eOperationResultType.Failed, "", Language.Fiche.lngFicheMessage.FicheNotFound) { ReturnData = null }; };                                                                                                                                         //################   FATURA KONTROL   ##################//

@@ -1,6 +1,5 @@
 using MobileLanguages;
 using PriroVik.Model.lorlarixProcess.Stock;
-using PriroVik.Singleton;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

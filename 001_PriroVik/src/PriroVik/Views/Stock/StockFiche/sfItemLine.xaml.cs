@@ -1,11 +1,10 @@
 using PriroVik.CustomControls;
 using PriroVik.Helper;
-using PriroVik.Model.i2bProcess;
-using PriroVik.Model.i2bProcess.ItemLine;
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess;
+using PriroVik.Model.lorlarixProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.General;
-using PriroVik.Worker.General;
 using PriroVik.Worker.Stock;
 using PriroVik.EntityMain.Stock;
 using Plugin.SimpleAudioPlayer;
@@ -330,7 +329,7 @@ namespace PriroVik.Views.Stock.StockFiche
             }
         }
 
-        private void PrepareTempLineForScreen(PriroVik.Model.i2bProcess.Stock.eTempStockLine et)
+        private void PrepareTempLineForScreen(PriroVik.Model.lorlarixProcess.Stock.eTempStockLine et)
         {
             if (_General.UseOnlyMainUnit)
             {

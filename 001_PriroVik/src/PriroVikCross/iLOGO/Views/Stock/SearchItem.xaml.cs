@@ -1,10 +1,8 @@
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.ItemLine;
-using PriroVik.Model.i2bProcess.Stock;
-using PriroVik.Object;
+using PriroVik.Model.lorlarixProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.Pictures;
-using PriroVik.Views.MainPage;
 using PriroVik.Views.Stock.StockFiche;
 using PriroVik.EntityMain.Stock;
 using Rg.Plugins.Popup.Extensions;
@@ -61,7 +59,7 @@ namespace PriroVik.Views.Stock
                                                         {
                                                             using (FicheLocalDB fiche = new FicheLocalDB())
                                                             {
-                                                                Model.i2bProcess.Fiche.eTempFiche fcash = fiche.GetFicheLocalDB(activeFiche.Source, activeFiche.FicheID);
+                                                                Model.lorlarixProcess.Fiche.eTempFiche fcash = fiche.GetFicheLocalDB(activeFiche.Source, activeFiche.FicheID);
 
                                                                 if (fcash != null)
                                                                 {
@@ -106,7 +104,7 @@ namespace PriroVik.Views.Stock
                                             {
                                                 using (FicheLocalDB fiche = new FicheLocalDB())
                                                 {
-                                                    Model.i2bProcess.Fiche.eTempFiche fcash = fiche.GetFicheLocalDB(activeFiche.Source, activeFiche.FicheID);
+                                                    Model.lorlarixProcess.Fiche.eTempFiche fcash = fiche.GetFicheLocalDB(activeFiche.Source, activeFiche.FicheID);
                                                     if (fcash != null)
                                                     {
                                                         if (fcash.LINEEXCTYP != 0)

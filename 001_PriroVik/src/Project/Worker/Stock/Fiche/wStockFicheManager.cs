@@ -1,12 +1,11 @@
 using PriroVik.EntityMain.Common;
-using PriroVik.EntityMain.i2bSystem;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.User;
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess;
+using PriroVik.Model.lorlarixProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Currency;
 using PriroVik.SQLiteManager.Fiche;
@@ -417,7 +416,7 @@ namespace PriroVik.Worker.Fiche
         /// <param name="_isUpdate"></param>
         /// <param name="SerialNumbers"></param>
         /// <returns></returns>
-        public async Task<eOperationResult<eTempStockLine>> PrepareTempLineForSave(eStockCard Card, eTempStockLine e, bool _isUpdate, List<PriroVik.Model.i2bProcess.ItemLine.eStockSerialNumber> SerialNumbers)
+        public async Task<eOperationResult<eTempStockLine>> PrepareTempLineForSave(eStockCard Card, eTempStockLine e, bool _isUpdate, List<PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber> SerialNumbers)
         {
             eOperationResult<eTempStockLine> Result = new eOperationResult<eTempStockLine>(eOperationResultType.Failed, "", "");       //invalid değer oluşturul
 
@@ -699,7 +698,7 @@ namespace PriroVik.Worker.Fiche
                 if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 {
                     using (PriroVik.SQLiteManager.General.GeneralLocalDB dbGeneral = new PriroVik.SQLiteManager.General.GeneralLocalDB())
-                        CyphCodes = dbGeneral.CyphCode(new eCyphCode { ModuleName = PriroVik.EntityMain.User.CyphCodes.View_StockPriceList }, true);
+                        CyphCodes = dbGeneral.CyphCode(new eCyphCode { ModuleName = PriroVik.EntityMain.User.CyphCodes.StockPriceCard }, true);
 
                     if (!string.IsNullOrWhiteSpace(CyphCodes))    //Şifre girilmiş ise
                     {

@@ -8,6 +8,7 @@ using PriroVik.EntityMain.User;
 using PriroVik.Helper;
 using PriroVik.Model;
 using PriroVik.Model.GPS;
+using eGpsTrack = PriroVik.EntityMain.User.eGpsTrack;
 using PriroVik.Model.Report.Bank;
 using PriroVik.Model.Report.Cash;
 using PriroVik.Model.Report.Customer.Balance;
@@ -93,7 +94,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -106,7 +107,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -119,7 +120,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -132,7 +133,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -145,7 +146,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -158,7 +159,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -170,7 +171,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -183,7 +184,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Customer }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.CustomerCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -201,7 +202,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -214,7 +215,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -227,7 +228,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -240,7 +241,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -253,7 +254,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -266,7 +267,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -279,7 +280,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -292,7 +293,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }
@@ -305,7 +306,7 @@ namespace PriroVik.Worker.Reports
             if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                 using (GeneralLocalDB db = new GeneralLocalDB())
                 {
-                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.Stock }, true);
+                    string sonuc = db.CyphCode(new eCyphCode() { ModuleName = CyphCodes.StockCard }, true);
                     if (!string.IsNullOrWhiteSpace(sonuc))
                         Parameters.CyphCodes = sonuc;
                 }

@@ -1,6 +1,5 @@
 using PriroVik.Helper;
 using PriroVik.Model;
-using PriroVik.Worker.Common;
 using PriroVik.Worker.Fiche;
 using MobileLanguages;
 using Newtonsoft.Json;
@@ -9,7 +8,7 @@ using Rg.Plugins.Popup.Extensions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using eFiche = PriroVik.Model.i2bProcess.Fiche;
+using eFiche = PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Views.Report;
 using PriroVik.Worker.Customer;

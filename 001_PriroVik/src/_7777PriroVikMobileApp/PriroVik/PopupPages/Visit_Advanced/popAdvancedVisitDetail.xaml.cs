@@ -20,7 +20,7 @@ namespace PriroVik.Views.Visit_Advanced
             InitializeComponent();
             BindingContext = _Visit;
             CreatePictureArray(_Visit.Attacments);
-            using (SQLiteManager.i2b.i2bLocalDB db = new SQLiteManager.i2b.i2bLocalDB())
+            using (SQLiteManager.lorlarix.lorlarixLocalDB db = new SQLiteManager.lorlarix.lorlarixLocalDB())
             {
                 customAreaList = db.GetAdvancedVisitDefinition();
             }
@@ -212,12 +212,12 @@ namespace PriroVik.Views.Visit_Advanced
 
                     switch (def.DataType)
                     {
-                        case PriroVik.EntityMain.Root_VisitEntity.Visit.vDataType.SWITCH:
+                        case PriroVik.EntityMain.Root_VisitEntity.Visit.vDataType.Mantiksal:
                             grd.Children.Add(CreateLabel(text1, 0, 0));
                             grd.Children.Add(CreateLabel(":", 1, 0));
                             grd.Children.Add(CreateSwitch(text2, 2));
                             break;
-                        case PriroVik.EntityMain.Root_VisitEntity.Visit.vDataType.TEXTAREA:
+                        case PriroVik.EntityMain.Root_VisitEntity.Visit.vDataType.Metin_CokSatir:
                             grd.Children.Add(CreateLabel(text1, 0, 0));
                             grd.Children.Add(CreateLabel(":", 1, 0));
                             int height = 0;

@@ -1,10 +1,7 @@
 using Syncfusion.SfBusyIndicator.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using PriroVik.Keyboards;
 using PriroVik.EntityMain;
-using PriroVik.Models;
-using Logo;
 using MobileLanguages.Language;
 using Plugin.Media;
 using PriroVik;
@@ -15,8 +12,6 @@ using Acr.UserDialogs;
 using Newtonsoft.Json;
 using PriroVik.CustomControls;
 using MobileLanguages;
-using DevExpress.Mobile.Grid;
-using Logo.Common;
 
 namespace PriroVik.Views.Visit_Advanced
 {

@@ -1,4 +1,4 @@
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess.Stock;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using System;

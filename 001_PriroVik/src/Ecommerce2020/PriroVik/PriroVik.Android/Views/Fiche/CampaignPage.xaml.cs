@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Extensions;
 
-using PriroVik.Helpers;
 
 namespace PriroVik.Views.Fiche
 {

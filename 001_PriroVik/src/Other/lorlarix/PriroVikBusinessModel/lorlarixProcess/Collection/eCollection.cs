@@ -2,7 +2,6 @@ using System;
 
 using System.Runtime.CompilerServices;
 
-using System.ComponentModel.DataAnnotations;
 
 namespace PriroVik.Model.lorlarixProcess.Collection
 {

@@ -1,6 +1,6 @@
 namespace PriroVik.Model.lorlarixProcess.Fiche
 {
-    public class eGeneralDiscount: PriroVik.EntityMain.lorlarixProcess.Fiche.eGeneralDiscount
+    public class eGeneralDiscount: PriroVik.EntityMain.i2bProcess.Fiche.eGeneralDiscount
     {
         [SQLite.PrimaryKey, SQLite.AutoIncrement]
         public int ID { get; set; }

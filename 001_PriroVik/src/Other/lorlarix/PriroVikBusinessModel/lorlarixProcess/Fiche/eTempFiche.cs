@@ -1,11 +1,10 @@
 using System;
 
 using System.Runtime.CompilerServices;
-using System.ComponentModel.DataAnnotations;
 
 namespace PriroVik.Model.lorlarixProcess.Fiche
 {
-    public class eTempFiche : PriroVik.EntityMain.lorlarixProcess.Fiche.eTempFiche
+    public class eTempFiche : PriroVik.EntityMain.i2bProcess.Fiche.eTempFiche
     {
         private int _ID = 0;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace PriroVik.Model.lorlarixProcess.ItemLine
 {
-    public class eStockSerialNumber : PriroVik.EntityMain.lorlarixProcess.eStockSerialNumber
+    public class eStockSerialNumber : PriroVik.EntityMain.i2bProcess.eStockSerialNumber
     {
         private int _ID;
 

@@ -1,11 +1,10 @@
 using System;
 
 using System.Runtime.CompilerServices;
-using System.ComponentModel.DataAnnotations;
 
 namespace PriroVik.Model.lorlarixProcess.ItemLine
 {
-    public class eTempItemLine : PriroVik.EntityMain.lorlarixProcess.ItemLine.eTempItemLine
+    public class eTempItemLine : PriroVik.EntityMain.i2bProcess.ItemLine.eTempItemLine
     {
         private int _ID;
 

@@ -1,11 +1,10 @@
 using System;
 
 using System.Runtime.CompilerServices;
-using System.ComponentModel.DataAnnotations;
 
 namespace PriroVik.Model.lorlarixProcess.Stock
 {
-    public class eTempStockFiche : PriroVik.EntityMain.lorlarixProcess.Stock.eTempStockFiche
+    public class eTempStockFiche : PriroVik.EntityMain.i2bProcess.Stock.eTempStockFiche
     {
         private int _ID;
 

@@ -1,9 +1,8 @@
 using System.Runtime.CompilerServices;
-using System.ComponentModel.DataAnnotations;
 
 namespace PriroVik.Model.lorlarixProcess.Stock
 {
-    public class eTempStockLine : PriroVik.EntityMain.lorlarixProcess.Stock.eTempStockLine
+    public class eTempStockLine : PriroVik.EntityMain.i2bProcess.Stock.eTempStockLine
     {
         private int _ID;
 

@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
-using DevExpress.Mobile.DataGrid.Theme;
 using PriroVik.Helper;
 using PriroVik.Worker.Stock;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.Views.Camera;
 using PriroVik.Views.Stock;
 using Rg.Plugins.Popup.Extensions;
@@ -15,12 +14,10 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using static Xamarin.Essentials.Permissions;
 using ZXing.Mobile;
-using PriroVik.Views.SearchList;
 using PriroVik.Views.OrderDelivery.Fiche;
-using static PriroVik.Model.i2bProcess.ItemLine.eTempItemLine;
+using static PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 using PriroVik.SQLiteManager.Stock;
 using PriroVik.EntityMain.Stock;
-using PriroVik.Views.OrderSales.Fiche;
 using PriroVik.EntityMain.User;
 using MobileLanguages.Language.Stock;
 using System.Threading.Tasks;
@@ -257,7 +254,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                     {
                         var _ActiveFiche = Helper.sData.ActiveFiche;
 
-                        if (_ActiveFiche.TRCODE == (int)Model.i2bProcess.eFicheTransactions.OrderSalesFiche)
+                        if (_ActiveFiche.TRCODE == (int)Model.lorlarixProcess.eFicheTransactions.OrderSalesFiche)
                         {
                             var _PickerSelectedItem = (PickerShippedUnitList.SelectedItem == null) ? "" : PickerShippedUnitList.SelectedItem.ToString();
 
@@ -271,18 +268,18 @@ namespace PriroVik.Views.OrderDelivery.Fiche
 
                                 await Task.Delay(50);
 
-                                if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.i2bProcess.eStockTrackTypes.Serial)
+                                if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial)
                                 {
                                     await Navigation.PushPopupAsync(new StockSerialNumbersForPurch(_SerialNumbers, _Amount, _TempLine.STOCKREF, _TempLine.TRACKTYPE), true);
                                 }
-                                else if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.i2bProcess.eStockTrackTypes.Lot)
+                                else if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot)
                                 {
                                     await Navigation.PushPopupAsync(new StockLotNumbersForPurch(_SerialNumbers, _Amount, _TempLine.STOCKREF, _TempLine.TRACKTYPE), true);
                                 }
                             }
 
                         }
-                        else if (_ActiveFiche.TRCODE == (int)Model.i2bProcess.eFicheTransactions.SalesOrderFiche)
+                        else if (_ActiveFiche.TRCODE == (int)Model.lorlarixProcess.eFicheTransactions.SalesOrderFiche)
                         {
                             var _warehouse = _TempFiche.WAREHOUSE_NUMBER;
 
@@ -322,12 +319,12 @@ namespace PriroVik.Views.OrderDelivery.Fiche
 
                                     await Task.Delay(50);
 
-                                    if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.i2bProcess.eStockTrackTypes.Serial)
+                                    if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial)
                                     {
                                         await Navigation.PushPopupAsync(new StockSerialNumbersForSales(_Slips, _Amount), true);
                                     }
 
-                                    if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.i2bProcess.eStockTrackTypes.Lot)
+                                    if (_TempLine != null && _TempLine.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot)
                                     {
                                         await Navigation.PushPopupAsync(new StockLotNumbersForSales(_Slips, _Amount, false), true);
                                     }
@@ -408,7 +405,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
 
                     btnSave.IsEnabled = true;
 
-                    if (_line.LINETYPE == (int)Model.i2bProcess.eItemLineTYPE.PalletLine)
+                    if (_line.LINETYPE == (int)Model.lorlarixProcess.eItemLineTYPE.PalletLine)
                     {
                         await Task.Delay(50);
                         sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.SaveSuccessMessage);

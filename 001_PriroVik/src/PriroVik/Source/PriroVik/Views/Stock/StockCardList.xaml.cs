@@ -14,7 +14,6 @@ using PriroVik.Model.LocalDB;
 using PriroVik.Model.lorlarixProcess;
 using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.Model.lorlarixProcess.ItemLine;
-using PriroVik.Model.lorlarixProcess.FicheTransaction;
 
 using PriroVik.SQLiteManager;
 using PriroVik.SQLiteManager.Pictures;
@@ -25,8 +24,6 @@ using PriroVik.Worker.Fiche;
 
 using PriroVik.Helper;
 using Rg.Plugins.Popup.Extensions;
-using PriroVik.Model.Service.Sync;
-using PriroVik.Model.Service.Mobile;
 
 namespace PriroVik.Views.Stock
 {
@@ -296,7 +293,7 @@ namespace PriroVik.Views.Stock
                         return;
                     }
 
-                    var TempResult = await wf.PrepareTempLine(Card);
+                    var TempResult = await wf.PrepareTempLine(Card, false);
                     if (!TempResult.IsSucceeded) {
                         lstStockCard.IsEnabled = true;
                         sData.hideIndicator(indicator);
@@ -585,7 +582,7 @@ namespace PriroVik.Views.Stock
                                         }
 
                                         isUpdate = false;
-                                        eOperationResult<eTempItemLine> TempResult = await ficheManager.PrepareTempLine(Card);
+                                        eOperationResult<eTempItemLine> TempResult = await ficheManager.PrepareTempLine(Card, false);
                                         if (!TempResult.IsSucceeded) {
                                             sData.hideIndicator(indicator);
                                             lstStockCard.IsEnabled = true;
@@ -725,7 +722,7 @@ namespace PriroVik.Views.Stock
                                                         MobileLanguages.Language.Common.lngCommon.OK);
                                                     continue;
                                                 } else {
-                                                    TempResult = await ficheManager.PrepareTempLine(CurrentItem);
+                                                    TempResult = await ficheManager.PrepareTempLine(CurrentItem, true);
                                                     if (TempResult.IsSucceeded) {
                                                         TempLine = TempResult.ReturnData as eTempItemLine;
                                                         TempLine.SECOND_AMOUNT = Amount;
@@ -760,7 +757,7 @@ namespace PriroVik.Views.Stock
 
                                                         //check inserted line.
                                                         eTempItemLine checkedTempLine = null;
-                                                        TempResult = await ficheManager.PrepareTempLineForSave(CurrentItem, TempLine, _isUpdate, _LineType);
+                                                        TempResult = await ficheManager.PrepareTempLineForSave(CurrentItem, TempLine, _isUpdate, _LineType, null);
 
                                                         //Result Check.
                                                         if (!TempResult.IsSucceeded) {

@@ -1,35 +1,20 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using PriroVik.CustomMessageBox;
 using PriroVik.Helper;
-using PriroVik.Interfaces;
-using PriroVik.Interfaces.Main;
 using PriroVik.SQLiteManager.Customer;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.General;
 using PriroVik.SQLiteManager.UserMenu;
-using PriroVik.Worker.AutoTransfer;
-using PriroVik.Worker.Company;
-using PriroVik.Worker.CurrencyRate;
 using PriroVik.Worker.Customer;
-using PriroVik.Worker.Dashboard;
-using PriroVik.Worker.General;
-using PriroVik.Worker.Invoice;
 using PriroVik.Worker.Menu;
-using PriroVik.Worker.Notification;
-using PriroVik.Worker.Order;
-using PriroVik.Worker.Waybill;
-using PriroVik.Worker.Weight;
 using MobileLanguages.Language.Main;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.SfBusyIndicator.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using EntityLog = PriroVik.EntityMain.Log;
 using EntityMain = PriroVik.EntityMain;
-using Language = MobileLanguages.Language;
 
 namespace PriroVik.Views.Main
 {
@@ -70,10 +55,10 @@ namespace PriroVik.Views.Main
             {
                 lblLicenceOwnerName.Text = licenceInfo.Name;
 
-                if (licenceInfo.VerificationType == EntityMain.Common.Licence.VerificationTypes.Reseller || licenceInfo.VerificationType == EntityMain.Common.Licence.VerificationTypes.Demo)
+                if (licenceInfo.VerificationType == EntityMain.Common.Licence.VerificationTypes.PARTNER || licenceInfo.VerificationType == EntityMain.Common.Licence.VerificationTypes.DEMO)
                 {
                     stackLicenceInfo.IsVisible = true;
-                    lblLicenceWarning.Text = licenceInfo.VerificationType == EntityMain.Common.Licence.VerificationTypes.Demo ? Language.Main.lngMainMessage.DemoLicence : Language.Main.lngMainMessage.ResellerLicence;
+                    lblLicenceWarning.Text = licenceInfo.VerificationType == EntityMain.Common.Licence.VerificationTypes.DEMO ? Language.Main.lngMainMessage.DemoLicence : Language.Main.lngMainMessage.ResellerLicence;
                 }
             }
 
@@ -83,7 +68,7 @@ namespace PriroVik.Views.Main
             }
             else
             {
-                EntityMain.Common.eUserDetail detail = Helper.sData.ActiveUser.UserDetail;
+                EntityMain.User.eUserDetail detail = Helper.sData.ActiveUser.UserDetail;
                 EntityMain.Common.Company.eCompanyInfo companyInfo = Helper.sData.Company;
                 if (companyInfo != null)
                 {

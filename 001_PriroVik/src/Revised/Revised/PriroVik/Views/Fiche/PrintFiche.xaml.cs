@@ -7,10 +7,10 @@ using PriroVik.EntityMain.Report.FichePrint;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.User;
 using PriroVik.Worker.Fiche;
-using PriroVik.Model.i2bProcess.Fiche;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using MobileLanguages;
 using PriroVik.Helper;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 
 namespace PriroVik.Views.Fiche
 {

@@ -5,6 +5,7 @@ using PriroVik.Helper;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
+using Map = Xamarin.Forms.Maps.Map;
 using Xamarin.Forms.Xaml;
 using MobileLanguages;
 using PriroVik.CustomControls;

@@ -1,13 +1,10 @@
 #region using
 
 using PriroVik.Helper;
-using PriroVik.Html.Views;
 using PriroVik.Model.lorlarixProcess.Fiche;
-using PriroVik.Services.Cash;
 using PriroVik.Services.Fiche;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.Worker.Fiche;
-using MobileLanguages.Helper;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using System;
@@ -421,7 +418,7 @@ namespace PriroVik.Views.Fiche.Search
                 {
                     if (Fiche.STATUS == 3)
                     {
-                        if (_Parameters.FicheSource == eFicheSource.Order)
+                        if (_Parameters.FicheSource == (int)eFicheSource.Order)
                         {
 
                             var isConnected = await sData.isServerConnected();

@@ -1,6 +1,6 @@
 using PriroVik.Helper;
-using PriroVik.Model.i2bProcess;
-using PriroVik.Model.i2bProcess.ItemLine;
+using PriroVik.Model.lorlarixProcess;
+using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.Fiche;
 using PriroVik.SQLiteManager.Stock;
 using PriroVik.Views.Camera;
@@ -33,7 +33,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
         private eStockCard _StockCard;
         private List<eStockSerialNumber> _SerialNumbers;
         private List<eStockUnit> _StockUnits;
-        private PriroVik.Model.i2bProcess.Fiche.eTempFiche _TempFiche;
+        private PriroVik.Model.lorlarixProcess.Fiche.eTempFiche _TempFiche;
         ISimpleAudioPlayer successSound;
         ISimpleAudioPlayer errorSound;
 
@@ -191,10 +191,10 @@ namespace PriroVik.Views.OrderDelivery.Fiche
             {
                 using (StockLocalDB localStock = new StockLocalDB())
                 {
-                    eStockCard card = await localStock.GetStockCardByBarcode(Code);
+                    eStockCard card = await localStock.GetStockCardByBarcode(Code, null);
                     if (card == null)
                     {
-                        card = await localStock.GetStockCard(Code);
+                        card = await localStock.GetStockCard(Code, null);
                         if (card == null)
                         {
                             await Task.Delay(50);
@@ -283,7 +283,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                         else
                             txtDeliveryAmount.Text = "1";
 
-                        eStockCard scard = await localStock.GetStockCard(_TempLine.STOCKREF);
+                        eStockCard scard = await localStock.GetStockCard(_TempLine.STOCKREF, null);
                         if (scard != null)
                         {
                             _StockCard = scard;

@@ -1,11 +1,10 @@
-using PriroVik.Model.i2bProcess.Stock;
+using PriroVik.Model.lorlarixProcess.Stock;
 using PriroVik.Worker.Fiche;
 using PriroVik.EntityMain.Printer.Objects.Bluetooth;
 using PriroVik.EntityMain.Printer.Objects.Local;
 using PriroVik.EntityMain.Report.FichePrint;
 using PriroVik.EntityMain.Report.Order.TempFichePrint;
 using PriroVik.EntityMain.User;
-using PriroVik.EntityMain.User.HashObjects.i2b.Stock;
 using PriroVik.Helper;
 using PriroVik.Helper.BluetoothManager;
 using PriroVik.Helper.ShareDialog;
@@ -59,7 +58,7 @@ namespace PriroVik.Views.Stock.StockFiche
         /// </summary>
         void GetPrintersAndDesigns()
         {
-            using (var db = new i2bLocalDB())
+            using (var db = new lorlarixLocalDB())
             {
                 if (Helper.sData.ActiveUser != null)
                 {
@@ -165,7 +164,7 @@ namespace PriroVik.Views.Stock.StockFiche
                 {
                     if (await sData.isServerConnected())
                     {
-                        await fm.FileTransfer(new List<string> { "Stock" });
+                        await fm.FileTransfer(new List<string> { "Stock" }, false);
                     }
                 }
             }
@@ -255,7 +254,7 @@ namespace PriroVik.Views.Stock.StockFiche
             using (var report = new wReports())
             {
                 sData.showIndicator(indicator);
-                eOperationResult<eFichePrint> pricessResult = await getLocalPrintData(true);
+                eOperationResult<eFichePrint> pricessResult = await getLocalPrintData(true, false);
                 if (!pricessResult.IsSucceeded)
                 {
                     sData.hideIndicator(indicator);
@@ -428,7 +427,7 @@ namespace PriroVik.Views.Stock.StockFiche
                 string InfoEmailAddress = rbInfoEmail.IsToggled ? txtInfoEmailAddress.Text : "";
                 sData.showIndicator(indicator);
                 eOperationResult<eFichePrint> pricessResult = null;
-                pricessResult = await getLocalPrintData();
+                pricessResult = await getLocalPrintData(false, false);
 
                 if (!pricessResult.IsSucceeded)
                 {
@@ -500,7 +499,7 @@ namespace PriroVik.Views.Stock.StockFiche
                     string documentPath = dFile.GetSharePath();
                     var FileExtensions = Params.Parameters.FileType == "PDF" ? ".pdf" : Params.Parameters.FileType == "EXCEL" ? ".xlsx" : "";
                     string filePath = Path.Combine(documentPath, Params.Parameters.DesignName + FileExtensions);
-                    if (await dFile.DownloadFileForFiche(indicator, Params, documentPath: documentPath))
+                    if (await dFile.DownloadFileForFiche(indicator, Params, Folder: documentPath))
                     {
                         await dFile.ShareFile(Params.Parameters.DesignName + FileExtensions, filePath);
                     }

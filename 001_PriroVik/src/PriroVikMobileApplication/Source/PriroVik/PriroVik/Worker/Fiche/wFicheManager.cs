@@ -863,7 +863,7 @@ namespace PriroVik.Worker.Fiche
                 {
                     using (GeneralLocalDB gnrl = new GeneralLocalDB())
                     {
-                        CyphCodes = gnrl.CyphCode(new eCyphCode { ModuleName = PriroVik.EntityMain.User.CyphCodes.Price_Lists_List }, true);
+                        CyphCodes = gnrl.CyphCode(new eCyphCode { ModuleName = PriroVik.EntityMain.User.CyphCodes.StockPriceCard }, true);
                     }
 
                     if (!string.IsNullOrWhiteSpace(CyphCodes))

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PriroVik.Helper;
 using PriroVik.CustomControls;
-using PriroVik.EntityMain.UtilityClasses;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,8 +9,7 @@ using System.Threading.Tasks;
 using PriroVik.EntityMain.Stock;
 using PriroVik.Worker.Fiche;
 using PriroVik.Model;
-using PriroVik.Model.i2bProcess.Fiche;
-using PriroVik.Menu;
+using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Services.Order;
 using PriroVik.EntityMain.Customer;
 using MobileLanguages;
@@ -210,7 +208,7 @@ namespace PriroVik.Views.Fiche.Search
                                         _Parameters.Status = (int)DispatchStatus.Undelivered;
                                         if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                                         {
-                                            _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = (PriroVik.EntityMain.User.CyphCodes)(_Parameters.TRCODE == 1 ? CyphCodes.IrsaliyeCek : CyphCodes.SiparisCek) }, true);
+                                            _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = (PriroVik.EntityMain.User.CyphCodes)(_Parameters.TRCODE == 1 ? CyphCodes.PurchOrder : CyphCodes.SalesOrder) }, true);
                                         }
 
                                         eOperationResult<eTempFiche> NotDelivered = await orderService.NotDeliveredOrders(_Parameters);
@@ -248,7 +246,7 @@ namespace PriroVik.Views.Fiche.Search
                                 _Parameters.Status = (int)DispatchStatus.Undelivered;
                                 if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                                 {
-                                    _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = (PriroVik.EntityMain.User.CyphCodes)(_Parameters.TRCODE == 1 ? CyphCodes.IrsaliyeCek : CyphCodes.SiparisCek) }, true);
+                                    _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = (PriroVik.EntityMain.User.CyphCodes)(_Parameters.TRCODE == 1 ? CyphCodes.PurchOrder : CyphCodes.SalesOrder) }, true);
                                 }
                                 eOperationResult<eTempFiche> NotDelivered = await orderService.NotDeliveredOrders(_Parameters);
                                 if (NotDelivered.IsSucceeded)

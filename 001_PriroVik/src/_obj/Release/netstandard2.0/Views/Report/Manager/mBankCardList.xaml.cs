@@ -8,27 +8,14 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PriroVik.CustomControls;
 using PriroVik.Helper;
-using PriroVik.Helper.MobileMode;
-using PriroVik.Helper.Data;
-using PriroVik.Helper.Data.Connection;
-using PriroVik.Helper.Data.Procedures.DisplayGrid;
-using PriroVik.Helper.Data.Typed;
-using PriroVik.Model.General;
-using PriroVik.EntityLayer.Communication;
 
 
 using PriroVik.CustomControls;
-using PriroVik.State;
-using PriroVik.EntityMain.BackOffice.TypeDefinition;
-using PriroVik.EntityMain.Grid.Auxiliary;
-using PriroVik.EntityMain.Grid.Main;
 using PriroVik.EntityMain.Report;
-using PriroVik.EntityMain.Setting.CustomCssClass;
 using PriroVik.Model.Report;
 using PriroVik.EntityMain.Bank.BankCard;
 using PriroVik.Model.Report.Bank;
 using PriroVik.Helper;
-using PriroVik.EntityLayer.MobileClass;
 using PriroVik.Model.Report;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

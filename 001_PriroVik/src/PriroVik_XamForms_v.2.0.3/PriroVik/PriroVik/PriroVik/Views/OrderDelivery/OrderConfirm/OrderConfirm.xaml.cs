@@ -256,7 +256,7 @@ namespace PriroVik.Views.OrderDelivery.OrderConfirm
                                             if (completedFiche.FicheLines != null)
                                             {
                                                 await Task.Delay(50);
-                                                await Navigation.PushPopupAsync(new Fiche.Search.popFicheDetail(completedFiche, false), true);
+                                                await Navigation.PushPopupAsync(new Views.Fiche.Search.popFicheDetail(completedFiche, false), true);
                                             }
                                             else
                                             {

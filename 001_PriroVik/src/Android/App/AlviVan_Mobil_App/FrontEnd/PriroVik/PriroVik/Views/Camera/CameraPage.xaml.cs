@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using PriroVik.Cash;
 using PriroVik.Helper;
-using PriroVik.Model.AppDB;
-using PriroVik.Views.Helper;
 using MobileLanguages;
 using Mim.Barcode;
 using Plugin.SimpleAudioPlayer;
@@ -36,7 +33,7 @@ namespace PriroVik.Views.Camera
         ISimpleAudioPlayer successSound;
         ISimpleAudioPlayer errorSound;
 
-        public CameraPage(bool SerialReading, int Source, double DefaultAmount)
+        public CameraPage(bool SerialReading = false, int Source = -1, double DefaultAmount = 1)
         {
             _Source = Source;
             _isSerialReading = SerialReading;
@@ -123,187 +120,6 @@ namespace PriroVik.Views.Camera
 
         private void BarcodeScanner_BarcodeChanged(object sender, BarcodeEventArgs e)
         {
-        }
-
-        private void BarcodeScanner_BarcodeDecoded(object sender, BarcodeEventArgs e)
-        {
-            if (_isScannerReady && e.Barcode != null)
-            {
-                barcodeScanner.BarcodeDecoded -= BarcodeScanner_BarcodeDecoded;
-                _isScannerReady = false;
-                var activeFiche = PriroVik.Helper.sData.ActiveFiche;
-                Device.BeginInvokeOnMainThread(async () =>
-                {
-                    switch (_Source)
-                    {
-                        case 1:
-                            UserDialogs.Instance.ShowLoading();
-                            var changed = await activeFiche.Stocks.FindAsync(6, e.Barcode, "");
-                            if (changed != null)
-                            {
-                                if (changed.Count > 0)
-                                {
-                                    List<Common.PriceList> stkList = new List<Common.PriceList>();
-                                    foreach (var row in changed)
-                                    {
-                                        Common.PriceList stk = new Common.PriceList();
-                                        stk.PRICE = (double)row["PRICE"];
-                                        stk.CODE = (string)row["CODE"];
-                                        stk.PRICENAME = (string)row["NAME"];
-                                        stk.CURRENCY = (int)row["PRICE_CURRUNITREF"];
-                                        stk.PricingId = int.Parse(row["PRICING_LOGICALREF"].ToString());
-                                        stkList.Add(stk);
-                                    }
-                                    PriroVik.Cash.Data.ProductPriceSelectedItem = stkList;
-                                    await ((DataPage)(((NavigationPage)Application.Current.MainPage).CurrentPage)).Reload();
-                                }
-                                else
-                                {
-                                    await App.Current.MainPage.DisplayAlert(Language.Main.lngMain.Error, Language.Main.lngMain.BarcodeNotFound, Language.Main.lngMain.OK);
-                                    barcodeScanner.BarcodeDecoded += BarcodeScanner_BarcodeDecoded;
-                                    _isScannerReady = true;
-                                }
-                            }
-                            else
-                            {
-                                await App.Current.MainPage.DisplayAlert(Language.Main.lngMain.Error, Language.Main.lngMain.BarcodeNotFound, Language.Main.lngMain.OK);
-                                barcodeScanner.BarcodeDecoded += BarcodeScanner_BarcodeDecoded;
-                                _isScannerReady = true;
-                            }
-                            UserDialogs.Instance.HideLoading();
-                            await this.Navigation.PopPopupAsync();
-                            break;
-                        case 2:
-                            UserDialogs.Instance.ShowLoading();
-                            var Stok = await activeFiche.Stocks.FindAsync(6, e.Barcode, "");
-                            if (Stok != null)
-                            {
-                                if (Stok.Count > 0)
-                                {
-                                    Device.BeginInvokeOnMainThread(async () =>
-                                    {
-                                        await this.Navigation.PushPopupAsync(new PriroVik.Views.Stock.StockKartPage(Stok[0], 1));
-                                        UserDialogs.Instance.HideLoading();
-                                        await this.Navigation.PopPopupAsync();
-                                    });
-                                }
-                                else
-                                {
-                                    await App.Current.MainPage.DisplayAlert(Language.Main.lngMain.Error, Language.Main.lngMain.BarcodeNotFound, Language.Main.lngMain.OK);
-                                    barcodeScanner.BarcodeDecoded += BarcodeScanner_BarcodeDecoded;
-                                }
-                            }
-                            else
-                            {
-                                await App.Current.MainPage.DisplayAlert(Language.Main.lngMain.Error, Language.Main.lngMain.BarcodeNotFound, Language.Main.lngMain.OK);
-                                barcodeScanner.BarcodeDecoded += BarcodeScanner_BarcodeDecoded;
-                            }
-                            UserDialogs.Instance.HideLoading();
-                            break;
-                        case 3:
-                            break;
-                        case 4:
-                            _Barcode = e.Barcode;
-                            if (_isSerialReading)
-                            {
-                                activeFiche = PriroVik.Helper.sData.ActiveFiche;
-                                try
-                                {
-                                    if (_isScannerReady)
-                                    {
-                                        var lastItems = PriroVik.Cash.Data.OrderItemsList;
-
-                                        if (lastItems.Count != 0)
-                                        {
-                                            var lastItem = lastItems[lastItems.Count - 1];
-                                            if (lastItem.BarCode.Equals(e.Barcode))
-                                            {
-                                                lastItems[lastItems.Count - 1].Amount += 1;
-                                                PriroVik.Cash.Data.OrderItemsList = lastItems;
-                                            }
-                                            else
-                                            {
-                                                var found = await activeFiche.Stocks.FindAsync(6, e.Barcode, "");
-                                                var supplyFiche = Data.ActiveFiche as SupplyFiche;
-                                                
-
-                                                if (found != null)
-                                                {
-                                                    if (found.Count > 0)
-                                                    {
-                                                        if (supplyFiche != null)
-                                                            supplyFiche.Lines.CreateLine(found[0]);
-                                                        if (PriroVik.Cash.Data.CashRegisterFiche != null)
-                                                            PriroVik.Cash.Data.CashRegisterFiche.Lines.CreateLine(found[0]);
-
-                                                        foreach (var action in PriroVik.Cash.Data.Actions)
-                                                        {
-                                                            if ((short)found[0]["STOKTYPE"] == 0 || (short)found[0]["STOKTYPE"] == 1)
-                                                            {
-                                                                if (found[0]["LINK_FIELD_NAME"].ToString().ToLower() == "code" ||
-                                                                    found[0]["LINK_FIELD_NAME"].ToString().ToLower() == "name" ||
-                                                                    found[0]["LINK_FIELD_NAME"].ToString().ToLower() == "name2")
-                                                                {
-                                                                    switch (action.Key)
-                                                                    {
-                                                                        case "Code":
-                                                                            if (supplyFiche != null)
-                                                                                supplyFiche.Lines[(supplyFiche.Lines.Count - 1)].Code = e.Barcode;
-                                                                            if (PriroVik.Cash.Data.CashRegisterFiche != null)
-                                                                                PriroVik.Cash.Data.CashRegisterFiche.Lines[(PriroVik.Cash.Data.CashRegisterFiche.Lines.Count - 1)].Code = e.Barcode;
-                                                                            break;
-                                                                        case "Name":
-                                                                            if (supplyFiche != null)
-                                                                                supplyFiche.Lines[(supplyFiche.Lines.Count - 1)].Name = e.Barcode;
-                                                                            if (PriroVik.Cash.Data.CashRegisterFiche != null)
-                                                                                PriroVik.Cash.Data.CashRegisterFiche.Lines[(PriroVik.Cash.Data.CashRegisterFiche.Lines.Count - 1)].Name = e.Barcode;
-                                                                            break;
-                                                                        case "Name2":
-                                                                            if (supplyFiche != null)
-                                                                                supplyFiche.Lines[(supplyFiche.Lines.Count - 1)].Name2 = e.Barcode;
-                                                                            if (PriroVik.Cash.Data.CashRegisterFiche != null)
-                                                                                PriroVik.Cash.Data.CashRegisterFiche.Lines[(PriroVik.Cash.Data.CashRegisterFiche.Lines.Count - 1)].Name2 = e.Barcode;
-                                                                            break;
-                                                                    }
-                                                                    break;
-                                                                }
-                                                            }
-                                                        }
-
-                                                        await ((DataPage)(((NavigationPage)Application.Current.MainPage).CurrentPage)).Reload();
-                                                        App.Instance.PlaySound("beep");
-                                                        OperationSuccess();
-                                                    }
-                                                    else
-                                                    {
-                                                        OperationFail();
-                                                    }
-                                                }
-                                                else
-                                                {
-                                                    OperationFail(); //barkodu okutulan ürün listede bulunmuyor.
-                                                }
-                                            }
-                                        }
-                                    }
-                                }
-                                catch (Exception)
-                                {
-                                    OperationFail();
-                                }
-                            }
-                            else
-                            {
-                                await this.Navigation.PopPopupAsync();
-                            }
-                            break;
-                        default:
-                            break;
-                    }
-                    if (_Source != 4)
-                        barcodeScanner.BarcodeDecoded += BarcodeScanner_BarcodeDecoded;
-                });
-            }
         }
 
         async void OperationSuccess()

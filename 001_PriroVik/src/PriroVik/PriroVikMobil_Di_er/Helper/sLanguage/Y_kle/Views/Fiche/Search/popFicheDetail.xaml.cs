@@ -1,11 +1,8 @@
-using PriroVik.Converter.lorlarixProcess.Fiche;
 using PriroVik.CustomControls;
 using PriroVik.Model.lorlarixProcess.Fiche;
 using PriroVik.Model.lorlarixProcess.ItemLine;
 using PriroVik.SQLiteManager.General;
 using MobileLanguages.Language.Fiche;
-using MobileLanguages.Language.SupplyChain.Fiche;
-using PriroVik.Views.RestSharp.SQLiteRestSharpSyncViewModel;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -17,8 +14,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PriroVik.Helper;
-using PriroVik.Converter.Share;
-using PriroVik.Model.Share.Printer.Folder;
 
 namespace PriroVik.Views.Fiche.Search
 {

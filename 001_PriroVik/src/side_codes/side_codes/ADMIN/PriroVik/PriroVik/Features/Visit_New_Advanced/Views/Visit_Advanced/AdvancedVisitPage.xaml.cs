@@ -9,8 +9,10 @@ namespace PriroVik.Views.Visit_Advanced
     using System.Linq;
     using Xamarin.Forms;
     using MobileLanguages.Language.Common;
-    using Helper;
     using PriroVik.EntityMain.Root_VisitEntity.Visit;
+    using eVisit = PriroVik.Model.Visit.eVisit;
+    using eAdvancedVisitCustomArea = PriroVik.Model.Visit_Advanced.eAdvancedVisitCustomArea;
+    using PriroVik.Helper;
 
     public partial class AdvancedVisitPage : mContentPage
     {
@@ -52,32 +54,32 @@ namespace PriroVik.Views.Visit_Advanced
                     }
                     switch (CurrentDefinition.DataType)
                     {
-                        case vDataType.String:
+                        case vDataType.Metin_TekSatir:
                             CustomAreaGrid.Children.Add(CreateLabel(header, 0));
                             CustomAreaGrid.Children.Add(CreateLabel(":", 1));
                             CustomAreaGrid.Children.Add(CreateTextEntry(Text, 2));
                             break;
-                        case vDataType.Combobox:
+                        case vDataType.Metin_CoktanSecmeli:
                             CustomAreaGrid.Children.Add(CreateLabel(header, 0));
                             CustomAreaGrid.Children.Add(CreateLabel(":", 1));
                             CustomAreaGrid.Children.Add(CreatePicker(CurrentDefinition.ValueList, Text, 2));
                             break;
-                        case vDataType.Numeric:
+                        case vDataType.Sayisal:
                             CustomAreaGrid.Children.Add(CreateLabel(header, 0));
                             CustomAreaGrid.Children.Add(CreateLabel(":", 1));
                             CustomAreaGrid.Children.Add(CreateNumericEntry(Text, 2));
                             break;
-                        case vDataType.Date:
+                        case vDataType.Tarih:
                             CustomAreaGrid.Children.Add(CreateLabel(header, 0));
                             CustomAreaGrid.Children.Add(CreateLabel(":", 1));
                             CustomAreaGrid.Children.Add(CreateDatePicker(Text, 2));
                             break;
-                        case vDataType.Trueselected:
+                        case vDataType.Mantiksal:
                             CustomAreaGrid.Children.Add(CreateLabel(header, 0));
                             CustomAreaGrid.Children.Add(CreateLabel(":", 1));
                             CustomAreaGrid.Children.Add(CreateSwitch(Text, 2));
                             break;
-                        case vDataType.Multimemofield:
+                        case vDataType.Metin_CokSatir:
                             CustomAreaGrid.Children.Add(CreateLabel(header, 0));
                             CustomAreaGrid.Children.Add(CreateLabel(":", 1));
                             CustomAreaGrid.Children.Add(CreateMultilineEditor(Text, 2, CurrentDefinition.ValueList));
@@ -221,27 +223,27 @@ namespace PriroVik.Views.Visit_Advanced
 
                         switch (customAreaList[i].DataType)
                         {
-                            case vDataType.String:
+                            case vDataType.Metin_TekSatir:
                                 value = (MainGrid.Children[2] as mEntry).Text;
                                 break;
-                            case vDataType.Combobox:
+                            case vDataType.Metin_CoktanSecmeli:
                                 Picker p = (MainGrid.Children[2] as Picker);
                                 value = p.SelectedItem == null ? "" : p.SelectedItem.ToString();
                                 break;
-                            case vDataType.Numeric:
+                            case vDataType.Sayisal:
                                 value = (MainGrid.Children[2] as mEntry).Text;
                                 break;
-                            case vDataType.Date:
+                            case vDataType.Tarih:
                                 {
                                     DatePicker dp = (MainGrid.Children[2] as DatePicker);
                                     value = dp.Date.ToString("dd-MM-yyyy");
                                 }
                                 break;
-                            case vDataType.Trueselected:
+                            case vDataType.Mantiksal:
                                 Switch s = (MainGrid.Children[2] as Switch);
                                 value = s.IsToggled.ToString();
                                 break;
-                            case vDataType.Multimemofield:
+                            case vDataType.Metin_CokSatir:
                                 value = (MainGrid.Children[2] as mEditor).Text;
                                 break;
                         }

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace PriroVik.CustomControls
+{
+    /// <summary>
+    /// Büyük resim kabı: içindeki resmi (Content) tüm alana yayarak gösterir
+    /// </summary>
+    public class ZoomImage : ContentView
+    {
+    }
+}

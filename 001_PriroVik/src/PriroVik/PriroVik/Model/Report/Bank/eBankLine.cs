@@ -1,0 +1,23 @@
+using System;
+using DevExpress.Mobile.DataGrid;
+namespace PriroVik.Model.Report.Bank
+{
+    /// <summary>
+    /// Banka hesap hareketi (Report/BankLineDetail)
+    /// </summary>
+    public class eBankLine
+    {
+        [Report(Caption = "Date", FixedStyle = FixedStyle.Left, DisplayFormat = "dd-MM-yyyy")]
+        public DateTime Tarih { get; set; }
+        [Report(Caption = "FicheType", Width = 200)]
+        public string FisTipi { get; set; }
+        [Report(Caption = "DocumentNumber", Width = 100)]
+        public string EvrakNo { get; set; }
+        [Report(Caption = "Explanation", Width = 250)]
+        public string Aciklama { get; set; }
+        [Report(Caption = "Debit", DisplayFormat = "{0:N2}", IsTotalSummary = true, SummaryType = SummaryType.Sum)]
+        public double Borc { get; set; }
+        [Report(Caption = "Credit", DisplayFormat = "{0:N2}", IsTotalSummary = true, SummaryType = SummaryType.Sum)]
+        public double Alacak { get; set; }
+    }
+}
