@@ -55,6 +55,14 @@ namespace Xamarin.Forms
             ChildJoined(child);
         }
 
+        /// <summary>Adds a child just before a sibling already held (at the end when there is none).</summary>
+        internal void InsertLogicalChildBefore(Element child, Element before)
+        {
+            int index = before == null ? -1 : _logicalChildren.IndexOf(before);
+            if (index < 0) AddLogicalChild(child);
+            else InsertLogicalChild(index, child);
+        }
+
         internal void RemoveLogicalChild(Element child)
         {
             if (child == null || !_logicalChildren.Remove(child)) return;
@@ -87,6 +95,8 @@ namespace Xamarin.Forms
             var scope = NearestNameScope();
             if (scope == null) NameScopeInternal = scope = new NameScope();
             scope.RegisterName(name, scopedElement);
+            // as the XAML compiler does: a named element carries its name as StyleId
+            if (scopedElement is Element named && named.StyleId == null) named.StyleId = name;
         }
 
         public object FindByName(string name) => NearestNameScope()?.FindByName(name);

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading.Tasks;
 
 namespace Xamarin.Forms
 {
@@ -17,7 +16,7 @@ namespace Xamarin.Forms
         {
             if (item == null) throw new ArgumentNullException(nameof(item));
             base.InsertItem(index, item);
-            Owner.InsertLogicalChild(index, item);
+            Owner.InsertLogicalChildBefore(item, index + 1 < Count ? this[index + 1] : null);
         }
 
         protected override void RemoveItem(int index)
@@ -32,7 +31,7 @@ namespace Xamarin.Forms
             var old = this[index];
             base.SetItem(index, item);
             Owner.RemoveLogicalChild(old);
-            Owner.InsertLogicalChild(index, item);
+            Owner.InsertLogicalChildBefore(item, index + 1 < Count ? this[index + 1] : null);
         }
 
         protected override void ClearItems()
@@ -53,7 +52,6 @@ namespace Xamarin.Forms
 
         /// <summary>The child views (for a ContentView or Frame: its Content).</summary>
         public IReadOnlyList<Element> Children => LogicalChildren.OfType<View>().Cast<Element>().ToList();
-
     }
 
     [ContentProperty(nameof(Children))]
@@ -159,7 +157,6 @@ namespace Xamarin.Forms
         public static void SetLayoutBounds(BindableObject bindable, Rectangle bounds) => bindable.SetValue(LayoutBoundsProperty, bounds);
         public static AbsoluteLayoutFlags GetLayoutFlags(BindableObject bindable) => (AbsoluteLayoutFlags)bindable.GetValue(LayoutFlagsProperty);
         public static void SetLayoutFlags(BindableObject bindable, AbsoluteLayoutFlags flags) => bindable.SetValue(LayoutFlagsProperty, flags);
-
     }
 
     public sealed class Constraint

@@ -122,33 +122,54 @@ namespace Xamarin.Forms
             RealizeRows();
         }
 
-        void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => RealizeRows();
+        void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            // rows follow the collection one change at a time; anything unusual realises them all again
+            switch (e.Action)
+            {
+                case NotifyCollectionChangedAction.Add when e.NewItems != null && e.NewStartingIndex >= 0 && e.NewStartingIndex <= _rows.Count:
+                    int at = e.NewStartingIndex;
+                    foreach (var item in e.NewItems) InsertRow(at++, item);
+                    return;
+                case NotifyCollectionChangedAction.Remove when e.OldItems != null && e.OldStartingIndex >= 0 && e.OldStartingIndex + e.OldItems.Count <= _rows.Count:
+                    for (int i = 0; i < e.OldItems.Count; i++) RemoveRow(e.OldStartingIndex);
+                    return;
+                default:
+                    RealizeRows();
+                    return;
+            }
+        }
 
         void RealizeRows()
         {
-            foreach (var row in _rows)
-            {
-                row.SendDisappearing();
-                RemoveLogicalChild(row);
-            }
-            _rows.Clear();
-            _rowItems.Clear();
+            while (_rows.Count > 0) RemoveRow(_rows.Count - 1);
             var source = ItemsSource;
             if (source == null) return;
-            foreach (var item in source)
+            foreach (var item in source) InsertRow(_rows.Count, item);
+        }
+
+        void InsertRow(int index, object item)
+        {
+            var content = ItemTemplate != null ? TemplateHelper.Realize(ItemTemplate, item) : new TextCell { Text = item?.ToString(), BindingContext = item };
+            Cell cell = content as Cell;
+            if (cell == null)
             {
-                var content = ItemTemplate != null ? TemplateHelper.Realize(ItemTemplate, item) : new TextCell { Text = item?.ToString(), BindingContext = item };
-                Cell cell = content as Cell;
-                if (cell == null)
-                {
-                    cell = new ViewCell { View = content as View };
-                    cell.BindingContext = item;
-                }
-                _rows.Add(cell);
-                _rowItems.Add(item);
-                AddLogicalChild(cell);
-                cell.SendAppearing();
+                cell = new ViewCell { View = content as View };
+                cell.BindingContext = item;
             }
+            _rows.Insert(index, cell);
+            _rowItems.Insert(index, item);
+            InsertLogicalChildBefore(cell, index + 1 < _rows.Count ? _rows[index + 1] : null);
+            cell.SendAppearing();
+        }
+
+        void RemoveRow(int index)
+        {
+            var row = _rows[index];
+            row.SendDisappearing();
+            _rows.RemoveAt(index);
+            _rowItems.RemoveAt(index);
+            RemoveLogicalChild(row);
         }
 
         void OnSelectedItemChanged(object item)
@@ -174,6 +195,5 @@ namespace Xamarin.Forms
             IsRefreshing = true;
             Refreshing?.Invoke(this, EventArgs.Empty);
         }
-
     }
 }

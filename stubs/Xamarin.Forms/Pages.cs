@@ -226,7 +226,7 @@ namespace Xamarin.Forms
             if (index < 0) throw new ArgumentException("before must be a child of the NavigationPage", nameof(before));
             if (_stack.Contains(page)) throw new ArgumentException("Cannot insert page which is already in the navigation stack");
             _stack.Insert(index, page);
-            InsertLogicalChild(index, page);
+            InsertLogicalChildBefore(page, before);
         }
 
         internal void RemovePage(Page page)

@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Forms: DataTemplate, DataTemplateSelector and ContentPropertyAttribute.
+// Stands in for Xamarin.Forms: DataTemplate and ContentPropertyAttribute.
 using System;
 
 namespace Xamarin.Forms

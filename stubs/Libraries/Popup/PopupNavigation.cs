@@ -50,7 +50,12 @@ namespace Rg.Plugins.Popup.Services
                 if (stack.Contains(page)) throw new InvalidOperationException("this popup is on the popup stack already");
                 stack.Add(page);
             }
-            if (page.Parent == null && Application.Current != null) page.Parent = Application.Current;
+            // shown over the app: its parent is the app's main page, so its Navigation and resources reach the app's
+            if (page.Parent == null && Application.Current?.MainPage != null)
+            {
+                page.Parent = Application.Current.MainPage;
+                page.ParentSetByPush = true;
+            }
             page.IsShown = true;
             page.SendAppearing();
             return Task.CompletedTask;
@@ -80,7 +85,11 @@ namespace Rg.Plugins.Popup.Services
             }
             page.IsShown = false;
             page.SendDisappearing();
-            if (page.Parent == Application.Current) page.Parent = null;
+            if (page.ParentSetByPush)
+            {
+                page.Parent = null;
+                page.ParentSetByPush = false;
+            }
             return Task.CompletedTask;
         }
     }

@@ -48,6 +48,8 @@ namespace Rg.Plugins.Popup.Pages
         /// <summary>Whether the page is on the popup stack now.</summary>
         public bool IsShown { get; internal set; }
 
+        internal bool ParentSetByPush { get; set; }
+
         /// <summary>The user taps outside the popup's content: the page decides (OnBackgroundClicked); when it allows, the popup closes.</summary>
         public async Task<bool> SendBackgroundClick()
         {

@@ -103,5 +103,8 @@ namespace Acr.UserDialogs
         static readonly IUserDialogs instance = new UserDialogsImplementation();
 
         public static IUserDialogs Instance => instance;
+
+        /// <summary>The platform hands its activity (an Android Activity on the phone); the stand-in needs none of it.</summary>
+        public static void Init(object activity) { }
     }
 }
