@@ -21,6 +21,7 @@ back                       the phone's back key
 scan CODE                  the camera scanner reads a barcode
 gps LAT LON                the device's location
 wait [ms]                  let time pass (default 1000 ms)
+tree                       the element tree of the page on top (types, names, hidden/disabled, tap)
 quit                       end
 A NAME with spaces goes in double quotes.";
 

@@ -45,6 +45,9 @@ namespace PriroVik.Device
         /// <summary>The longest a command waits for the app to become idle.</summary>
         public TimeSpan CommandTimeout { get; set; } = TimeSpan.FromSeconds(120);
 
+        /// <summary>The longest a command waits while the screen shows a busy sign (loading, busy indicator) and no HTTP call is under way.</summary>
+        public TimeSpan BusyTimeout { get; set; } = TimeSpan.FromSeconds(15);
+
         /// <summary>True after the quit command.</summary>
         public bool HasQuit { get; private set; }
 
@@ -126,6 +129,7 @@ namespace PriroVik.Device
             switch (verb)
             {
                 case "show": Write(screen.Show()); break;
+                case "tree": Write(screen.Tree()); break;
                 case "type": Write(screen.Type(rest)); break;
                 case "enter": Write(screen.Enter(rest)); break;
                 case "tap": Write(screen.Tap(rest)); break;
@@ -177,14 +181,17 @@ namespace PriroVik.Device
         /// <summary>Runs the UI loop until nothing is queued, no HTTP call is under way, and it stayed so for QuietMilliseconds.</summary>
         public void Settle()
         {
-            var end = DateTime.UtcNow + CommandTimeout;
+            var start = DateTime.UtcNow;
             while (true)
             {
                 UiLoop.RunUntilIdle(QuietMilliseconds);
-                if (HttpWatch.InFlight <= 0) break;
-                if (DateTime.UtcNow >= end)
+                bool calling = HttpWatch.InFlight > 0;
+                bool busy = !calling && ScreenReader.IsBusy();
+                if (!calling && !busy) break;
+                // a busy sign with no call under way (work on the thread pool) is waited for a shorter while
+                if (DateTime.UtcNow - start >= (calling ? CommandTimeout : BusyTimeout))
                 {
-                    Write("(still waiting for " + HttpWatch.InFlight + " HTTP call(s); giving up for now)");
+                    Write(calling ? "(still waiting for " + HttpWatch.InFlight + " HTTP call(s); giving up for now)" : "(still busy; giving up for now)");
                     break;
                 }
                 UiLoop.RunFor(TimeSpan.FromMilliseconds(50));

@@ -30,6 +30,17 @@ namespace PriroVik.Device
 
         #region show
 
+        /// <summary>The screen shows a busy sign: a loading or progress dialog, or a running busy indicator on the page on top.</summary>
+        public static bool IsBusy()
+        {
+            if (DialogRequests.Current != null) return false; // the user has to answer first
+            var loading = (Acr.UserDialogs.UserDialogs.Instance as Acr.UserDialogs.UserDialogsImplementation)?.Current;
+            if (loading != null && loading.IsShowing) return true;
+            var page = TopPage();
+            return page != null && Visible(page).Any(e =>
+                (e is Syncfusion.SfBusyIndicator.XForms.SfBusyIndicator b && b.IsBusy) || (e is ActivityIndicator a && a.IsRunning));
+        }
+
         public string Show()
         {
             var page = TopPage();
@@ -41,9 +52,10 @@ namespace PriroVik.Device
                 var tabs = ((IEnumerable)page.Parent.GetType().GetProperty("Children").GetValue(page.Parent)).Cast<Page>();
                 lines.Add("tabs: " + string.Join(" ", tabs.Select(t => ReferenceEquals(t, page) ? "(" + TabTitle(t) + ")" : "[" + TabTitle(t) + "]")));
             }
-            var toolbar = ToolbarItems(page).ToList();
-            if (toolbar.Count > 0)
-                lines.Add("toolbar: " + string.Join(" ", toolbar.Select(t => "[" + (t.Text ?? t.StyleId ?? "?") + "]")));
+            var toolbar = ToolbarItems(page).Select(t => "[" + ToolbarName(t) + "]" + (t.IsEnabled ? "" : " (disabled)")).ToList();
+            var drawer = Drawer(page);
+            if (drawer != null && !drawer.IsPresented) toolbar.Insert(0, "[" + MenuButton + "]");
+            if (toolbar.Count > 0) lines.Add("toolbar: " + string.Join(" ", toolbar));
 
             foreach (var child in Children(page)) Walk(child, lines, page);
 
@@ -55,6 +67,19 @@ namespace PriroVik.Device
                           + "  [" + string.Join("] [", dialog.Choices) + "]");
             return string.Join(Environment.NewLine, lines);
         }
+
+        /// <summary>The navigation bar's button that opens the side menu (the Master of a MasterDetailPage).</summary>
+        const string MenuButton = "menu";
+
+        /// <summary>The MasterDetailPage the page sits in (its Detail or Master), or null.</summary>
+        static MasterDetailPage Drawer(Page page)
+        {
+            for (Element e = page?.Parent; e != null; e = e.Parent)
+                if (e is MasterDetailPage md) return md;
+            return null;
+        }
+
+        static string ToolbarName(MenuItem item) => NonEmpty(item.Text) ?? Name(item) ?? SourceName(item.IconImageSource) ?? "tool";
 
         static string TabTitle(Page p) => string.IsNullOrWhiteSpace(p.Title) ? p.GetType().Name : p.Title;
 
@@ -139,7 +164,8 @@ namespace PriroVik.Device
                 case ActivityIndicator indicator:
                     return indicator.IsRunning ? "(busy)" : null;
                 case Image image:
-                    return IsTappable(image, page) ? "[" + (name ?? SourceName(image.Source) ?? "image") + "]" : null;
+                    // an image shows only when it is tapped itself (inside a tapped area, the area's text says it)
+                    return HasTap(image) ? "[" + (name ?? SourceName(image.Source) ?? "image") + "]" : null;
                 case StandIn.ICodeScanner _:
                     return "(camera scanner" + (name != null ? " " + name : "") + ")";
                 case Cell cell:
@@ -147,6 +173,14 @@ namespace PriroVik.Device
                     if (cell is TextCell textCell) return string.Join(" | ", new[] { textCell.Text, textCell.Detail }.Where(s => !string.IsNullOrEmpty(s)));
                     return null;
                 default:
+                    if (e is View tappable && HasTap(tappable))
+                    {
+                        // a tappable area shows its contents; one that shows nothing shows its name
+                        var inner = new List<string>();
+                        foreach (var child in Children(e)) Walk(child, inner, page);
+                        if (inner.Count == 0) return "[" + (name ?? e.GetType().Name) + "]";
+                        return string.Join(Environment.NewLine, inner);
+                    }
                     descend = true;
                     return null;
             }
@@ -212,6 +246,29 @@ namespace PriroVik.Device
 
         #endregion
 
+        /// <summary>The element tree of the page on top with types, names and visibility (for finding out why something is not shown).</summary>
+        public string Tree()
+        {
+            var page = TopPage();
+            if (page == null) return "(no page on screen)";
+            var lines = new List<string>();
+            void Add(Element e, int depth)
+            {
+                var v = e as VisualElement;
+                var text = Names(e).Skip(3).FirstOrDefault(n => !string.IsNullOrWhiteSpace(n));
+                lines.Add(new string(' ', depth * 2) + e.GetType().Name
+                          + (Name(e) != null ? " #" + Name(e) : "")
+                          + (text != null ? " \"" + text + "\"" : "")
+                          + (v != null && !v.IsVisible ? " (hidden)" : "")
+                          + (v != null && !v.IsEnabled ? " (disabled)" : "")
+                          + (e is View view && HasTap(view) ? " (tap)" : ""));
+                foreach (var child in Children(e))
+                    if (!(child is GestureRecognizer)) Add(child, depth + 1);
+            }
+            Add(page, 0);
+            return string.Join(Environment.NewLine, lines);
+        }
+
         #region finding
 
         /// <summary>Every visible element of the page on top (and its tabs and tool-bar items), in screen order.</summary>
@@ -241,7 +298,7 @@ namespace PriroVik.Device
             switch (e)
             {
                 case Page p: yield return TabTitle(p); break;
-                case MenuItem m: yield return m.Text; break;
+                case MenuItem m: yield return m.Text; yield return SourceName(m.IconImageSource); break;
                 case Button b: yield return b.Text; break;
                 case Label l: yield return LabelText(l); break;
                 case InputView i: yield return i.Placeholder; break;
@@ -287,6 +344,13 @@ namespace PriroVik.Device
 
         public string Tap(string rest)
         {
+            var drawer = Drawer(TopPage());
+            if (drawer != null && !drawer.IsPresented && string.Equals(Commands.Unquote(rest), MenuButton, StringComparison.OrdinalIgnoreCase)
+                && Find(rest, x => true, out _) == null)
+            {
+                drawer.IsPresented = true;
+                return null;
+            }
             var e = Find(rest, x => true, out var problem);
             if (e == null) return problem;
             if (!(e is Page) && !IsEnabled(e)) return "(" + Commands.Unquote(rest) + " is disabled)";
@@ -434,6 +498,13 @@ namespace PriroVik.Device
             if (dialog != null)
             {
                 dialog.Dismiss();
+                return null;
+            }
+            var drawer = Drawer(TopPage());
+            if (drawer != null && drawer.IsPresented && ReferenceEquals(Screen.CurrentPage, drawer.Master) && PopupNavigation.Instance.PopupStack.Count == 0)
+            {
+                // an open side menu closes first, before any page hears of the back key
+                drawer.IsPresented = false;
                 return null;
             }
             if (PopupNavigation.Instance.PopupStack.Count > 0)

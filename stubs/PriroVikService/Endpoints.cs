@@ -7,6 +7,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using MobileLanguages;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using PriroVik.EntityMain.Common;
 using PriroVik.EntityMain.Common.Company;
 using PriroVik.EntityMain.CreateSQLITE;
 using PriroVik.EntityMain.User;
@@ -29,6 +30,7 @@ namespace PriroVikService
             _map = new Dictionary<string, Func<string, eOperationResult<object>>>(StringComparer.OrdinalIgnoreCase)
             {
                 ["Genel/Test"] = Test,
+                ["Printer/Test"] = Test,
                 ["User/checkUser"] = CheckUser,
                 ["Genel/DatabaseTransfer"] = DatabaseTransfer,
                 ["DeviceLicence/SelectDevice"] = SelectDevice,
@@ -95,7 +97,7 @@ namespace PriroVikService
 
         #region Genel
 
-        /// <summary>Genel/Test: the connectivity check; ReturnData is the server date (yyyy-MM-dd, as the app stores dates).</summary>
+        /// <summary>Genel/Test (and Printer/Test, when the printer address is this service): the connectivity check; ReturnData is the server date (yyyy-MM-dd, as the app stores dates).</summary>
         private eOperationResult<object> Test(string body)
         {
             return Ok(DateTime.Now.ToString("yyyy-MM-dd"), "OK");
@@ -131,7 +133,7 @@ namespace PriroVikService
                     zip.IsStreamOwner = false;
                     foreach (var module in wanted)
                     {
-                        var data = _store.ModuleFile(company, module, today);
+                        var data = _store.ModuleFile(company, module, today, sys.Code);
                         if (data == null)
                             continue;
                         zip.PutNextEntry(new ZipEntry(module + ".db3") { DateTime = DateTime.Now, Size = data.Length });

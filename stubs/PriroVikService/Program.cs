@@ -1,7 +1,6 @@
 // The PriroVik service replacement: the program (dotnet run --project stubs/PriroVikService -- --urls http://127.0.0.1:5080 [--data FOLDER] [--seed FILE]).
 using System;
 using System.IO;
-using System.Threading;
 
 namespace PriroVikService
 {
@@ -40,11 +39,8 @@ namespace PriroVikService
                 return 2;
             }
 
-            var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
             Console.WriteLine("PriroVik service replacement listening on " + host.Url + " (data: " + host.DataFolder + "); Ctrl+C stops it.");
-            stop.Wait();
+            host.WaitForShutdown();
             host.Dispose();
             return 0;
         }

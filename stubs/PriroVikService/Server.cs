@@ -11,7 +11,7 @@ using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Hosting;
 using Newtonsoft.Json;
 
 namespace PriroVikService
@@ -23,7 +23,7 @@ namespace PriroVikService
     public static class Server
     {
         /// <summary>The server version the service reports (eUserDetail.ServerVersion).</summary>
-        public const string Version = "1.0.0";
+        public const string Version = "1.0.92.0";
 
         public static ServiceHost Start(string url, string dataFolder)
         {
@@ -45,25 +45,27 @@ namespace PriroVikService
             store.EnsureCreated(ReadSeed(seedFile));
             var endpoints = new Endpoints(store);
 
-            var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+            // an empty builder: no configuration files or watchers (tests start many of these in one process)
+            var builder = WebApplication.CreateEmptyBuilder(new WebApplicationOptions
             {
                 ApplicationName = typeof(Server).Assembly.GetName().Name,
                 ContentRootPath = AppContext.BaseDirectory,
             });
-            builder.Logging.ClearProviders();
+            builder.WebHost.UseKestrelCore();
             builder.WebHost.UseUrls(listen);
             var app = builder.Build();
 
-            app.MapMethods("/{ctrl}/{act}", new[] { "GET", "POST" }, async (HttpContext ctx, string ctrl, string act) =>
+            // every call is POST (GET when the app sends no body) to /Ctrl/Action
+            app.Run(async ctx =>
             {
-                var method = ctrl + "/" + act;
+                var method = (ctx.Request.Path.Value ?? "").Trim('/');
                 string body = null;
                 if (HttpMethods.IsPost(ctx.Request.Method))
                     using (var reader = new StreamReader(ctx.Request.Body, Encoding.UTF8))
                         body = await reader.ReadToEndAsync();
 
                 PriroVik.Model.eOperationResult<object> result;
-                if (endpoints.Knows(method))
+                if ((HttpMethods.IsPost(ctx.Request.Method) || HttpMethods.IsGet(ctx.Request.Method)) && endpoints.Knows(method))
                 {
                     result = await Task.Run(() => endpoints.Call(method, body));
                 }
@@ -119,6 +121,14 @@ namespace PriroVikService
         public string Url { get; }
 
         public string DataFolder { get; }
+
+        /// <summary>Blocks until the service is stopped (Ctrl+C, SIGTERM, or Stop).</summary>
+        public void WaitForShutdown()
+        {
+            var app = _app;
+            if (app != null)
+                app.WaitForShutdownAsync().GetAwaiter().GetResult();
+        }
 
         public void Stop()
         {

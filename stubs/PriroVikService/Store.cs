@@ -353,10 +353,11 @@ namespace PriroVikService
 
         /// <summary>
         /// The module's .db3 file for the device, as the app reads it: a copy of the company's file, where the
-        /// daily route and the standing currency rates are dated for today.
+        /// daily route and the standing currency rates are dated for today, and the company list is the user's.
         /// </summary>
-        public byte[] ModuleFile(eCompanyInfo company, string module, DateTime today)
+        public byte[] ModuleFile(eCompanyInfo company, string module, DateTime today, string userCode)
         {
+            var allowed = module == "lorlarix" ? Companies().Where(c => UserAllowed(userCode, c)).Select(c => c.ID).ToList() : null;
             var file = Path.Combine(CompanyFolder(company), module + ".db3");
             if (!File.Exists(file))
                 return null;
@@ -386,6 +387,11 @@ namespace PriroVikService
                                 dated.Add(x);
                             }
                         db.InsertAll(dated);
+                    }
+                    else if (module == "lorlarix")
+                    {
+                        // the companies this user may change to (ChangeCompany lists them)
+                        db.Execute("delete from \"eCompanyInfo\" where ID not in (" + string.Join(",", allowed.Select(i => i.ToString()).DefaultIfEmpty("0")) + ")");
                     }
                     else if (module == "Currency")
                     {

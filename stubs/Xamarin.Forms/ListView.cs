@@ -184,8 +184,7 @@ namespace Xamarin.Forms
             cell = cell ?? _rows[index];
             if (!IsEnabled || !cell.IsEnabled) return;
             var item = _rowItems[index];
-            if (Equals(SelectedItem, item)) ItemSelected?.Invoke(this, new SelectedItemChangedEventArgs(item, index));
-            else SelectedItem = item;
+            SelectedItem = item; // the same item again selects nothing new, as in Forms: only ItemTapped follows
             cell.OnTapped();
             ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item, index));
         }
