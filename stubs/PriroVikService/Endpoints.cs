@@ -19,7 +19,7 @@ namespace PriroVikService
     /// One method a call. Each reads the body as the app's ServiceObject sends it (JsonConvert of the
     /// parameter object) and answers an eOperationResult whose ReturnData the app re-reads with JsonConvert.
     /// </summary>
-    public class Endpoints
+    public partial class Endpoints
     {
         private readonly Store _store;
         private readonly Dictionary<string, Func<string, eOperationResult<object>>> _map;
@@ -39,6 +39,10 @@ namespace PriroVikService
                 ["DeviceLicence/SaveApprove"] = SaveApprove,
                 ["DeviceLicence/DeleteApprove"] = DeleteApprove,
             };
+            // each area's calls: the methods marked [Call("Ctrl/Action")] in the Endpoints.<Area>.cs files
+            foreach (var m in GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                foreach (CallAttribute call in m.GetCustomAttributes(typeof(CallAttribute), false))
+                    _map[call.Method] = (Func<string, eOperationResult<object>>)m.CreateDelegate(typeof(Func<string, eOperationResult<object>>), this);
         }
 
         public bool Knows(string method)
@@ -233,5 +237,13 @@ namespace PriroVikService
         }
 
         #endregion
+    }
+
+    /// <summary>Marks an Endpoints method as the answer to one of the app's Ctrl/Action calls.</summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class CallAttribute : Attribute
+    {
+        public CallAttribute(string method) { Method = method; }
+        public string Method { get; }
     }
 }

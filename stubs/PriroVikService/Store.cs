@@ -44,7 +44,7 @@ namespace PriroVikService
     ///       lorlarix.db3  users, user-in-company (eUser, XML content), authorisations, general settings, companies
     ///       General.db3, Stock.db3, Customer.db3, Cash.db3, Bank.db3, Currency.db3, Rota.db3: the master data
     /// </summary>
-    public class Store
+    public partial class Store
     {
         public const string ServiceFile = "Service.db3";
         public static readonly string[] Modules = { "lorlarix", "General", "Stock", "Customer", "Currency", "Bank", "Cash", "Rota" };
