@@ -69,6 +69,16 @@ namespace PriroVik.Device
             Directory.CreateDirectory(DataFolder);
             PCLStorage.FileSystem.LocalStoragePath = DataFolder;
             Plugin.Media.MediaImplementation.PictureFolder = Path.Combine(DataFolder, "pictures");
+            // the places the phone's map knows (reverse geocoding of "gps LAT LON" gives the nearest within 50 km)
+            if (Xamarin.Essentials.Geocoding.KnownPlacemarks.Count == 0)
+                foreach (var p in new[] { new[] { "40.9900", "29.0300", "Caferağa", "Moda Caddesi No:1", "Kadıköy", "İstanbul" },
+                                          new[] { "38.4700", "27.2200", "Kazımdirik", "Mustafa Kemal Caddesi No:10", "Bornova", "İzmir" },
+                                          new[] { "39.9100", "32.8500", "Kızılay", "Atatürk Bulvarı No:5", "Çankaya", "Ankara" } })
+                    Xamarin.Essentials.Geocoding.KnownPlacemarks.Add(new Xamarin.Essentials.Placemark
+                    {
+                        Location = new Xamarin.Essentials.Location(double.Parse(p[0], CultureInfo.InvariantCulture), double.Parse(p[1], CultureInfo.InvariantCulture)),
+                        CountryName = "Türkiye", SubLocality = p[2], Thoroughfare = p[3], Locality = p[4], SubAdminArea = p[4], AdminArea = p[5],
+                    });
 
             UiLoop.Reset();
             DialogRequests.Clear();

@@ -166,6 +166,14 @@ namespace PriroVik.Device
                 case Image image:
                     // an image shows only when it is tapped itself (inside a tapped area, the area's text says it)
                     return HasTap(image) ? "[" + (name ?? SourceName(image.Source) ?? "image") + "]" : null;
+                case Xamarin.Forms.Maps.Map map:
+                    {
+                        // the map: the region it shows and its pins
+                        var text = (name ?? "map") + ": " + map.Pins.Count + (map.Pins.Count == 1 ? " pin" : " pins")
+                                   + (map.VisibleRegion != null ? " around " + map.VisibleRegion.Center : "");
+                        for (int i = 0; i < map.Pins.Count; i++) text += Environment.NewLine + "  " + (i + 1) + ". " + map.Pins[i].Label + " (" + map.Pins[i].Position + ")";
+                        return text;
+                    }
                 case StandIn.ICodeScanner _:
                     return "(camera scanner" + (name != null ? " " + name : "") + ")";
                 case Cell cell:

@@ -213,6 +213,10 @@ namespace PriroVikService
 
         private eOperationResult<object> SelectDevice(string body)
         {
+            // the register (Service.db3) is looked up; a device found there is still not approved
+            var id = JsonConvert.DeserializeObject<PriroVik.EntityMain.Common.Licence.eDeviceLicence>(body ?? "")?.DeviceIdentifier;
+            if (!string.IsNullOrEmpty(id) && _store.DeviceLicences().Any(d => d.DeviceIdentifier == id))
+                return Failed(Messages.DeviceNotApproved(LanguageOf(body)));
             return Failed(Messages.DeviceNotRegistered(LanguageOf(body)));
         }
 
@@ -223,6 +227,10 @@ namespace PriroVikService
 
         private eOperationResult<object> ApproveList(string body)
         {
+            // devices waiting for approval are the register's rows (none is ever approved); the register holds none
+            var waiting = _store.DeviceLicences();
+            if (waiting.Count > 0)
+                return Ok(waiting);
             return Failed(Messages.UnapprovedDeviceNotFound(LanguageOf(body)));
         }
 

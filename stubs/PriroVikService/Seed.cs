@@ -80,6 +80,7 @@ namespace PriroVikService
         public List<eStockUnitSet> UnitSets { get; set; } = new List<eStockUnitSet>();
         public List<eVisitType> VisitTypes { get; set; } = new List<eVisitType>();
         public List<eVisitStatus> VisitStatuses { get; set; } = new List<eVisitStatus>();
+        public List<eAdvancedVisitDefinition> AdvancedVisitDefinitions { get; set; } = new List<eAdvancedVisitDefinition>();
 
         // Stock.db3
         public List<eStockCard> StockCards { get; set; } = new List<eStockCard>();
@@ -102,5 +103,8 @@ namespace PriroVikService
 
         /// <summary>Rota.db3: the daily route of each user (RootDate left empty: the route is the same every day).</summary>
         public List<eRoot> Route { get; set; } = new List<eRoot>();
+
+        /// <summary>Picture.db3: the product pictures the service holds (PICTURESOURCE 0: the stock card's, 1: the pictures folder's).</summary>
+        public List<eStockPicture> StockPictures { get; set; } = new List<eStockPicture>();
     }
 }

@@ -175,7 +175,10 @@ namespace PriroVikService
                 LocalSchema.Create<ePrinter>(db);
                 LocalSchema.Create<eDesign>(db);
                 LocalSchema.Create<eBluetoothDesign>(db);
-                LocalSchema.Create<eAdvancedVisitDefinition>(db);
+                // the advanced visit's custom fields: each row's Content is the definition as XML (lorlarixLocalDB.GetAdvancedVisitDefinition reads it)
+                foreach (var d in sc.AdvancedVisitDefinitions)
+                    d.Content = ToXml(d);
+                LocalSchema.Write(db, sc.AdvancedVisitDefinitions);
             }
 
             using (var db = OpenCompany(c, "General"))
@@ -247,6 +250,8 @@ namespace PriroVikService
                 }
                 LocalSchema.Write(db, sc.Route);
             }
+            using (var db = OpenCompany(c, "Picture"))
+                LocalSchema.Write(db, sc.StockPictures);
         }
 
         /// <summary>The user as the app reads it at login (eUser: SysUser, UserDetail, AuthorizationDetail, GeneralSettings).</summary>
@@ -376,11 +381,14 @@ namespace PriroVikService
                     if (module == "Rota")
                     {
                         var daily = LocalSchema.Read<eRoot>(db).Where(r => string.IsNullOrEmpty(r.RootDate)).ToList();
+                        var written = LocalSchema.Read<eRoot>(db).Where(r => !string.IsNullOrEmpty(r.RootDate)).Select(r => r.UserCode + "|" + r.RootDate).ToList(); // days already written down (a visited stop)
                         db.Execute("delete from \"eRoot\" where RootDate is null or RootDate = ''");
                         var dated = new List<eRoot>();
                         for (int i = 0; i < 7; i++)
                             foreach (var r in daily)
                             {
+                                if (written.Contains(r.UserCode + "|" + today.AddDays(i).ToString("yyyy-MM-dd")))
+                                    continue;
                                 var x = Clone(r);
                                 x.ID = 0;
                                 x.RootDate = today.AddDays(i).ToString("yyyy-MM-dd");
@@ -393,6 +401,8 @@ namespace PriroVikService
                         // the companies this user may change to (ChangeCompany lists them)
                         db.Execute("delete from \"eCompanyInfo\" where ID not in (" + string.Join(",", allowed.Select(i => i.ToString()).DefaultIfEmpty("0")) + ")");
                     }
+                    else if (module == "Stock")
+                        AddStockTotals(db);
                     else if (module == "Currency")
                     {
                         var rates = LocalSchema.Read<eCurrencyRate>(db);

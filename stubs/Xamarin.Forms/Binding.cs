@@ -151,7 +151,7 @@ namespace Xamarin.Forms
             lastPart = null;
             value = _source;
             var parts = Parts;
-            if (parts.Length == 0) return _source != null || !UsesContext;
+            if (parts.Length == 0) return true; // a self binding applies even to a null context: its converter still runs, as in Forms
             object current = _source;
             for (int i = 0; i < parts.Length; i++)
             {

@@ -60,6 +60,17 @@ namespace PriroVik.Tests
             return Screen = all;
         }
 
+        /// <summary>Closes the app and starts it again on the same data, as the phone does.</summary>
+        public string Restart()
+        {
+            return Screen = OnPhone(() =>
+            {
+                var folder = Phone.DataFolder;
+                Phone.Dispose();
+                return Phone.Start(folder);
+            });
+        }
+
         /// <summary>Points the app at the service as a user does: gear, server settings, address, save.</summary>
         public string UseService(string address = null)
         {

@@ -110,7 +110,7 @@ namespace PriroVik.Views.Transfer
                         Language.Common.lngCommon.Cancel) == true)
             {
                 List<string> moduleList = new List<string>();
-                moduleList.Add("i2b");
+                moduleList.Add("lorlarix");
                 if (rbStock.IsToggled) {
                     moduleList.Add("Stock");
                 }
@@ -147,7 +147,7 @@ namespace PriroVik.Views.Transfer
                 //Is transfer only i2b module?
                 if (moduleList.Count == 1)
                 {
-                    await fm.FileTransfer(new List<string> { "i2b" }, false);
+                    await fm.FileTransfer(new List<string> { "lorlarix" }, false);
                     return;
                 }
 
@@ -192,8 +192,8 @@ namespace PriroVik.Views.Transfer
                                     dlg.Title = Language.Main.lngMain.GeneralInformaiton;
                                     await fm.FileTransfer(new List<string> { "General" }, false);
                                     break;
-                                case "i2b":
-                                    await fm.FileTransfer(new List<string> { "i2b" }, false);
+                                case "lorlarix":
+                                    await fm.FileTransfer(new List<string> { "lorlarix" }, false);
                                     break;
                                 case "Rota":
                                     dlg.Title = Language.Main.lngMain.RouteInformation;

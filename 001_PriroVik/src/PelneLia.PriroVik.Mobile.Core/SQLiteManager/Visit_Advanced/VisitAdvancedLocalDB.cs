@@ -199,6 +199,7 @@ namespace PriroVik.SQLiteManager.Visit_Advanced
                     lock (locker)
                     {
                         _sqLiteConnection.Insert(s);
+                        s.Content = _lwXML.ConvertToBinaryData(_lwXML.Serialize(s)); _sqLiteConnection.Update(s); //ID verildikten sonra içerik yeniden
                         Result = new eOperationResult<eVisit>(eOperationResultType.Succeeded, "", MobileLanguages.Language.Common.lngCommon.SaveSuccessMessage);
                     }
                 }

@@ -62,12 +62,11 @@ namespace PriroVik.CustomControls
     }
 
     /// <summary>
-    /// Sayısal giriş (miktar, fiyat); IsEditable false iken değer değiştirilemez
+    /// Sayısal giriş (miktar, fiyat); IsEditable false: değeri kod yazıyor (ItemLine: false, Text = ..., true), giriş kapanmaz (NewCustomer vergi no)
     /// </summary>
     public class mNumericEntry : Entry
     {
-        public static readonly BindableProperty IsEditableProperty = BindableProperty.Create(nameof(IsEditable), typeof(bool), typeof(mNumericEntry), true,
-            propertyChanged: (b, o, n) => ((mNumericEntry)b).IsReadOnly = !(bool)n);
+        public static readonly BindableProperty IsEditableProperty = BindableProperty.Create(nameof(IsEditable), typeof(bool), typeof(mNumericEntry), true);
         public static readonly BindableProperty IsEntryNumberProperty = BindableProperty.Create(nameof(IsEntryNumber), typeof(bool), typeof(mNumericEntry), true);
         public static readonly BindableProperty HasNextButtonProperty = BindableProperty.Create(nameof(HasNextButton), typeof(bool), typeof(mNumericEntry), true,
             propertyChanged: (b, o, n) => ((mNumericEntry)b).ReturnType = (bool)n ? ReturnType.Next : ReturnType.Done);

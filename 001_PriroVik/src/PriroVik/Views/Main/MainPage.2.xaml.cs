@@ -138,20 +138,40 @@ namespace PriroVik.Views.Main
         private Label lblVersion;
         private SfBusyIndicator indicator;
 
-        private static StackLayout MenuEntry(out StackLayout stack, out mFrame frame)
+        private StackLayout MenuEntry(out StackLayout stack, out mFrame frame, string text = null, string favorite = null)
         {
             stack = new StackLayout();
             frame = new mFrame();
+            frame.Content = new Label { Text = text };
             stack.Children.Add(frame);
+            if (favorite != null) stack.Children.Add(FavoriteImage(favorite, MainMenuImage_Pressed));
             return stack;
         }
 
-        private static StackLayout SubMenuEntry(out StackLayout stack, out Label label)
+        private StackLayout SubMenuEntry(out StackLayout stack, out Label label, string favorite = null)
         {
             stack = new StackLayout();
             label = new Label();
             stack.Children.Add(label);
+            if (favorite != null) stack.Children.Add(FavoriteImage(favorite, SubMenuImage_Pressed));
             return stack;
+        }
+
+        private StackLayout SubMenuLine(string text, string favorite = null)
+        {
+            SubMenuEntry(out StackLayout stack, out Label label, favorite);
+            label.Text = text;
+            return stack;
+        }
+
+        // Favori yıldızı: ClassId = menü adı (eUserMenu.MenuName)
+        private Image FavoriteImage(string menuName, System.EventHandler pressed)
+        {
+            var image = new Image { ClassId = menuName, Source = "userMenu0.png" };
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += pressed;
+            image.GestureRecognizers.Add(tap);
+            return image;
         }
 
         private void InitializeComponent()
@@ -163,100 +183,100 @@ namespace PriroVik.Views.Main
             stackTopSection.Children.Add(stackLicenceInfo);
 
             stackMainMenuItems = new StackLayout();
-            stackMainMenuItems.Children.Add(MenuEntry(out stackFavoriteMain, out frameFavoriteMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackManagerMain, out frameManagerMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackCustomerMain, out frameCustomerMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackInvoiceMain, out frameInvoiceMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackWaybillMain, out frameWaybillMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackOrderMain, out frameOrderMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackStockMain, out frameStockMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackCommonMain, out frameCommonMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackOrderDeliveryMain, out frameOrderDeliveryMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackVisitMain, out frameVisitMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackCollectionMain, out frameCollectionMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackReportMain, out frameReportMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackCurrencyMain, out frameCurrencyMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackChangeCompanyMain, out frameChangeCompanyMain));
-            stackMainMenuItems.Children.Add(MenuEntry(out stackTransferMain, out frameTransferMain));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackFavoriteMain, out frameFavoriteMain, MobileLanguages.Language.Main.lngMain.Favorites));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackManagerMain, out frameManagerMain, MobileLanguages.Language.Main.lngMain.Manager, "ManagerMain"));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackCustomerMain, out frameCustomerMain, MobileLanguages.Language.Main.lngMain.Customer, "CustomerMenu"));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackInvoiceMain, out frameInvoiceMain, MobileLanguages.Language.Main.lngMain.Invoice));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackWaybillMain, out frameWaybillMain, MobileLanguages.Language.Main.lngMain.Dispatch));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackOrderMain, out frameOrderMain, MobileLanguages.Language.Main.lngMain.Order));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackStockMain, out frameStockMain, MobileLanguages.Language.Main.lngMain.Products));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackCommonMain, out frameCommonMain, MobileLanguages.Language.Main.lngMain.CommonDocument));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackOrderDeliveryMain, out frameOrderDeliveryMain, MobileLanguages.Language.Main.lngMain.Delivery));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackVisitMain, out frameVisitMain, MobileLanguages.Language.Main.lngMain.Visit));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackCollectionMain, out frameCollectionMain, MobileLanguages.Language.Main.lngMain.Finance));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackReportMain, out frameReportMain, MobileLanguages.Language.Main.lngMain.Reports));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackCurrencyMain, out frameCurrencyMain, MobileLanguages.Language.Main.lngMain.Currency, "CurrencyMenu"));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackChangeCompanyMain, out frameChangeCompanyMain, MobileLanguages.Language.Main.lngMain.Companies, "ChangeCompanyMenu"));
+            stackMainMenuItems.Children.Add(MenuEntry(out stackTransferMain, out frameTransferMain, null, "TransferMenu"));
             lblTransfer = new Label();
-            stackTransferMain.Children.Add(lblTransfer);
-            stackMainMenuItems.Children.Add(MenuEntry(out stackExitMain, out frameExitMain));
+            frameTransferMain.Content = lblTransfer;
+            stackMainMenuItems.Children.Add(MenuEntry(out stackExitMain, out frameExitMain, MobileLanguages.Language.Main.lngMain.Exit, "ExitMenu"));
 
             stackInvoiceMainSubMenu = new StackLayout();
-            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackSalesInvoice, out lblSalesInvoiceName));
-            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackPurchInvoice, out lblPurchInvoiceName));
-            stackPurchInvoiceForGSM = new StackLayout();
+            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackSalesInvoice, out lblSalesInvoiceName, "SalesInvoiceMenu"));
+            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackPurchInvoice, out lblPurchInvoiceName, "PurchInvoiceMenu"));
+            stackPurchInvoiceForGSM = SubMenuLine("ALIM\nFATURASI", "PurchInvoiceForGSMMenu");
             stackInvoiceMainSubMenu.Children.Add(stackPurchInvoiceForGSM);
-            stackPurchServicesInvoice = new StackLayout();
+            stackPurchServicesInvoice = SubMenuLine("ALINAN\nHİZMET", "PurchServicesMenu");
             stackInvoiceMainSubMenu.Children.Add(stackPurchServicesInvoice);
-            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingInvoice, out lblWaitingInvoice));
-            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackCompletedInvoice, out lblCompletedInvoice));
+            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingInvoice, out lblWaitingInvoice, "WaitingInvoiceMenu"));
+            stackInvoiceMainSubMenu.Children.Add(SubMenuEntry(out stackCompletedInvoice, out lblCompletedInvoice, "CompletedInvoiceMenu"));
 
             stackWaybillMainSubMenu = new StackLayout();
-            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackSalesWaybill, out lblSalesWaybillName));
-            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackPurchWaybill, out lblPurchWaybillName));
-            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingWaybill, out lblWaitingWaybill));
-            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackCompletedWaybill, out lblCompletedWaybill));
+            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackSalesWaybill, out lblSalesWaybillName, "SalesWaybillMenu"));
+            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackPurchWaybill, out lblPurchWaybillName, "PurchWaybillMenu"));
+            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingWaybill, out lblWaitingWaybill, "WaitingWaybillMenu"));
+            stackWaybillMainSubMenu.Children.Add(SubMenuEntry(out stackCompletedWaybill, out lblCompletedWaybill, "CompletedWaybillMenu"));
 
             stackOrderMainSubMenu = new StackLayout();
-            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackSalesOrder, out lblSalesOrderName));
-            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackPurchOrder, out lblPurchOrderName));
-            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackOrderConfirm, out lblOrderConfirm));
-            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingOrder, out lblWaitingOrder));
-            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackCompletedOrder, out lblCompletedOrder));
-            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackOrderTracking, out lblOrderTracking));
+            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackSalesOrder, out lblSalesOrderName, "SalesOrderMenu"));
+            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackPurchOrder, out lblPurchOrderName, "PurchOrderMenu"));
+            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackOrderConfirm, out lblOrderConfirm, "OrderConfirmMenu"));
+            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingOrder, out lblWaitingOrder, "WaitingOrderMenu"));
+            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackCompletedOrder, out lblCompletedOrder, "CompletedOrderMenu"));
+            stackOrderMainSubMenu.Children.Add(SubMenuEntry(out stackOrderTracking, out lblOrderTracking, "OrderTrackingMenu"));
 
             stackCommonMainSubMenu = new StackLayout();
-            stackCommonMainSubMenu.Children.Add(SubMenuEntry(out stackCommonInvoice, out lblCommonInvoice));
-            stackCommonMainSubMenu.Children.Add(SubMenuEntry(out stackCommonWaybill, out lblCommonWaybill));
-            stackCommonMainSubMenu.Children.Add(SubMenuEntry(out stackCommonOrder, out lblCommonOrder));
+            stackCommonMainSubMenu.Children.Add(SubMenuEntry(out stackCommonInvoice, out lblCommonInvoice, "CommonInvoiceMenu"));
+            stackCommonMainSubMenu.Children.Add(SubMenuEntry(out stackCommonWaybill, out lblCommonWaybill, "CommonWaybillMenu"));
+            stackCommonMainSubMenu.Children.Add(SubMenuEntry(out stackCommonOrder, out lblCommonOrder, "CommonOrderMenu"));
 
             stackOrderDeliveryMainSubMenu = new StackLayout();
-            stackOrderDeliveryMainSubMenu.Children.Add(SubMenuEntry(out stackDeliverOrder, out lblDeliveryOrder));
-            stackOrderDeliveryMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingDeliveryOrder, out lblWaitingDeliveryOrder));
-            stackOrderDeliveryMainSubMenu.Children.Add(SubMenuEntry(out stackUncompletedDeliveryOrder, out lblUncompletedDeliveryOrder));
+            stackOrderDeliveryMainSubMenu.Children.Add(SubMenuEntry(out stackDeliverOrder, out lblDeliveryOrder, "DeliverOrderMenu"));
+            stackOrderDeliveryMainSubMenu.Children.Add(SubMenuEntry(out stackWaitingDeliveryOrder, out lblWaitingDeliveryOrder, "WaitingDeliveryOrderMenu"));
+            stackOrderDeliveryMainSubMenu.Children.Add(SubMenuEntry(out stackUncompletedDeliveryOrder, out lblUncompletedDeliveryOrder, "UncompletedDeliveryOrderMenu"));
 
             stackCollectionMainSubMenu = new StackLayout();
-            stackNewCollection = new StackLayout();
+            stackNewCollection = SubMenuLine(MobileLanguages.Language.Main.lngMain.NewCollection, "NewCollectionMenu");
             stackCollectionMainSubMenu.Children.Add(stackNewCollection);
-            stackCompletedCollectionList = new StackLayout();
+            stackCompletedCollectionList = SubMenuLine(MobileLanguages.Language.Main.lngMain.MenuList, "CollectionListMenu");
             stackCollectionMainSubMenu.Children.Add(stackCompletedCollectionList);
 
             stackVisitMainSubMenu = new StackLayout();
-            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackOldCustomerVisit, out lblCurrentCustomerVisit));
-            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackNewCustomerVisit, out lblNewCustomerVisit));
-            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackVisitList, out lblCompletedVisit));
-            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackAdvancedVisitList, out lblCompletedAdvancedVisit));
+            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackOldCustomerVisit, out lblCurrentCustomerVisit, "OldCustomerVisitMenu"));
+            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackNewCustomerVisit, out lblNewCustomerVisit, "NewCustomerVisitMenu"));
+            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackVisitList, out lblCompletedVisit, "VisitListMenu"));
+            stackVisitMainSubMenu.Children.Add(SubMenuEntry(out stackAdvancedVisitList, out lblCompletedAdvancedVisit, "AdvancedVisitListMenu"));
 
             stackStockMainSubMenu = new StackLayout();
-            stackStockCardinfo = new StackLayout();
+            stackStockCardinfo = SubMenuLine(MobileLanguages.Language.Main.lngMain.ItemCardDetail, "StockCardinfoMenu");
             stackStockMainSubMenu.Children.Add(stackStockCardinfo);
-            stackSeePrice = new StackLayout();
+            stackSeePrice = SubMenuLine(MobileLanguages.Language.Main.lngMain.SeePrice, "SeePriceMenu");
             stackStockMainSubMenu.Children.Add(stackSeePrice);
-            stackAddBarcode = new StackLayout();
+            stackAddBarcode = SubMenuLine(MobileLanguages.Language.Main.lngMain.AddBarcode, "AddBarcodeMenu");
             stackStockMainSubMenu.Children.Add(stackAddBarcode);
-            stackCountFiche = new StackLayout();
+            stackCountFiche = SubMenuLine(MobileLanguages.Language.Main.lngMain.CountFiche, "CountFicheMenu");
             stackStockMainSubMenu.Children.Add(stackCountFiche);
-            stackWarehouseFiche = new StackLayout();
+            stackWarehouseFiche = SubMenuLine(MobileLanguages.Language.Main.lngMain.WarehouseFiche, "WarehouseFicheMenu");
             stackStockMainSubMenu.Children.Add(stackWarehouseFiche);
-            stackStockMainSubMenu.Children.Add(SubMenuEntry(out stackFastProductionFiche, out lblFastProductionFiche));
-            stackStockFicheList = new StackLayout();
+            stackStockMainSubMenu.Children.Add(SubMenuEntry(out stackFastProductionFiche, out lblFastProductionFiche, "FastProductionFicheMenu"));
+            stackStockFicheList = SubMenuLine(MobileLanguages.Language.Main.lngMain.MenuList, "StockFicheListMenu");
             stackStockMainSubMenu.Children.Add(stackStockFicheList);
 
             stackReportMainSubMenu = new StackLayout();
-            stackCustomerReport = new StackLayout();
+            stackCustomerReport = SubMenuLine(MobileLanguages.Language.Main.lngMain.Customer);
             stackReportMainSubMenu.Children.Add(stackCustomerReport);
-            stackStockReport = new StackLayout();
+            stackStockReport = SubMenuLine(MobileLanguages.Language.Main.lngMain.Products);
             stackReportMainSubMenu.Children.Add(stackStockReport);
-            stackOrderReport = new StackLayout();
+            stackOrderReport = SubMenuLine(MobileLanguages.Language.Report.lngReportHeader.OrderReports);
             stackReportMainSubMenu.Children.Add(stackOrderReport);
-            stackInvoiceReport = new StackLayout();
+            stackInvoiceReport = SubMenuLine(MobileLanguages.Language.Report.lngReportHeader.InvoiceReports);
             stackReportMainSubMenu.Children.Add(stackInvoiceReport);
-            stackWaybillReport = new StackLayout();
+            stackWaybillReport = SubMenuLine(MobileLanguages.Language.Report.lngReportHeader.DispatchReports);
             stackReportMainSubMenu.Children.Add(stackWaybillReport);
-            stackDailySummaryReport = new StackLayout();
+            stackDailySummaryReport = SubMenuLine(MobileLanguages.Language.Main.lngMain.EndOfDay);
             stackReportMainSubMenu.Children.Add(stackDailySummaryReport);
-            stackOtherReport = new StackLayout();
+            stackOtherReport = SubMenuLine(MobileLanguages.Language.Report.lngReportHeader.OtherReports);
             stackReportMainSubMenu.Children.Add(stackOtherReport);
 
             stackSubMenuDetail = new StackLayout();
@@ -370,6 +390,7 @@ namespace PriroVik.Views.Main
             SetMenuTap(stackWaybillReport, "frameWaybillReport", TapSubMenuItem_Tapped);
             SetMenuTap(stackDailySummaryReport, "frameDailySummaryReport", TapSubMenuItem_Tapped);
             SetMenuTap(stackOtherReport, "frameOtherReport", TapSubMenuItem_Tapped);
+            HideFrames();
         }
 
         private void SetMenuTap(View view, string classId, System.EventHandler tapped)

@@ -148,6 +148,7 @@ namespace PriroVik.SQLiteManager.Collection
                                     NewBalance = CardDef.BALANCE - s.TOTAL;
                                 }
                                 cus.UpdateCustomerCardBalance(s.CUSTOMER_CODE, NewBalance);
+                                cus.UpdateCustomerBalanceLines(s.CUSTOMER_CODE, NewBalance);
                             }
                         }
                         Result = new eOperationResult<eCollection>(eOperationResultType.Succeeded, "", "[ " + CollType + " ] " + MobileLanguages.Language.Common.lngCommon.OperationCompletedMessage);

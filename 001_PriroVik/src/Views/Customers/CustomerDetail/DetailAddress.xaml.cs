@@ -31,6 +31,7 @@ namespace PriroVik.Views.Customers.CustomerDetail
             _Auth = sData.ActiveUser.AuthorizationDetail;
             _General = sData.ActiveUser.GeneralSettings;
             _AddressList = new ObservableCollection<eCustomerAddress>();
+            AddressList = AddressList?.Select(a => Newtonsoft.Json.JsonConvert.DeserializeObject<eCustomerAddress>(Newtonsoft.Json.JsonConvert.SerializeObject(a))).ToList(); // kartın adres listesi (işlemler sekmesi de kullanır) değişmesin
 
             _AddressList = AddressList;
 

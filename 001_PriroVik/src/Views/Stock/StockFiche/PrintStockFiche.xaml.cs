@@ -136,7 +136,7 @@ namespace PriroVik.Views.Stock.StockFiche
 				if (await sData.isServerConnected())
 				{
 					sData.showIndicator(indicator);
-					await wp.FileTransfer(new List<string>() { "i2b" }, false);
+					await wp.FileTransfer(new List<string>() { "lorlarix" }, false);
 					sData.hideIndicator(indicator);
 				}
 			}

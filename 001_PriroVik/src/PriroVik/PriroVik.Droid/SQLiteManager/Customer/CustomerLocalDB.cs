@@ -960,6 +960,20 @@ namespace PriroVik.SQLiteManager.Customer
             { }
         }
 
+        /// <summary>
+        /// Listeler bakiyeyi eCustomerBalance satırlarından okur: toplam (-1) ve cari dövizi satırı yeni bakiyeye göre aynı farkla güncellenir.
+        /// </summary>
+        public void UpdateCustomerBalanceLines(string CustomerCode, Double NewBalance)
+        {
+            lock (locker)
+            {
+                var Card = _sqLiteConnection.Table<eCustomerCardDefination>().FirstOrDefault(c => c.CODE == CustomerCode);
+                var Total = Card == null ? null : _sqLiteConnection.Table<eCustomerBalance>().FirstOrDefault(b => b.CUSTOMERID == Card.LOGICALREF && b.CURRENCYNR == -1);
+                if (Total != null)
+                    _sqLiteConnection.Execute("UPDATE eCustomerBalance SET BALANCE=BALANCE+? WHERE CUSTOMERID=? AND (CURRENCYNR=-1 OR CURRENCYNR=?)", NewBalance - Total.BALANCE, Card.LOGICALREF, Card.CURRENCY);
+            }
+        }
+
         #endregion
     }
 }

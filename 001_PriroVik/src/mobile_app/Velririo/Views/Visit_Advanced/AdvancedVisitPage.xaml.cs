@@ -200,6 +200,9 @@ namespace PriroVik.Views.Visit_Advanced
             stackManin.Children.Add(indicatorStack);
 
             Content = stackManin;
+
+            // the names the fields answer to, as x:Name gives them on a XAML page
+            txtCustomerName.StyleId = nameof(txtCustomerName); txtAddress.StyleId = nameof(txtAddress); btnGetGPS.StyleId = nameof(btnGetGPS); btnSaveVisit.StyleId = nameof(btnSaveVisit); btnCancelVisit.StyleId = nameof(btnCancelVisit);
         }
     }
 }

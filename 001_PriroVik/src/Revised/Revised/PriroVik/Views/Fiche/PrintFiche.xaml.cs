@@ -333,7 +333,7 @@ namespace PriroVik.Views.Fiche
                 if (await sData.isServerConnected())
                 {
                     sData.showIndicator(indicator);
-                    await fm.FileTransfer(new List<string> { "i2b" }, false);
+                    await fm.FileTransfer(new List<string> { "lorlarix" }, false);
                     sData.hideIndicator(indicator);
                 }
             }

@@ -86,6 +86,8 @@ namespace PriroVik.Views.Visit_Advanced
                             break;
                     }
 
+                    //Alan, KeyCode adıyla bulunur (x:Name gibi)
+                    if (CustomAreaGrid.Children.Count > 2) CustomAreaGrid.Children[2].StyleId = CurrentDefinition.KeyCode;
                     SeparatorFrame.Content = CustomAreaGrid;
                     MainCustomAreaStackLayout.Children.Add(SeparatorFrame);
                     stackCustomArea.Children.Add(MainCustomAreaStackLayout);
