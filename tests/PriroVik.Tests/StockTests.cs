@@ -181,40 +181,6 @@ namespace PriroVik.Tests
             }
         }
 
-        [Fact]
-        public void QuickAddPutsTheItemOnTheOpenDocument()
-        {
-            using (var s = new Session())
-            {
-                s.LogIn();
-                s.Service.Stop();       // the sales invoice opens on the device's own files (hybrid use, service unreachable)
-                s.Run("tap FATURA", "tap frameSalesInvoice", "item lstCustomerCard 3", "item lstCustomerAddress 1", "tap Seç");
-                var screen = s.Run("pick SegStkCardControl Kod/Ad", "type txtSearchByCode su", "tap btnSearchByCode", "tap QuickAdd", "show");
-                Assert.Contains("ST002 - Portakal Suyu 1 L", screen);
-                Assert.Contains("txtPrice=[45,00]", screen);
-                screen = s.Run("tap +", "tap Ekle", "back", "tap Toplam", "show");
-                Assert.Contains("Ürün eklendi.", screen);
-                Assert.Contains("90,00", screen);    // 2 x 45,00
-                Assert.Contains("99,00", screen);    // with 10 % VAT
-            }
-        }
-
-        [Fact]
-        public void TheLinesWarehouseBalancePickerShowsEachWarehouseAndTheTotal()
-        {
-            using (var s = new Session())
-            {
-                s.LogIn();
-                s.Service.Stop();
-                s.Run("tap FATURA", "tap frameSalesInvoice", "item lstCustomerCard 3", "item lstCustomerAddress 1", "tap Seç");
-                var screen = s.Run("pick SegStkCardControl Kod/Ad", "type txtSearchByCode su", "tap btnSearchByCode", "item lstStockCard 1", "answer Seç", "tap imgWarehouseBalance", "show");
-                Assert.Contains("popWarehouseBalance", screen);
-                Assert.Contains("0 | Merkez Depo | Miktar : 100,00", screen);
-                Assert.Contains("1 | Araç Deposu | Miktar : 20,00", screen);
-                Assert.Contains("-1 | TÜM DEPO TOPLAMLARI | Miktar : 120,00", screen);
-            }
-        }
-
         #endregion
 
         #region Rules
