@@ -24,10 +24,7 @@ namespace PriroVikService
         [Call("Customer/CustomerList")]
         private eOperationResult<object> CustomerList(string body)
         {
-            var p = JsonConvert.DeserializeObject<eCustomerCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(p?.Company?.Language ?? Languages.TURKISH));
+            var company = CompanyOf(body, out eCustomerCardSP p);
             var data = _store.Customers(company);
 
             var cards = data.Cards.Where(c => c.SPECODE5 != "-1"
@@ -68,10 +65,7 @@ namespace PriroVikService
         [Call("Customer/AddressList")]
         private eOperationResult<object> CustomerAddressList(string body)
         {
-            var p = JsonConvert.DeserializeObject<eCustomerCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(p?.Company?.Language ?? Languages.TURKISH));
+            var company = CompanyOf(body, out eCustomerCardSP p);
             var codes = string.IsNullOrWhiteSpace(p.CyphCodes) ? null : p.CyphCodes.Split(',').Select(x => x.Trim()).ToList();
             var list = _store.Customers(company).Addresses
                 .Where(a => a.CLIENTREF == p.CustomerID && (codes == null || a.LOGICALREF == 0 || codes.Contains(a.CYPHCODE)))
@@ -83,11 +77,8 @@ namespace PriroVikService
         [Call("Customer/CustomerCardDetail")]
         private eOperationResult<object> CustomerCardDetail(string body)
         {
-            var p = JsonConvert.DeserializeObject<eCustomerCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
+            var company = CompanyOf(body, out eCustomerCardSP p);
             var lang = p?.Company?.Language ?? Languages.TURKISH;
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             var data = _store.Customers(company);
             var card = data.Cards.FirstOrDefault(c => c.LOGICALREF == p.CustomerID)
                        ?? (string.IsNullOrWhiteSpace(p.CustomerCode) ? null : data.Cards.FirstOrDefault(c => c.CODE == p.CustomerCode));
@@ -107,11 +98,8 @@ namespace PriroVikService
         [Call("Customer/CustomerPrePayment")]
         private eOperationResult<object> CustomerPrePayment(string body)
         {
-            var o = JObject.Parse(body ?? "{}");
-            var company = FindCompany(o["Company"]?.ToObject<eCompanyInfo>());
+            var company = CompanyOf(body, out JObject o);
             var lang = LanguageOf(body);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             var id = o["CustomerID"]?.Value<int>() ?? 0;
             if (!_store.Customers(company).Cards.Any(c => c.LOGICALREF == id))
                 return Failed(CustomerMessages.CustomerNotFound(lang));
@@ -122,11 +110,8 @@ namespace PriroVikService
         [Call("Customer/UpdateCustomerGPSCoordinates")]
         private eOperationResult<object> UpdateCustomerGPSCoordinates(string body)
         {
-            var p = JsonConvert.DeserializeObject<eCustomerCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
+            var company = CompanyOf(body, out eCustomerCardSP p);
             var lang = p?.Company?.Language ?? Languages.TURKISH;
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             if (!double.TryParse((p.Specode1 ?? "").Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var lat) || lat < -90 || lat > 90
                 || !double.TryParse((p.Specode2 ?? "").Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var lon) || lon < -180 || lon > 180)
                 return Failed(Messages.BadRequest(lang));
@@ -140,10 +125,7 @@ namespace PriroVikService
         [Call("Customer/isExistTaxNumber")]
         private eOperationResult<object> IsExistTaxNumber(string body)
         {
-            var o = JObject.Parse(body ?? "{}");
-            var company = FindCompany(o["Company"]?.ToObject<eCompanyInfo>());
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out JObject o);
             var nr = (o["_TaxNumber"]?.Value<string>() ?? "").Trim();
             var card = nr.Length == 0 ? null : _store.Customers(company).Cards.FirstOrDefault(c => c.TAXNR.Trim() == nr || (c.TCKNO ?? "").Trim() == nr);
             return Ok(card == null ? "" : card.CODE + " _ " + card.DEFINITION_);
@@ -156,11 +138,8 @@ namespace PriroVikService
         [Call("Customer/SaveCustomerCard")]
         private eOperationResult<object> SaveCustomerCard(string body)
         {
-            var p = JsonConvert.DeserializeObject<eCustomerCard>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
+            var company = CompanyOf(body, out eCustomerCard p);
             var lang = p?.Company?.Language ?? Languages.TURKISH;
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             var card = p.CardDefination;
             if (card == null || string.IsNullOrWhiteSpace(card.DEFINITION_))
                 return Failed(Messages.BadRequest(lang));
@@ -184,10 +163,7 @@ namespace PriroVikService
         [Call("Report/GPSRaporu")]
         private eOperationResult<object> GpsReport(string body)
         {
-            var p = JsonConvert.DeserializeObject<PriroVik.EntityMain.Report.eReportParameter>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(p?.Company?.Language ?? Languages.TURKISH));
+            var company = CompanyOf(body, out PriroVik.EntityMain.Report.eReportParameter p);
             var data = _store.Customers(company);
             var codes = string.IsNullOrWhiteSpace(p.CyphCodes) ? null : p.CyphCodes.Split(',').Select(x => x.Trim()).ToList();
             var list = new List<PriroVik.Model.Report.Customer.GPSReport.eCustomerGPS>();

@@ -21,10 +21,7 @@ namespace PriroVikService
         [Call("Stock/SavePictureRefFromDevice")]
         private eOperationResult<object> SavePictureRefFromDevice(string body)
         {
-            var j = JObject.Parse(body ?? "{}");
-            var company = FindCompany(j["Company"]?.ToObject<eCompanyInfo>());
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out JObject j);
             var device = (string)j["ImageName"] ?? "";
             var source = (int?)j["PictureSource"] ?? 0;
             var refs = j["RefList"]?.Type == JTokenType.Array ? j["RefList"].ToObject<List<int>>() : new List<int>();
@@ -36,10 +33,7 @@ namespace PriroVikService
         [Call("Genel/GetPictureCount")]
         private eOperationResult<object> GetPictureCount(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockPictureSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockPictureSP p);
             return Ok(_store.PicturesMissingOn(company, p.DEVICE_ID ?? "", p.PICTURESOURCE).Count, "OK");
         }
 
@@ -47,10 +41,7 @@ namespace PriroVikService
         [Call("Stock/StockPictureList")]
         private eOperationResult<object> StockPictureList(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockPictureSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockPictureSP p);
             var start = System.Math.Max(1, p.START_ROWNUMBER);
             var list = _store.PicturesMissingOn(company, p.DEVICE_ID ?? "", p.PICTURESOURCE)
                 .Skip(start - 1).Take(System.Math.Max(0, p.END_ROWNUMBER - start + 1)).ToList();
@@ -61,10 +52,7 @@ namespace PriroVikService
         [Call("Stock/GetPictureRefFromServer")]
         private eOperationResult<object> GetPictureRefFromServer(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockPictureSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockPictureSP p);
             var list = _store.Pictures(company).Select(x => new ePictureServerTemp { ID = x.ID, PICTURESOURCE = x.PICTURESOURCE }).ToList();
             return Ok(list, "OK");
         }

@@ -60,6 +60,25 @@ namespace PriroVikService
             {
                 return Failed(Messages.BadRequest(LanguageOf(body)));
             }
+            catch (CompanyNotFound)
+            {
+                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            }
+        }
+
+        /// <summary>A call's company that the service does not hold: Call answers CompanyNotFound.</summary>
+        private class CompanyNotFound : Exception
+        {
+        }
+
+        /// <summary>The body as T and the company its Company field names (CompanyNotFound when the service holds none such).</summary>
+        private eCompanyInfo CompanyOf<T>(string body, out T p)
+        {
+            p = JsonConvert.DeserializeObject<T>(body ?? "");
+            var o = JObject.Parse(string.IsNullOrWhiteSpace(body) ? "{}" : body);
+            // prints and e-mails (eFichePrint, eCollectionPrint) carry it in their Parameters
+            var asked = o.GetValue("Company", StringComparison.OrdinalIgnoreCase) ?? o.SelectToken("Parameters.Company");
+            return FindCompany(asked?.Type == JTokenType.Object ? asked.ToObject<eCompanyInfo>() : null) ?? throw new CompanyNotFound();
         }
 
         #region Results
