@@ -26,11 +26,8 @@ namespace PriroVikService
         [Call("Fiche/SaveCollection")]
         private eOperationResult<object> SaveCollection(string body)
         {
-            var o = JObject.Parse(body ?? "{}");
+            var company = CompanyOf(body, out JObject o);
             var lang = LanguageOf(body);
-            var company = FindCompany(o["Company"]?.ToObject<eCompanyInfo>());
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             var c = o["Collection"]?.ToObject<eCollection>();
             if (c == null)
                 return Failed(Messages.BadRequest(lang));
@@ -69,6 +66,9 @@ namespace PriroVikService
             {
                 var amount = c.SOURCE == Tiger.Transactions.BillSource.Payment ? c.TOTAL : -c.TOTAL;
                 _store.AddToCustomerBalance(company, customer.LOGICALREF, customer.CURRENCY, customer.CURRENCY_NAME, amount);
+                // the route stop of the collection is done (as a visit's)
+                if (c.RootEnable)
+                    _store.MarkRouteStop(company, c.RootUserCode, c.DATE, c.RootOrderNumber, c.CUSTOMER_CODE);
             }
             return Ok(saved, "OK");
         }
@@ -80,11 +80,7 @@ namespace PriroVikService
         [Call("Fiche/GetAllCollection")]
         private eOperationResult<object> GetAllCollection(string body)
         {
-            var p = JsonConvert.DeserializeObject<eCollectionSP>(body ?? "");
-            var lang = p?.Company?.Language ?? Languages.TURKISH;
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
+            var company = CompanyOf(body, out eCollectionSP p);
             var begin = string.IsNullOrWhiteSpace(p.BeginDate) ? "" : p.BeginDate;
             var end = string.IsNullOrWhiteSpace(p.EndDate) ? "9999-12-31" : p.EndDate;
             var list = _store.Collections(company)

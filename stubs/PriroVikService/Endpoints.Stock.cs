@@ -20,10 +20,7 @@ namespace PriroVikService
         [Call("Stock/StockCardListByCode")]
         private eOperationResult<object> StockCardListByCode(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var text = Store.Fold(p.Code);
             var list = d.Cards.Where(c => c.ACTIVE == 0 && (text == "" || Store.Fold(c.CODE).Contains(text) || Store.Fold(c.NAME).Contains(text)))
@@ -35,10 +32,7 @@ namespace PriroVikService
         [Call("Stock/StockCardListByGroup")]
         private eOperationResult<object> StockCardListByGroup(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var list = d.Cards.Where(c => c.ACTIVE == 0 && GroupValue(c, p.StockGroupArea) == (p.StockGroup ?? ""))
                 .OrderBy(c => c.CODE).Select(c => Filled(d, c, p.WarehouseNumber)).ToList();
@@ -58,14 +52,11 @@ namespace PriroVikService
             }
         }
 
-        /// <summary>Stock/GetItemsFromBarcodeOrSerials (eStockCardSP): the cards that carry the barcode (BarcodeCode), each with the barcode's unit first.</summary>
+        /// <summary>Stock/GetItemsFromBarcodeOrSerials (eStockCardSP): the cards that carry the barcode (BarcodeCode), each with the barcode's unit first, then the cards of the serial/lot number of that code.</summary>
         [Call("Stock/GetItemsFromBarcodeOrSerials")]
         private eOperationResult<object> GetItemsFromBarcodeOrSerials(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var code = (p.BarcodeCode ?? "").Trim();
             var list = new List<eStockCard>();
@@ -84,24 +75,39 @@ namespace PriroVikService
                 }
                 list.Add(f);
             }
+            // a serial or lot number the service holds names its item (one number may be held for several items)
+            foreach (var sn in _store.Serials(company).Where(x => code != "" && string.Equals(x.CODE, code, StringComparison.OrdinalIgnoreCase)))
+            {
+                var card = d.Cards.FirstOrDefault(c => c.LOGICALREF == sn.ITEMREF && c.ACTIVE == 0);
+                if (card != null && list.All(x => x.LOGICALREF != card.LOGICALREF))
+                    list.Add(Filled(d, card, p.WarehouseNumber));
+            }
             return Ok(list, "OK");
         }
 
-        /// <summary>Stock/GetStockCard and Stock/GetItemCardDetail (eStockCardSP): one card by reference (or code) with units, prices, warehouse balances.</summary>
+        /// <summary>
+        /// Stock/GetStockCard and Stock/GetItemCardDetail (eStockCardSP): one card by reference (or code) with units, prices,
+        /// warehouse balances, its variants, and the prices of the stored documents: the last ones to/from the document's
+        /// customer (CustomerID, in the document's direction: inputOutput 1 buys), the last ten sales and purchases.
+        /// </summary>
         [Call("Stock/GetStockCard")]
         [Call("Stock/GetItemCardDetail")]
         private eOperationResult<object> GetItemCardDetail(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var card = d.Cards.FirstOrDefault(c => p.ItemRef > 0 ? c.LOGICALREF == p.ItemRef : c.CODE == p.Code);
             if (card == null)
                 return Failed(StockMessages.ItemNotFound(LanguageOf(body)));
             var f = Filled(d, card, p.WarehouseNumber);
             f.WarehouseBalance = d.Balances.Where(b => b.STOCKREF == card.LOGICALREF && b.WAREHOUESE_NR >= 0).OrderBy(b => b.WAREHOUESE_NR).ToList();
+            if (card.CANCONFIGURE == 1)
+                f.Variants = VariantsOf(company, card.LOGICALREF);
+            var sales = _store.LastPrices(company, card.LOGICALREF, true);
+            var purchases = _store.LastPrices(company, card.LOGICALREF, false);
+            f.CustomerLastPrice = (p.inputOutput == 1 ? purchases : sales).Where(x => p.CustomerID > 0 && x.CUSTOMER_ID == p.CustomerID).Take(10).ToList();
+            f.Top10SalesPrice = sales.Take(10).ToList();
+            f.Top10PurchasePrice = purchases.Take(10).ToList();
             return Ok(f, "OK");
         }
 
@@ -109,10 +115,7 @@ namespace PriroVikService
         [Call("Stock/ServiceCardList")]
         private eOperationResult<object> ServiceCardList(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var text = Store.Fold(p.Code);
             var list = d.ServiceCards.Where(c => c.ACTIVE == 0 && (text == "" || Store.Fold(c.CODE).Contains(text) || Store.Fold(c.NAME).Contains(text)))
@@ -124,10 +127,7 @@ namespace PriroVikService
         [Call("Stock/GetServiceCard")]
         private eOperationResult<object> GetServiceCard(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var card = d.ServiceCards.FirstOrDefault(c => c.LOGICALREF == p.ItemRef);
             if (card == null)
@@ -173,10 +173,7 @@ namespace PriroVikService
         [Call("Stock/GetBalance")]
         private eOperationResult<object> GetBalance(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockBalanceSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockBalanceSP p);
             var b = Balance(_store.Stock(company), p.StockRef, p.WarehouseNumber);
             return Ok((b.BALANCE - b.RESERVED).ToString(CultureInfo.InvariantCulture), "OK");
         }
@@ -185,10 +182,7 @@ namespace PriroVikService
         [Call("Stock/GetFullBalance")]
         private eOperationResult<object> GetFullBalance(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockBalanceSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockBalanceSP p);
             return Ok(Balance(_store.Stock(company), p.StockRef, p.WarehouseNumber), "OK");
         }
 
@@ -196,10 +190,7 @@ namespace PriroVikService
         [Call("Stock/GetWarehouseBalance")]
         private eOperationResult<object> GetWarehouseBalance(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var d = _store.Stock(company);
             var list = d.Balances.Where(b => b.STOCKREF == p.ItemRef && b.WAREHOUESE_NR >= 0).GroupBy(b => b.WAREHOUESE_NR).OrderBy(g => g.Key)
                 .Select(g => Balance(d, p.ItemRef, g.Key)).ToList();
@@ -214,24 +205,23 @@ namespace PriroVikService
         [Call("Stock/StockVariantList")]
         private eOperationResult<object> StockVariantList(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockVariantSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
-            var list = _store.Variants(company).Where(v => v.ITEMREF == p.StockRef && v.ACTIVE == 0).OrderBy(v => v.CODE).ToList();
+            var company = CompanyOf(body, out eStockVariantSP p);
+            return Ok(VariantsOf(company, p.StockRef), "OK");
+        }
+
+        private List<eStockVariant> VariantsOf(eCompanyInfo company, int itemRef)
+        {
+            var list = _store.Variants(company).Where(v => v.ITEMREF == itemRef && v.ACTIVE == 0).OrderBy(v => v.CODE).ToList();
             foreach (var v in list)
                 v.AVAILABLE_BALANCE = v.BALANCE - v.RESERVED;
-            return Ok(list, "OK");
+            return list;
         }
 
         /// <summary>Stock/GetVariantBalance (eStockVariantSP): the variant's balance (less what is reserved), as a number.</summary>
         [Call("Stock/GetVariantBalance")]
         private eOperationResult<object> GetVariantBalance(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockVariantSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockVariantSP p);
             var v = _store.Variants(company).FirstOrDefault(x => x.ITEMREF == p.StockRef && x.LOGICALREF == p.VariantRef);
             return Ok(v == null ? "0" : (v.BALANCE - v.RESERVED).ToString(CultureInfo.InvariantCulture), "OK");
         }
@@ -240,10 +230,7 @@ namespace PriroVikService
         [Call("Stock/GetStockSerialNumberForSales")]
         private eOperationResult<object> GetStockSerialNumberForSales(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var list = _store.Serials(company).Where(x => x.ITEMREF == p.ItemRef && x.INVENNO == p.WarehouseNumber && x.REM_AMOUNT > 0)
                 .OrderBy(x => x.CODE).ToList();
             return Ok(list, "OK");
@@ -253,10 +240,7 @@ namespace PriroVikService
         [Call("Stock/GetStockSerialNumberForSalesReturns")]
         private eOperationResult<object> GetStockSerialNumberForSalesReturns(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             var list = _store.Serials(company).Where(x => x.ITEMREF == p.ItemRef && x.REM_AMOUNT <= 0).OrderBy(x => x.CODE).ToList();
             return Ok(list, "OK");
         }
@@ -270,9 +254,7 @@ namespace PriroVikService
         {
             var j = JObject.Parse(body ?? "{}");
             var p = j["context"]?.ToObject<eStockCardSP>();
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = FindCompany(p?.Company) ?? throw new CompanyNotFound();
             var given = j["SerialNumbers"]?.ToObject<List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>>() ?? new List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>();
             var held = new HashSet<string>(_store.Serials(company).Where(x => x.ITEMREF == p.ItemRef).Select(x => (x.CODE ?? "").ToUpperInvariant()));
             foreach (var s in given)
@@ -288,10 +270,7 @@ namespace PriroVikService
         [Call("Stock/BarcodeList")]
         private eOperationResult<object> BarcodeList(string body)
         {
-            var p = JsonConvert.DeserializeObject<eStockCardSP>(body ?? "");
-            var company = p == null ? null : FindCompany(p.Company);
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(LanguageOf(body)));
+            var company = CompanyOf(body, out eStockCardSP p);
             return Ok(_store.Stock(company).Barcodes.Where(b => b.ITEMREF == p.ItemRef).OrderBy(b => b.LINENR).ToList(), "OK");
         }
 
@@ -299,12 +278,9 @@ namespace PriroVikService
         [Call("Stock/SaveBarcode")]
         private eOperationResult<object> SaveBarcode(string body)
         {
-            var j = JObject.Parse(body ?? "{}");
+            var company = CompanyOf(body, out JObject j);
             var lang = LanguageOf(body);
-            var company = FindCompany(j["Company"]?.ToObject<eCompanyInfo>());
             var barcode = j["Barcode"]?.ToObject<eStockBarcode>();
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             if (barcode == null || string.IsNullOrWhiteSpace(barcode.BARCODE))
                 return Failed(Messages.BadRequest(lang));
             barcode.BARCODE = barcode.BARCODE.Trim();
@@ -325,12 +301,9 @@ namespace PriroVikService
         [Call("Stock/SaveItem")]
         private eOperationResult<object> SaveItem(string body)
         {
-            var j = JObject.Parse(body ?? "{}");
+            var company = CompanyOf(body, out JObject j);
             var lang = LanguageOf(body);
-            var company = FindCompany(j["company"]?.ToObject<eCompanyInfo>());
             var item = j["Item"]?.ToObject<eStockCardDefinition>();
-            if (company == null)
-                return Failed(Messages.CompanyNotFound(lang));
             if (item == null || string.IsNullOrWhiteSpace(item.CODE) || string.IsNullOrWhiteSpace(item.NAME))
                 return Failed(Messages.BadRequest(lang));
             var d = _store.Stock(company);

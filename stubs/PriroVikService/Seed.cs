@@ -81,6 +81,15 @@ namespace PriroVikService
         public List<eVisitType> VisitTypes { get; set; } = new List<eVisitType>();
         public List<eVisitStatus> VisitStatuses { get; set; } = new List<eVisitStatus>();
         public List<eAdvancedVisitDefinition> AdvancedVisitDefinitions { get; set; } = new List<eAdvancedVisitDefinition>();
+        /// <summary>General.db3: the service cards (eStockCard rows no stock card has; CARDTYPE 1 received, 2 given service).</summary>
+        public List<eStockCard> ServiceCards { get; set; } = new List<eStockCard>();
+
+        // lorlarix.db3: the print server's printers and report designs (WhCode: the user's PrinterSection) and the Bluetooth printer designs (BranchCode: the branch name)
+        public List<PriroVik.EntityMain.Printer.Objects.Local.ePrinter> Printers { get; set; } = new List<PriroVik.EntityMain.Printer.Objects.Local.ePrinter>();
+        public List<PriroVik.EntityMain.Printer.Objects.Local.eDesign> Designs { get; set; } = new List<PriroVik.EntityMain.Printer.Objects.Local.eDesign>();
+        public List<PriroVik.EntityMain.Printer.Objects.Bluetooth.eBluetoothDesign> BluetoothDesigns { get; set; } = new List<PriroVik.EntityMain.Printer.Objects.Bluetooth.eBluetoothDesign>();
+        /// <summary>General.db3: the projects (popProject).</summary>
+        public List<PriroVik.EntityMain.Common.Project.eProject> Projects { get; set; } = new List<PriroVik.EntityMain.Common.Project.eProject>();
 
         // Stock.db3
         public List<eStockCard> StockCards { get; set; } = new List<eStockCard>();
@@ -88,6 +97,10 @@ namespace PriroVikService
         public List<eStockPrice> StockPrices { get; set; } = new List<eStockPrice>();
         public List<eStockBarcode> StockBarcodes { get; set; } = new List<eStockBarcode>();
         public List<eStockBalance> StockBalances { get; set; } = new List<eStockBalance>();
+        /// <summary>Stock.db3: the variants of the cards that have them (CANCONFIGURE 1), with their balances.</summary>
+        public List<eStockVariant> StockVariants { get; set; } = new List<eStockVariant>();
+        /// <summary>Stock.db3: the serial and lot numbers in the warehouses (INVENNO) with what remains of each (REM_AMOUNT).</summary>
+        public List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> StockSerials { get; set; } = new List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>();
 
         // Customer.db3
         public List<eCustomerCardDefination> Customers { get; set; } = new List<eCustomerCardDefination>();
@@ -106,5 +119,8 @@ namespace PriroVikService
 
         /// <summary>Picture.db3: the product pictures the service holds (PICTURESOURCE 0: the stock card's, 1: the pictures folder's).</summary>
         public List<eStockPicture> StockPictures { get; set; } = new List<eStockPicture>();
+
+        /// <summary>Campaign.db3: the campaigns the service fits to sales documents (Fiche/ShowCampaign).</summary>
+        public List<eCampaignRule> Campaigns { get; set; } = new List<eCampaignRule>();
     }
 }

@@ -52,12 +52,14 @@ namespace PriroVikService
                     return LocalSchema.Read<eStockVariant>(db);
         }
 
-        /// <summary>The serial and lot numbers the service holds (Stock.db3): item, warehouse (INVENNO), remaining amount.</summary>
+        /// <summary>The serial and lot numbers the service holds (Stock.db3), as the stored documents moved them: item, warehouse (INVENNO), remaining amount.</summary>
         public List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> Serials(eCompanyInfo company)
         {
+            List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> rows;
             lock (_lock)
                 using (var db = OpenCompany(company, "Stock"))
-                    return LocalSchema.Read<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>(db);
+                    rows = LocalSchema.Read<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>(db);
+            return MovedByDocuments(company, rows);
         }
 
         /// <summary>A new barcode of an item, in Stock.db3 and in General.db3 (where the app looks barcodes up off-line).</summary>

@@ -172,9 +172,9 @@ namespace PriroVikService
                 // no licence record here either
                 LocalSchema.Create<eDeviceLicence>(db);
                 LocalSchema.Create<eLicenceInfo>(db);
-                LocalSchema.Create<ePrinter>(db);
-                LocalSchema.Create<eDesign>(db);
-                LocalSchema.Create<eBluetoothDesign>(db);
+                LocalSchema.Write(db, sc.Printers);
+                LocalSchema.Write(db, sc.Designs);
+                LocalSchema.Write(db, sc.BluetoothDesigns);
                 // the advanced visit's custom fields: each row's Content is the definition as XML (lorlarixLocalDB.GetAdvancedVisitDefinition reads it)
                 foreach (var d in sc.AdvancedVisitDefinitions)
                     d.Content = ToXml(d);
@@ -196,7 +196,7 @@ namespace PriroVikService
                 LocalSchema.Write(db, sc.UnitSets);
                 LocalSchema.Write(db, sc.VisitTypes);
                 LocalSchema.Write(db, sc.VisitStatuses);
-                LocalSchema.Create<eProject>(db);
+                LocalSchema.Write(db, sc.Projects);
                 LocalSchema.Create<eTransporter>(db);
                 LocalSchema.Create<eTradingGroup>(db);
                 LocalSchema.Create<eVisitDepartment>(db);
@@ -207,6 +207,7 @@ namespace PriroVikService
                 LocalSchema.Write(db, sc.StockCards);
                 LocalSchema.Write(db, sc.StockUnits);
                 LocalSchema.Write(db, sc.StockBarcodes);
+                LocalSchema.Write(db, sc.ServiceCards);
             }
 
             using (var db = OpenCompany(c, "Stock"))
@@ -219,7 +220,8 @@ namespace PriroVikService
                 LocalSchema.Create<eStockDefinedArea>(db);
                 LocalSchema.Create<ePackageCard>(db);
                 LocalSchema.Create<eSalesCondition>(db);
-                LocalSchema.Create<eStockVariant>(db);
+                LocalSchema.Write(db, sc.StockVariants);
+                LocalSchema.Write(db, sc.StockSerials);
                 LocalSchema.Create<eStockVariantDetail>(db);
                 LocalSchema.Create<eCustomerLastPrice>(db);
             }
@@ -252,6 +254,8 @@ namespace PriroVikService
             }
             using (var db = OpenCompany(c, "Picture"))
                 LocalSchema.Write(db, sc.StockPictures);
+            using (var db = OpenCompany(c, "Campaign"))
+                LocalSchema.Write(db, sc.Campaigns);
         }
 
         /// <summary>The user as the app reads it at login (eUser: SysUser, UserDetail, AuthorizationDetail, GeneralSettings).</summary>
@@ -403,6 +407,8 @@ namespace PriroVikService
                     }
                     else if (module == "Stock")
                         AddStockTotals(db);
+                    else if (module == "General")
+                        WriteLastPrices(company, db);
                     else if (module == "Currency")
                     {
                         var rates = LocalSchema.Read<eCurrencyRate>(db);

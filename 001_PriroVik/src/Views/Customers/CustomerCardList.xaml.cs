@@ -410,6 +410,7 @@ namespace PriroVik.Views.Customers
                                 return;
                             }
 
+                            _detail.CardDefination.ROOT_ORDERNUMBER = RootOrderNumber;
                             await Navigation.PushAsync(new CollectionMain(_detail.CardDefination), true);
                         }
                     }

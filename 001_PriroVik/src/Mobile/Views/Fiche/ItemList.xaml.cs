@@ -132,7 +132,7 @@ namespace PriroVik.Views.Fiche
                         double P = 0.0, NT = 0.0;
                         P = Math.Round(rec.VAT_INC == 1 ? (double)(rec.NET_PRICE * (1 + (rec.VAT / 100))) : rec.NET_PRICE, _General.PriceDecimal);
                         NT = P * rec.AMOUNT;
-                        rec.DetailForScreen = MobileLanguages.Language.Stock.lngStock.Quantity.ToUpper() + " : " + Helper.sData.convertStringFromDouble(Helper.sData.UnitDecimal(), rec.AMOUNT) + " " + rec.UNIT_NAME.Substring(0, rec.UNIT_NAME.IndexOf('(')).ToUpper()
+                        rec.DetailForScreen = MobileLanguages.Language.Stock.lngStock.Quantity.ToUpper() + " : " + Helper.sData.convertStringFromDouble(Helper.sData.UnitDecimal(), rec.AMOUNT) + " " + rec.UNIT_NAME.Substring(0, rec.UNIT_NAME.IndexOf('(') >= 0 ? rec.UNIT_NAME.IndexOf('(') : rec.UNIT_NAME.Length).ToUpper()
                             + pstr
                             + MobileLanguages.Language.Stock.lngStock.Price.ToUpper() + " : " + Helper.sData.convertStringFromDouble(Helper.sData.PriceDecimal(), rec.PRICE) + "  "
                             + MobileLanguages.Language.Stock.lngStock.Total.ToUpper() + " : " + Helper.sData.convertStringFromDouble(Helper.sData.TotalDecimal(), rec.TOTAL) + "\n"

@@ -337,7 +337,7 @@ namespace PriroVik.SQLiteManager.Fiche
             else if (Parameters.TRCODE == 1)
             {
                 var v1 = _Auth.SalesInvoiceType;
-                var v2 = _Auth.SalesInvoiceType;
+                var v2 = _Auth.SalesWaybillType;
 
                 Props.Add(v1);
                 Props.Add(v2);
@@ -346,7 +346,7 @@ namespace PriroVik.SQLiteManager.Fiche
             else
             {
                 var v1 = _Auth.PurchInvoiceType;
-                var v2 = _Auth.PurchInvoiceType;
+                var v2 = _Auth.PurchWaybillType;
 
                 Props.Add(v1);
                 Props.Add(v2);

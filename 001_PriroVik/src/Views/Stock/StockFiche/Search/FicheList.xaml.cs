@@ -109,8 +109,8 @@ namespace PriroVik.Views.Stock.StockFiche.Search
                         var selectFicheType = typeList[selectIndex];
                         if (selectFicheType == WarehouseFiche) { _Parameters.TRCODE = 25; }
                         else if (selectFicheType == CountFiche) { _Parameters.TRCODE = 50; }
-                        else if (selectFicheType == FastProductionFiche) { _Parameters.TRCODE = 13; }
-                        else if (selectFicheType == ProductionFiche) { _Parameters.TRCODE = 200; }
+                        else if (selectFicheType == FastProductionFiche) { _Parameters.TRCODE = 200; }
+                        else if (selectFicheType == ProductionFiche) { _Parameters.TRCODE = 13; }
                         else if (selectFicheType == ConsumableFiche) { _Parameters.TRCODE = 12; }
                         else { _Parameters.TRCODE = -1; }
                     }

@@ -57,17 +57,40 @@ namespace PriroVik.Views.Report
             sData.hideIndicator(indicator);
         }
 
-        /// <summary>Satırın alanlarını "Başlık : Değer" satırları olarak verir ([Report] niteliğindeki başlık, görünürlük ve biçimle).</summary>
-        private static string RowText(object row)
+        /// <summary>
+        /// Raporun sütunları: satır tipinin (_LineType) alanları; [Report] niteliği taşıyan alanı varsa yalnızca onlar (raporun
+        /// tasarlanmış sütunları). Satır tipi satırın alanlarından hiçbirini tutmuyorsa satırın kendi alanları.
+        /// </summary>
+        private List<PropertyInfo> Columns(Type rowType)
+        {
+            Type lineType = _LineType == null ? rowType : _LineType.GetType();
+            List<PropertyInfo> columns = lineType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(c => c.CanRead && c.GetIndexParameters().Length == 0 && PropertyOf(rowType, c.Name) != null).ToList();
+            if (columns.Count == 0)
+                columns = rowType.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(c => c.CanRead && c.GetIndexParameters().Length == 0).ToList();
+            if (columns.Any(c => c.GetCustomAttribute<ReportAttribute>() != null))
+                columns = columns.Where(c => c.GetCustomAttribute<ReportAttribute>() != null).ToList();
+            return columns;
+        }
+
+        /// <summary>Tipin adı verilen ortak alanı (gizlenen üst sınıf alanı varsa en alttaki).</summary>
+        private static PropertyInfo PropertyOf(Type type, string name)
+        {
+            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.Name == name);
+        }
+
+        /// <summary>Satırın sütunlarını "Başlık : Değer" satırları olarak verir ([Report] niteliğindeki başlık, görünürlük ve biçimle).</summary>
+        private string RowText(object row)
         {
             if (row == null) return "";
             if (row is string || row.GetType().IsPrimitive) return row.ToString();
 
             List<string> parts = new List<string>();
-            foreach (PropertyInfo property in row.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            foreach (PropertyInfo column in Columns(row.GetType()))
             {
-                if (!property.CanRead || property.GetIndexParameters().Length > 0) continue;
-                ReportAttribute report = property.GetCustomAttribute<ReportAttribute>();
+                PropertyInfo property = PropertyOf(row.GetType(), column.Name);
+                if (property == null || !property.CanRead || property.GetIndexParameters().Length > 0) continue;
+                ReportAttribute report = column.GetCustomAttribute<ReportAttribute>() ?? property.GetCustomAttribute<ReportAttribute>();
                 if (report != null && !report.IsVisible) continue;
 
                 object value = property.GetValue(row);
