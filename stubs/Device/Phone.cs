@@ -229,11 +229,10 @@ namespace PriroVik.Device
         void OnDialogOpened(DialogRequest dialog)
         {
             var sb = new StringBuilder();
-            sb.Append(dialog.Kind == DialogKind.Alert ? "alert" : dialog.Kind == DialogKind.ActionSheet ? "sheet" : "prompt");
+            sb.Append(dialog.Kind == DialogKind.Alert ? "alert" : "sheet");
             if (!string.IsNullOrEmpty(dialog.Title)) sb.Append(" \"").Append(dialog.Title).Append('"');
             sb.Append(':');
             if (!string.IsNullOrEmpty(dialog.Message)) sb.Append(' ').Append(dialog.Message);
-            if (dialog.Kind == DialogKind.Prompt && !string.IsNullOrEmpty(dialog.InitialValue)) sb.Append(" [").Append(dialog.InitialValue).Append(']');
             sb.Append("  [").Append(string.Join("] [", dialog.Choices)).Append(']');
             Write(sb.ToString());
         }

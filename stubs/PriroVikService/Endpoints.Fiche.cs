@@ -17,7 +17,7 @@ namespace PriroVikService
         /// <summary>
         /// Fiche/SaveFiche ({_Fiche: FICHE, UpdateStatus}): stores an invoice, waybill or order of a customer the company
         /// has, with at least one line of an item or service card it has and a document number no other document of its type
-        /// carries; numbers it (LOGO_REC_REFNO, and DOCUMENT_NUMBER
+        /// carries; with APPLY_CAMPAIGN the campaigns that fit applied (ApplyCampaign); numbers it (LOGO_REC_REFNO, and DOCUMENT_NUMBER
         /// when it comes without one) and makes its effects (Store.AddFiche: customer balance, stock balances, reserves).
         /// Answers the stored header (the app reads LOGO_REC_REFNO, DOCUMENT_NUMBER and TIME from it).
         /// </summary>
@@ -56,6 +56,8 @@ namespace PriroVikService
                                                                 && x.GUID != h.GUID && (h.LOGO_REC_REFNO <= 0 || x.LOGO_REC_REFNO != h.LOGO_REC_REFNO)))
                 return Failed(FicheMessages.DocumentNumberUsed(lang, number));
 
+            if (h.APPLY_CAMPAIGN)
+                ApplyCampaign(company, f, lang); // the campaigns that fit, as Fiche/ShowCampaign shows them
             var saved = _store.AddFiche(company, f, out _);
             return Ok(saved.FicheHeader, "OK");
         }

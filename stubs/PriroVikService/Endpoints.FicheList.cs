@@ -247,6 +247,19 @@ namespace PriroVikService
             var company = FindCompany(camp?.Company) ?? throw new CompanyNotFound();
             if (camp.CampaignHeader == null || camp.CampaignLine == null)
                 return Failed(Messages.BadRequest(lang));
+            if (!ApplyCampaign(company, camp, lang))
+                return Failed(FicheListMessages.CampaignNotFound(lang));
+            camp.Company = null;
+            return Ok(camp, "OK");
+        }
+
+        /// <summary>
+        /// Applies the company's campaigns that fit the sales document to it in place (ShowCampaign, and SaveFiche with
+        /// APPLY_CAMPAIGN): the lines become the item lines with their nets, the general discount lines and the campaign's
+        /// discount and free-item lines (isCAMPAIGNLINE); the header gets the totals. False (nothing changed) when none fits.
+        /// </summary>
+        private bool ApplyCampaign(eCompanyInfo company, eCampaign camp, Languages lang)
+        {
             var h = camp.CampaignHeader;
             var stock = _store.Stock(company);
             var date = h.Date.ToString("yyyy-MM-dd");
@@ -263,7 +276,7 @@ namespace PriroVikService
                 .Where(r => lines.Where(l => l.STOCKCODE == r.STOCKCODE).Sum(main) >= r.MINAMOUNT)
                 .ToList() : new List<eCampaignRule>();
             if (rules.Count == 0)
-                return Failed(FicheListMessages.CampaignNotFound(lang));
+                return false;
 
             var result = new List<eCampaignLine>();
             var campaignLines = new List<eCampaignLine>();
@@ -341,8 +354,69 @@ namespace PriroVikService
             h.NETTOTAL = Math.Round(afterGeneral + vat, 2);
             h.TRNET = h.TRRATE > 0 ? Math.Round(h.NETTOTAL / h.TRRATE, 2) : h.NETTOTAL;
             camp.CampaignLine = result.ToArray();
-            camp.Company = null;
-            return Ok(camp, "OK");
+            return true;
+        }
+
+        /// <summary>
+        /// A document sent with APPLY_CAMPAIGN (Fiche/SaveFiche): the campaigns that fit it applied as ShowCampaign shows them
+        /// (the document's lines and general discounts as the app's own FicheLocalDB.GetCampaignInfo hands them): the item lines
+        /// get their nets, the campaign's discount lines (LINETYPE 2) and free-item lines (LINETYPE 1, they leave the warehouse
+        /// of the item's own line, else the first) are added, the header gets the totals. Nothing changes when none fits.
+        /// </summary>
+        private void ApplyCampaign(eCompanyInfo company, FICHE f, Languages lang)
+        {
+            var h = f.FicheHeader;
+            var items = f.FicheLines.Where(l => l.LINETYPE == 0).ToList();
+            DateTime.TryParse(h.DATE, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date);
+            var camp = new eCampaign
+            {
+                CampaignHeader = new eCampaignHeader
+                {
+                    TRSOURCE = h.SOURCE, TRCODE = h.TRCODE, CLIENTREF = h.CUSTOMER_ID, CYPHCODE = h.CYPHCODE, LINEEXCTYP = h.LINEEXCTYP,
+                    PAYDEFREF = h.PAYMENT_REF, TRCURR = h.TRCURR, TRRATE = h.TRRATE, Date = date,
+                },
+                CampaignLine = f.FicheLines.Select(l => new eCampaignLine
+                {
+                    LINE_NO = l.LINE_NUMBER, LINETYPE = l.LINETYPE, STOCKCODE = l.STOCK_CODE, AMOUNT = l.AMOUNT, PRICE = l.PRICE, VAT = l.VAT, VATINC = l.VAT_INC,
+                    UNITCODE = (l.UNIT_NAME ?? "").Contains("(") ? l.UNIT_NAME.Substring(0, l.UNIT_NAME.IndexOf('(')).Trim() : l.UNIT_NAME,
+                    DISC1_RATE = l.DISC1_RATE, DISC2_RATE = l.DISC2_RATE, DISC3_RATE = l.DISC3_RATE, DISC4_RATE = l.DISC4_RATE, DISC5_RATE = l.DISC5_RATE, DISC6_RATE = l.DISC6_RATE,
+                }).ToArray(),
+                GenDiscount = (f.GeneralDiscounts ?? new List<PriroVik.Model.lorlarixProcess.Fiche.eGeneralDiscount>()).ToArray(),
+            };
+            if (items.Count == 0 || !ApplyCampaign(company, camp, lang))
+                return;
+
+            var stock = _store.Stock(company);
+            foreach (var (l, c) in items.Zip(camp.CampaignLine.Where(c => !c.isCAMPAIGNLINE && c.LINETYPE == 0), (l, c) => (l, c)))
+            {
+                l.VATMATRAH = l.LINE_TOTAL = l.NET_TOTAL = c.SUBTOTALS;
+                l.VATAMNT = c.VATAMNT;
+                l.DISC_TOTAL = Math.Round(c.TOTAL - c.SUBTOTALS, 2);
+            }
+            foreach (var c in camp.CampaignLine.Where(c => c.isCAMPAIGNLINE))
+            {
+                var card = stock.Cards.FirstOrDefault(x => x.CODE == c.STOCKCODE);
+                var unit = card == null ? null : stock.Units.FirstOrDefault(u => u.ITEMREF == card.LOGICALREF && u.NAME == c.UNITCODE);
+                var main = items.FirstOrDefault(l => l.STOCK_CODE == c.STOCKCODE && (c.LINETYPE == 1 || l.LINE_NUMBER == c.LINE_NO)) ?? items[0];
+                f.FicheLines.Add(c.LINETYPE == 2
+                    ? new eTempItemLine { LINETYPE = 2, STOCK_CODE = "", STOCK_NAME = c.DISCOUNTNAME, LINEEXP = c.LINENAME, DISCPER = c.DISCPER, TOTAL = c.TOTAL, DISC_TOTAL = c.TOTAL, IO_CODE = main.IO_CODE, PROM_LINE_NUMBER = main.LINE_NUMBER }
+                    : new eTempItemLine
+                    {
+                        LINETYPE = 1, STOCKREF = card?.LOGICALREF ?? 0, STOCK_CODE = c.STOCKCODE, STOCK_NAME = c.STOCKNAME, LINEEXP = c.DISCOUNTNAME, AMOUNT = c.AMOUNT, PRICE = c.PRICE,
+                        TOTAL = c.TOTAL, DISC_TOTAL = c.DISCTOTALS, DISCPER = c.DISCPER, VAT = c.VAT, UNIT_NAME = c.UNITCODE, SECOND_UNIT_NAME = c.UNITCODE, UOMREF = unit?.UOMREF ?? 0,
+                        UINFO1 = unit?.UINFO1 ?? 1, UINFO2 = unit?.UINFO2 ?? 1, IO_CODE = main.IO_CODE, SOURCEINDEX = main.SOURCEINDEX, SOURCE_NAME = main.SOURCE_NAME,
+                        SOURCECOSTGRP = main.SOURCECOSTGRP, PROM_LINE_NUMBER = main.LINE_NUMBER,
+                    });
+            }
+            var t = camp.CampaignHeader;
+            h.GROSS_TOTAL = t.GROSSTOTAL;
+            h.LINE_DISCOUNTS = t.LINEDISCOUNT;
+            h.ADD_DISCONTS = t.ADDDISCOUNTS;
+            h.TOTAL_DISCOUNTS = t.TOTALDISCOUNTS;
+            h.SUBTOTAL = t.SUBTOTAL;
+            h.VAT_TOTAL = t.TOTALVAT;
+            h.NET_TOTAL = t.NETTOTAL;
+            h.TRNET = t.TRNET;
         }
 
         /// <summary>A sales document: sales order (TRCODE 1), sales waybill or invoice (TRCODE 7, 8, 9; 14 proforma).</summary>

@@ -8,7 +8,6 @@ namespace Xamarin.Forms
     {
         readonly Func<double, double> _easingFunc;
         public Easing(Func<double, double> easingFunc) { _easingFunc = easingFunc ?? throw new ArgumentNullException(nameof(easingFunc)); }
-        public double Ease(double v) => _easingFunc(v);
 
         public static readonly Easing SinIn = new Easing(x => 1 - Math.Cos(x * Math.PI / 2));
         public static readonly Easing SinOut = new Easing(x => Math.Sin(x * Math.PI / 2));

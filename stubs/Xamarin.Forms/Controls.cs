@@ -79,7 +79,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(Button), Color.Default);
         public static readonly BindableProperty BorderWidthProperty = BindableProperty.Create(nameof(BorderWidth), typeof(double), typeof(Button), -1d);
         public static readonly BindableProperty CornerRadiusProperty = BindableProperty.Create(nameof(CornerRadius), typeof(int), typeof(Button), -1);
-        public static readonly BindableProperty BorderRadiusProperty = CornerRadiusProperty;
         public static readonly BindableProperty ImageSourceProperty = BindableProperty.Create(nameof(ImageSource), typeof(ImageSource), typeof(Button), null);
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(Button), null);
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(Button), null);
@@ -94,7 +93,6 @@ namespace Xamarin.Forms
         public Color BorderColor { get => (Color)GetValue(BorderColorProperty); set => SetValue(BorderColorProperty, value); }
         public double BorderWidth { get => (double)GetValue(BorderWidthProperty); set => SetValue(BorderWidthProperty, value); }
         public int CornerRadius { get => (int)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
-        public int BorderRadius { get => CornerRadius; set => CornerRadius = value; }
         public ImageSource ImageSource { get => (ImageSource)GetValue(ImageSourceProperty); set => SetValue(ImageSourceProperty, value); }
         public FileImageSource Image { get => ImageSource as FileImageSource; set => ImageSource = value; }
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
@@ -246,7 +244,6 @@ namespace Xamarin.Forms
             propertyChanged: (b, o, n) => ((Picker)b).OnSelectedItemChanged(n));
 
         readonly ObservableCollection<string> _items = new ObservableCollection<string>();
-        BindingBase _itemDisplayBinding;
         bool _syncing;
 
         public Picker()
@@ -269,12 +266,6 @@ namespace Xamarin.Forms
         public IList ItemsSource { get => (IList)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public int SelectedIndex { get => (int)GetValue(SelectedIndexProperty); set => SetValue(SelectedIndexProperty, value); }
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
-
-        public BindingBase ItemDisplayBinding
-        {
-            get => _itemDisplayBinding;
-            set { _itemDisplayBinding = value; ResetItems(); }
-        }
 
         public event EventHandler SelectedIndexChanged;
 
@@ -308,19 +299,9 @@ namespace Xamarin.Forms
             else SyncSelectedItem();
         }
 
-        sealed class DisplayProbe : BindableObject
-        {
-            public static readonly BindableProperty ValueProperty = BindableProperty.Create("Value", typeof(object), typeof(DisplayProbe), null);
-        }
-
         internal string GetDisplayMember(object item)
         {
-            if (item == null) return null;
-            if (_itemDisplayBinding == null) return item.ToString();
-            var probe = new DisplayProbe();
-            probe.SetBinding(DisplayProbe.ValueProperty, _itemDisplayBinding);
-            probe.BindingContext = item;
-            return probe.GetValue(DisplayProbe.ValueProperty)?.ToString();
+            return item?.ToString();
         }
 
         void SyncSelectedItem()

@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Forms: Device (platform "Android", phone idiom, named sizes, main-thread queue and timers) and the UI loop behind it.
+// Stands in for Xamarin.Forms: Device (platform "Android", phone idiom, named sizes, main-thread queue) and the UI loop behind it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +22,6 @@ namespace Xamarin.Forms
 
         public static void BeginInvokeOnMainThread(Action action) => UiLoop.Post(action);
 
-        public static void StartTimer(TimeSpan interval, Func<bool> callback) => UiLoop.AddTimer(interval, callback);
 
         public static double GetNamedSize(NamedSize size, Element targetElement) => GetNamedSize(size, targetElement?.GetType());
         public static double GetNamedSize(NamedSize size, Type targetElementType) => GetNamedSize(size, targetElementType, false);
@@ -97,16 +96,9 @@ namespace Xamarin.Forms
 
 namespace Xamarin.Forms.Internals
 {
-    /// <summary>The one UI loop: main-thread work and timers queue here; whoever plays the device pumps it.</summary>
+    /// <summary>The one UI loop: main-thread work queues here; whoever plays the device pumps it.</summary>
     public static class UiLoop
     {
-        sealed class LoopTimer
-        {
-            public DateTime Due;
-            public TimeSpan Interval;
-            public Func<bool> Callback;
-        }
-
         sealed class LoopContext : SynchronizationContext
         {
             public override void Post(SendOrPostCallback d, object state) => UiLoop.Post(() => d(state));
@@ -122,7 +114,6 @@ namespace Xamarin.Forms.Internals
 
         static readonly object Gate = new object();
         static readonly Queue<Action> Queue = new Queue<Action>();
-        static readonly List<LoopTimer> Timers = new List<LoopTimer>();
         static readonly AutoResetEvent Signal = new AutoResetEvent(false);
         static int _uiThreadId = -1;
 
@@ -147,13 +138,6 @@ namespace Xamarin.Forms.Internals
             Signal.Set();
         }
 
-        internal static void AddTimer(TimeSpan interval, Func<bool> callback)
-        {
-            if (callback == null) return;
-            lock (Gate) Timers.Add(new LoopTimer { Due = DateTime.UtcNow + interval, Interval = interval, Callback = callback });
-            Signal.Set();
-        }
-
         static void InvokeOnMainThreadAndWait(Action action)
         {
             using (var done = new ManualResetEventSlim(false))
@@ -163,32 +147,20 @@ namespace Xamarin.Forms.Internals
             }
         }
 
-        /// <summary>Runs one queued action or one due timer; false when there was nothing to do now.</summary>
+        /// <summary>Runs one queued action; false when there was nothing to do now.</summary>
         public static bool RunOnce()
         {
             Action action = null;
-            LoopTimer timer = null;
             lock (Gate)
             {
                 if (Queue.Count > 0) action = Queue.Dequeue();
-                else
-                {
-                    var now = DateTime.UtcNow;
-                    timer = Timers.Where(t => t.Due <= now).OrderBy(t => t.Due).FirstOrDefault();
-                    if (timer != null) Timers.Remove(timer);
-                }
             }
-            if (action == null && timer == null) return false;
+            if (action == null) return false;
             var previous = SynchronizationContext.Current;
             if (previous != Context) SynchronizationContext.SetSynchronizationContext(Context);
             try
             {
-                if (action != null) action();
-                else if (timer.Callback())
-                {
-                    timer.Due = DateTime.UtcNow + timer.Interval;
-                    lock (Gate) Timers.Add(timer);
-                }
+                action();
             }
             catch (Exception ex)
             {
@@ -203,7 +175,7 @@ namespace Xamarin.Forms.Internals
             return true;
         }
 
-        /// <summary>Runs queued work and due timers until nothing is left to do now; then waits quietMs for late work (e.g. from other threads) before giving up.</summary>
+        /// <summary>Runs queued work until nothing is left to do now; then waits quietMs for late work (e.g. from other threads) before giving up.</summary>
         public static int RunUntilIdle(int quietMs = 0)
         {
             int count = 0;
@@ -219,21 +191,16 @@ namespace Xamarin.Forms.Internals
             }
         }
 
-        /// <summary>Pumps the loop for the given time, timers included.</summary>
+        /// <summary>Pumps the loop for the given time.</summary>
         public static void RunFor(TimeSpan duration)
         {
             var end = DateTime.UtcNow + duration;
             while (true)
             {
                 while (RunOnce()) { }
-                var now = DateTime.UtcNow;
-                if (now >= end) return;
-                DateTime next = end;
-                lock (Gate)
-                    foreach (var t in Timers)
-                        if (t.Due < next) next = t.Due;
-                var wait = next - now;
-                if (wait > TimeSpan.Zero) Signal.WaitOne(wait);
+                var wait = end - DateTime.UtcNow;
+                if (wait <= TimeSpan.Zero) return;
+                Signal.WaitOne(wait);
             }
         }
 
@@ -248,14 +215,10 @@ namespace Xamarin.Forms.Internals
             return task.IsCompleted;
         }
 
-        /// <summary>Drops every queued action and timer (a new run of the app).</summary>
+        /// <summary>Drops every queued action (a new run of the app).</summary>
         public static void Reset()
         {
-            lock (Gate)
-            {
-                Queue.Clear();
-                Timers.Clear();
-            }
+            lock (Gate) Queue.Clear();
         }
     }
 

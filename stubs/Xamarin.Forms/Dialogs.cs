@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Forms: the alert, action sheet and prompt dialogs, kept as pending requests until someone answers them.
+// Stands in for Xamarin.Forms: the alert and action sheet dialogs, kept as pending requests until someone answers them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace Xamarin.Forms.Internals
 {
-    public enum DialogKind { Alert, ActionSheet, Prompt }
+    public enum DialogKind { Alert, ActionSheet }
 
     /// <summary>One open dialog: its texts and the means to answer it.</summary>
     public sealed class DialogRequest
@@ -23,15 +23,11 @@ namespace Xamarin.Forms.Internals
         public string Cancel { get; internal set; }
         public string Destruction { get; internal set; }
         public IReadOnlyList<string> Buttons { get; internal set; } = new string[0];
-        public string Placeholder { get; internal set; }
-        public string InitialValue { get; internal set; }
-        public int MaxLength { get; internal set; } = -1;
-        public Keyboard Keyboard { get; internal set; }
 
         public bool IsAnswered => _tcs.Task.IsCompleted;
         public string Result => _tcs.Task.IsCompleted ? _tcs.Task.Result : null;
 
-        /// <summary>The answer as text: the chosen button (alert, action sheet) or the typed text (prompt); null for a dismissed prompt.</summary>
+        /// <summary>The answer as text: the chosen button.</summary>
         public Task<string> Task => _tcs.Task;
 
         /// <summary>The choices a user can make, in the order they are shown.</summary>
@@ -55,16 +51,10 @@ namespace Xamarin.Forms.Internals
             }
         }
 
-        /// <summary>Answers with a button's text (or, for a prompt, the typed text). False when the text is no choice of this dialog.</summary>
+        /// <summary>Answers with a button's text. False when the text is no choice of this dialog.</summary>
         public bool Answer(string text)
         {
             if (IsAnswered) return false;
-            if (Kind == DialogKind.Prompt)
-            {
-                if (Cancel != null && string.Equals(text, Cancel, StringComparison.OrdinalIgnoreCase) && Accept != null && !string.Equals(text, Accept, StringComparison.OrdinalIgnoreCase))
-                    return Complete(null);
-                return Complete(text ?? "");
-            }
             var choice = Choices.FirstOrDefault(c => string.Equals(c, text, StringComparison.Ordinal))
                          ?? Choices.FirstOrDefault(c => string.Equals(c?.Trim(), text?.Trim(), StringComparison.OrdinalIgnoreCase));
             if (choice == null)
@@ -79,7 +69,7 @@ namespace Xamarin.Forms.Internals
         public bool Dismiss()
         {
             if (IsAnswered) return false;
-            return Complete(Kind == DialogKind.Prompt ? null : Cancel);
+            return Complete(Cancel);
         }
 
         bool Complete(string result)

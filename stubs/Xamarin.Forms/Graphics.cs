@@ -69,8 +69,6 @@ namespace Xamarin.Forms
         public static readonly Color Blue = FromRgb(0, 0, 255);
         public static readonly Color Gray = FromRgb(128, 128, 128);
         public static readonly Color LightGray = FromRgb(211, 211, 211);
-        public static readonly Color DarkGray = FromRgb(169, 169, 169);
-        public static readonly Color Orange = FromRgb(255, 165, 0);
         public static readonly Color Maroon = FromRgb(128, 0, 0);
         public static readonly Color Teal = FromRgb(0, 128, 128);
         public static readonly Color Pink = FromRgb(255, 192, 203);

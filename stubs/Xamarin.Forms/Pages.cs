@@ -128,17 +128,6 @@ namespace Xamarin.Forms
 
         public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) =>
             DialogRequests.Open(DialogKind.ActionSheet, this, title, null, null, cancel, destruction, buttons).Task;
-
-        public Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null,
-            int maxLength = -1, Keyboard keyboard = null, string initialValue = "")
-        {
-            var request = DialogRequests.Open(DialogKind.Prompt, this, title, message, accept, cancel, null, null);
-            request.Placeholder = placeholder;
-            request.MaxLength = maxLength;
-            request.Keyboard = keyboard ?? Keyboard.Default;
-            request.InitialValue = initialValue;
-            return request.Task;
-        }
     }
 
     [ContentProperty(nameof(Content))]

@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
 
 namespace PriroVik.Tests
@@ -16,12 +17,6 @@ namespace PriroVik.Tests
     /// <summary>Collections (issue 10): take a collection on-line and off-line, its receipt, the lists, reprint, delete; then the rules they rest on.</summary>
     public class CollectionTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         static double ServiceBalance(Session s, string code)
         {
@@ -180,29 +175,19 @@ namespace PriroVik.Tests
             }
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
 
         [Fact]
         public void TheServiceNumbersACollectionOnceAndMovesTheBalanceByItsKind()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 var store = StoreOf(folder, out var company);
                 JObject Save(int source, string card, double total, string guid)
                 {
                     var c = new eCollection { GUID = guid, SOURCE = source, CARD_CODE = card, TOTAL = total, CUSTOMER_ID = 2, CUSTOMER_CODE = "120.002" };
                     var body = JsonConvert.SerializeObject(new { Collection = c, Company = company });
-                    var answer = http.PostAsync(service.Url + "/Fiche/SaveCollection", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, "Fiche/SaveCollection", body);
                 }
                 double Balance() => store.Customers(company).Cards.First(c => c.CODE == "120.002").BALANCE;
 

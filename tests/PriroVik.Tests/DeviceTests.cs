@@ -11,6 +11,7 @@ using PriroVik.Model.LocalDB;
 using PriroVikService;
 using SQLite;
 using Xunit;
+using static PriroVik.Tests.Session;
 
 namespace PriroVik.Tests
 {
@@ -93,12 +94,10 @@ namespace PriroVik.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 JObject Call(string action, object body)
                 {
-                    var r = http.PostAsync(service.Url + "/DeviceLicence/" + action, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(r.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, "DeviceLicence/" + action, body);
                 }
                 var device = new { Language = 1, DeviceIdentifier = "LP-TEST", UserName = "Ali_Android_Phone", LicenceOrder = 1, LicenceCount = 5, DeviceNumber = 1 };
 
@@ -149,13 +148,5 @@ namespace PriroVik.Tests
                 return db.Table<PrinterSettings>().ToList();
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
     }
 }

@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 using eGeneralDiscount = PriroVik.Model.lorlarixProcess.Fiche.eGeneralDiscount;
 using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
@@ -24,13 +25,6 @@ namespace PriroVik.Tests
     public class FicheListTests
     {
         static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
-
-        static Store StoreOf(string folder, int companyId, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == companyId);
-            return store;
-        }
 
         /// <summary>A sales document of Yıldız Market (120.001) as a device sends it: 12 ADET of ST001 at 10,00, VAT 10 %.</summary>
         static FICHE Document(int source, int trcode, string guid, double discount = 0, int shippedRef = 0)
@@ -68,7 +62,7 @@ namespace PriroVik.Tests
         {
             using (var s = new Session())
             {
-                var store = StoreOf(s.Service.DataFolder, 1, out var company);
+                var store = StoreOf(s.Service.DataFolder, out var company, 1);
                 Stored(store, company, Document(1, 8, "inv-1", 10));
                 var order = Document(3, 1, "ord-1");
                 order.FicheHeader.ORDER_STATUS = 1;
@@ -140,7 +134,7 @@ namespace PriroVik.Tests
         {
             using (var s = new Session())
             {
-                var store = StoreOf(s.Service.DataFolder, 1, out var company);
+                var store = StoreOf(s.Service.DataFolder, out var company, 1);
                 var earlier = Document(1, 8, "inv-3", 10);
                 earlier.FicheHeader.CUSTOMER_ID = 3;
                 earlier.FicheHeader.CUSTOMERCODE = "120.003";
@@ -208,6 +202,18 @@ namespace PriroVik.Tests
                 var row = screen.Split('\n').First(l => l.Contains("YM001 | Çimento")).Trim().Split('.')[0];
                 screen = s.Run("item lstItemList " + row, "tap btnSelect", "tap imgSaveTempLine", "tap Liste", "show");
                 Assert.Contains("YM002 | Tuğla | MİKTAR : 50 ADET FİYAT : 4,50  TUTAR : 225,00 NET FİYAT : 0,00   NET TUTAR : 0,00", screen);
+
+                // saved with the campaign applied: the service stores its discount and free-item lines and the totals
+                screen = s.Run("tap Toplam", "tap imgSaveTempFiche", "answer Kaydet", "answer Evet", "show");
+                Assert.Contains("Transfer işlemi başarıyla tamamlandı.", screen);
+                var store = StoreOf(s.Service.DataFolder, out var company, 2);
+                var h = store.Fiches(company).Single();
+                Assert.True(h.APPLY_CAMPAIGN);
+                Assert.Equal((2500.0, 125.0, 2375.0, 475.0, 2850.0), (h.GROSS_TOTAL, h.LINE_DISCOUNTS, h.SUBTOTAL, h.VAT_TOTAL, h.NET_TOTAL));
+                var lines = store.Fiche(company, h.SOURCE, h.LOGO_REC_REFNO).FicheLines;
+                Assert.Contains(lines, l => l.LINETYPE == 2 && l.STOCK_NAME == "Çimento 10+1" && l.DISCPER == 5 && l.TOTAL == 125);
+                Assert.Contains(lines, l => l.LINETYPE == 1 && l.STOCK_CODE == "YM001" && l.AMOUNT == 1 && l.LINEEXP == "Çimento 10+1");
+                Assert.Contains(lines, l => l.LINETYPE == 0 && l.STOCK_CODE == "YM001" && l.AMOUNT == 10 && l.NET_TOTAL == 2375);
             }
         }
 
@@ -216,7 +222,7 @@ namespace PriroVik.Tests
         {
             using (var s = new Session())
             {
-                var store = StoreOf(s.Service.DataFolder, 1, out var company);
+                var store = StoreOf(s.Service.DataFolder, out var company, 1);
                 var order = Stored(store, company, Document(3, 1, "ord-1"));
                 Stored(store, company, Document(2, 8, "wb-1", 0, order.FicheLines[0].LOGICALREF));
                 s.LogIn();
@@ -233,29 +239,18 @@ namespace PriroVik.Tests
 
         #region Rules
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         [Fact]
         public void TheServiceFitsCampaignsKeepsDeliveredOrdersAndFindsTheLastDiscounts()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 JObject Call(string method, object body)
                 {
-                    var answer = http.PostAsync(service.Url + "/" + method, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, method, body);
                 }
-                var store = StoreOf(folder, 1, out var company);
-                var store2 = StoreOf(folder, 2, out var company2);
+                var store = StoreOf(folder, out var company, 1);
+                var store2 = StoreOf(folder, out var company2, 2);
 
                 // campaign: 10 cement bags or more get 5 % off and one bag free; the general discount comes after it
                 object Campaign(double amount, int customer, int trcode = 1) => new

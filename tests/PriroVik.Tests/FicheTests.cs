@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
 using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
@@ -18,12 +19,6 @@ namespace PriroVik.Tests
     /// <summary>Sales and purchase documents (issue 8 jobs 1, 2, 5, 6): create and send, lines, park/resume/discard, untransferred; then the rules they rest on.</summary>
     public class FicheTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         static double CustomerBalance(Store store, eCompanyInfo company, string code)
         {
@@ -261,21 +256,12 @@ namespace PriroVik.Tests
 
         #region Rules
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
 
         [Fact]
         public void TheServiceNumbersADocumentOnceAndRefusesWhatItCannotBook()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 var store = StoreOf(folder, out var company);
                 FICHE Doc(int source, int trcode, string guid, string customer, params (string Code, int Ref, int Io, double Amount, double Uinfo2)[] lines)
@@ -290,8 +276,7 @@ namespace PriroVik.Tests
                 JObject Send(FICHE f)
                 {
                     var body = JsonConvert.SerializeObject(new { _Fiche = f, UpdateStatus = false });
-                    var answer = http.PostAsync(service.Url + "/Fiche/SaveFiche", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, "Fiche/SaveFiche", body);
                 }
 
                 // a sale of 2 KOLI (48 ADET): numbered, booked once however often it is sent

@@ -7,6 +7,7 @@ using PriroVik.EntityMain.Common.Company;
 using PriroVik.EntityMain.Stock;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 using eSerial = PriroVik.EntityMain.i2bProcess.eStockSerialNumber;
 using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
@@ -21,12 +22,6 @@ namespace PriroVik.Tests
     /// </summary>
     public class LinePickerTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         /// <summary>The stored documents of company 1, whole, in the order they were stored.</summary>
         static List<FICHE> Stored(Session s)

@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
 using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
@@ -19,12 +20,6 @@ namespace PriroVik.Tests
     /// <summary>Order confirmation and order delivery (issue 9): confirm orders, deliver an order in parts (with serials) as a waybill and an invoice, waiting and unsent deliveries; then the rules they rest on.</summary>
     public class OrderTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         /// <summary>
         /// A sales order dated today as the ERP holds it (stored as Fiche/SaveFiche stores one): the customer, its approval status,
@@ -233,27 +228,17 @@ namespace PriroVik.Tests
 
         #region Rules
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
 
         [Fact]
         public void TheServiceCountsDeliveriesAgainstTheOrderInItsUnitsAndListsOnlyWhatIsLeft()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 var store = StoreOf(folder, out var company);
                 JObject Call(string method, object body)
                 {
-                    var answer = http.PostAsync(service.Url + "/" + method, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, method, body);
                 }
                 var today = DateTime.Now.ToString("yyyy-MM-dd");
                 object Asked(int trcode, bool forDelivery, int refNo = 0) => new { Company = company, TRCODE = trcode, BeginDate = today, EndDate = today, ForOrderDelivery = forDelivery, LogoRecRefNo = refNo };

@@ -12,6 +12,7 @@ using PriroVik.EntityMain.Common.Company;
 using PriroVik.Device;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using eRoot = PriroVik.Model.Rota.eRoot;
 
 namespace PriroVik.Tests
@@ -22,12 +23,6 @@ namespace PriroVik.Tests
     /// </summary>
     public class PrintTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         /// <summary>Turns a switch of the company's general settings or of the authorisation on, in the service's data (as its administrator does), before the user logs in.</summary>
         static void TurnOn(Session s, string table, string column, string setting)
@@ -42,14 +37,6 @@ namespace PriroVik.Tests
             }
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
 
         #region Jobs
 
@@ -174,7 +161,6 @@ namespace PriroVik.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 var store = StoreOf(folder, out var company);
                 JObject Call(string method, string printer, string design, bool send, string mail)
@@ -184,8 +170,7 @@ namespace PriroVik.Tests
                         Collection = new[] { new { FisBaslik = new { EvrakNo = "T1", CariUnvan = "Deniz Büfe" }, Hareketler = new[] { new { Tutar = 5.0 } } } },
                         Parameters = new { Company = company, PrinterName = printer, DesignName = design, PrinterCount = 1, SendEmail = send, EmailAddress = mail, FileType = "PDF" },
                     });
-                    var answer = http.PostAsync(service.Url + "/" + method, new StringContent(body, Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, method, body);
                 }
 
                 Assert.Contains("Yazıcı bulunamadı: BASKA", Call("Printer/PrintCollection", "BASKA", "Tahsilat Makbuzu.repx", false, null).ToString());

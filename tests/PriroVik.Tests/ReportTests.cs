@@ -12,6 +12,7 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
 using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
 using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
@@ -22,21 +23,6 @@ namespace PriroVik.Tests
     /// <summary>Customer and stock reports, a report e-mailed or shared, report designs backed up and restored (issue 14 jobs 1, 2, 7, 8); then the rules they rest on.</summary>
     public class ReportTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
-
-        static JObject Post(string url, string call, object body)
-        {
-            using (var http = new HttpClient())
-            {
-                var answer = http.PostAsync(url + "/" + call, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result;
-                return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
-            }
-        }
 
         /// <summary>A sales (IO_CODE 4) or purchase (1) invoice of the customer, sent as the app sends it (Fiche/SaveFiche); lines: (item ref, code, amount, price).</summary>
         static JObject Invoice(string url, eCompanyInfo company, int customerId, string customerCode, DateTime date, bool sale, params (int Ref, string Code, double Amount, double Price)[] lines)
@@ -167,14 +153,6 @@ namespace PriroVik.Tests
 
         #region Rules
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
 
         static JArray Rows(JObject answer)
         {

@@ -6,6 +6,7 @@ using Plugin.SimpleAudioPlayer;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 
 namespace PriroVik.Tests
 {
@@ -16,12 +17,6 @@ namespace PriroVik.Tests
     /// </summary>
     public class ScannerTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         /// <summary>Turns a switch of the authorisation on, in the service's data (as its administrator does), before the user logs in.</summary>
         static void TurnOn(Session s, string setting)
@@ -115,21 +110,11 @@ namespace PriroVik.Tests
             }
         }
 
-        static int FreePort()
-        {
-            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         [Fact]
         public void TheServiceKeepsAGpsPointOnceAndRefusesOneWithoutUserOrPlace()
         {
             var folder = Path.Combine(Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new System.Net.Http.HttpClient())
             {
                 bool Save(string user, string lat, string lon)
                 {
@@ -137,8 +122,7 @@ namespace PriroVik.Tests
                     {
                         UserName = user, Latitude = lat, Longtitude = lon, TrackDate = DateTime.Now.Date, TrackTime = "10:15", ModuleName = "finans", CustomerName = "Deniz Büfe",
                     });
-                    var answer = http.PostAsync(service.Url + "/User/SaveGPS", new System.Net.Http.StringContent(body, Encoding.UTF8, "application/json")).Result;
-                    return Newtonsoft.Json.Linq.JObject.Parse(answer.Content.ReadAsStringAsync().Result).Value<bool>("IsSucceeded");
+                    return Post(service.Url, "User/SaveGPS", body).Value<bool>("IsSucceeded");
                 }
 
                 Assert.True(Save("S02", "38,47", "27,22"));

@@ -1,11 +1,17 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using PriroVik.Device;
+using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
 
@@ -84,7 +90,25 @@ namespace PriroVik.Tests
             return Run("type txtUserName " + user, "type txtUserPassword " + password, "tap btnLogin", "show");
         }
 
-        static int FreePort()
+        /// <summary>The service's store on its data folder, and its company (1 Demo Gıda Dağıtım unless another is asked).</summary>
+        public static Store StoreOf(string folder, out eCompanyInfo company, int companyId = 1)
+        {
+            var store = new Store(folder);
+            company = store.Companies().First(c => c.ID == companyId);
+            return store;
+        }
+
+        /// <summary>One call to the service as the app makes it (the body as JSON, or already JSON text), its answer.</summary>
+        public static JObject Post(string url, string call, object body)
+        {
+            using (var http = new HttpClient())
+            {
+                var answer = http.PostAsync(url + "/" + call, new StringContent(body as string ?? JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")).Result;
+                return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+            }
+        }
+
+        public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVikService;
 using Xunit;
+using static PriroVik.Tests.Session;
 using eTempStockFiche = PriroVik.Model.lorlarixProcess.Stock.eTempStockFiche;
 using eTempStockLine = PriroVik.Model.lorlarixProcess.Stock.eTempStockLine;
 using STOCKFICHE = PriroVik.Model.lorlarixProcess.Stock.STOCKFICHE;
@@ -18,12 +19,6 @@ namespace PriroVik.Tests
     /// <summary>Warehouse fiches (issue 11): transfer, count and fast production fiches made, saved and sent; the lists of sent and unsent fiches; then the rules they rest on.</summary>
     public class StockFicheTests
     {
-        static Store StoreOf(string folder, out eCompanyInfo company)
-        {
-            var store = new Store(folder);
-            company = store.Companies().First(c => c.ID == 1);
-            return store;
-        }
 
         /// <summary>The balance the service holds of an item (1 ST001, 2 ST002, 3 ST003) in a warehouse (0 Merkez Depo, 1 Araç Deposu).</summary>
         static double ServiceBalance(Session s, int item, int warehouse)
@@ -141,21 +136,12 @@ namespace PriroVik.Tests
 
         #region Rules
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
 
         [Fact]
         public void TheServiceRefusesAFicheItCannotBookAndSendingOneTwiceMovesNothingTwice()
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
             using (var service = Server.Start("http://127.0.0.1:" + FreePort(), folder))
-            using (var http = new HttpClient())
             {
                 var store = StoreOf(folder, out var company);
                 JObject Save(int trcode, int main, int target, string code, double amount, string guid)
@@ -167,8 +153,7 @@ namespace PriroVik.Tests
                         StockLine = new System.Collections.Generic.List<eTempStockLine> { new eTempStockLine { STOCK_CODE = code, AMOUNT = amount, UINFO1 = 1, UINFO2 = 1 } },
                     };
                     var action = trcode == 50 ? "Fiche/SaveCountFicheToPriroVik" : "Fiche/SaveStockFiche";
-                    var answer = http.PostAsync(service.Url + "/" + action, new StringContent(JsonConvert.SerializeObject(f), Encoding.UTF8, "application/json")).Result;
-                    return JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+                    return Post(service.Url, action, f);
                 }
                 double Balance(int item, int warehouse) => store.Stock(company).Balances.Where(b => b.STOCKREF == item && b.WAREHOUESE_NR == warehouse).Sum(b => b.BALANCE);
 

@@ -7,10 +7,6 @@ namespace Android.App
 {
     public class Activity : ContextWrapper
     {
-        public bool IsFinishing { get; private set; }
-
-        public int ContentViewId { get; private set; }
-
         public Intent Intent { get; set; }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
@@ -24,7 +20,6 @@ namespace Android.App
 
         public virtual void SetContentView(int layoutResID)
         {
-            ContentViewId = layoutResID;
         }
 
         // Runs at once on the UI thread, else is posted to the UI loop.
@@ -50,7 +45,6 @@ namespace Android.App
 
         public virtual void Finish()
         {
-            IsFinishing = true;
         }
     }
 }

@@ -36,11 +36,6 @@ namespace Android.Content
 
         public ActivityFlags Flags { get; private set; }
 
-        public IDictionary<string, object> Extras
-        {
-            get { return extras; }
-        }
-
         public Intent SetDataAndType(Android.Net.Uri data, string type)
         {
             Data = data;

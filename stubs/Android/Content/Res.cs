@@ -29,10 +29,7 @@ namespace Android.Content.Res
     {
         ColorStateList(int color)
         {
-            DefaultColor = color;
         }
-
-        public int DefaultColor { get; private set; }
 
         public static ColorStateList ValueOf(Android.Graphics.Color color)
         {

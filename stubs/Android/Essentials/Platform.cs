@@ -6,11 +6,8 @@ namespace Xamarin.Essentials
 {
     public static class Platform
     {
-        public static Activity CurrentActivity { get; private set; }
-
         public static void Init(Activity activity, Bundle bundle)
         {
-            CurrentActivity = activity;
         }
     }
 }

@@ -16,20 +16,14 @@ namespace Android.Widget
 
         public IKeyListener KeyListener { get; set; }
 
-        public InputTypes InputType { get; private set; }
-
-        public ColorStateList HintTextColors { get; private set; }
-
         public bool SelectAllOnFocus { get; private set; }
 
         public void SetRawInputType(InputTypes type)
         {
-            InputType = type;
         }
 
         public void SetHintTextColor(ColorStateList colors)
         {
-            HintTextColors = colors;
         }
 
         public void SetSelectAllOnFocus(bool selectAllOnFocus)

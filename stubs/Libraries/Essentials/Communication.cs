@@ -16,11 +16,8 @@ namespace Xamarin.Essentials
 
     public static class Email
     {
-        public static List<EmailMessage> Composed { get; } = new List<EmailMessage>();
-
         public static Task ComposeAsync(EmailMessage message)
         {
-            Composed.Add(message);
             DeviceLog.Write("email", "to " + string.Join(";", message?.To ?? new List<string>()) + " subject: " + message?.Subject);
             return Task.CompletedTask;
         }
@@ -40,11 +37,8 @@ namespace Xamarin.Essentials
 
     public static class Sms
     {
-        public static List<SmsMessage> Composed { get; } = new List<SmsMessage>();
-
         public static Task ComposeAsync(SmsMessage message)
         {
-            Composed.Add(message);
             DeviceLog.Write("sms", "to " + string.Join(";", message?.Recipients ?? new List<string>()) + ": " + message?.Body);
             return Task.CompletedTask;
         }
@@ -52,12 +46,9 @@ namespace Xamarin.Essentials
 
     public static class PhoneDialer
     {
-        public static List<string> Dialled { get; } = new List<string>();
-
         public static void Open(string number)
         {
             if (string.IsNullOrWhiteSpace(number)) throw new ArgumentNullException(nameof(number));
-            Dialled.Add(number);
             DeviceLog.Write("call", number);
         }
     }
@@ -76,11 +67,8 @@ namespace Xamarin.Essentials
 
     public static class Share
     {
-        public static List<ShareFileRequest> Requests { get; } = new List<ShareFileRequest>();
-
         public static Task RequestAsync(ShareFileRequest request)
         {
-            Requests.Add(request);
             DeviceLog.Write("share", request?.Title + ": " + request?.File?.FullPath);
             return Task.CompletedTask;
         }

@@ -14,8 +14,6 @@ namespace Plugin.SimpleAudioPlayer
     {
         byte[] sound;
 
-        public int PlayCount { get; private set; }
-
         public bool Load(Stream audioStream)
         {
             if (audioStream == null) { sound = null; return false; }
@@ -31,7 +29,6 @@ namespace Plugin.SimpleAudioPlayer
         public void Play()
         {
             if (sound == null) return;
-            PlayCount++;
             CrossSimpleAudioPlayer.RaisePlayed(this);
         }
 

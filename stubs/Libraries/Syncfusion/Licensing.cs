@@ -18,9 +18,6 @@ namespace Syncfusion.Licensing
         /// <summary>Raised once, the first time a control is used without a licence, with the notice text.</summary>
         public static event Action<string> TrialNotice;
 
-        /// <summary>Whether the notice has been shown in this run.</summary>
-        public static bool NoticeShown { get { lock (gate) return noticeShown; } }
-
         public static void RegisterLicense(string licenseKey)
         {
             RegisteredKey = licenseKey;
