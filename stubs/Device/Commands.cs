@@ -12,11 +12,12 @@ namespace PriroVik.Device
 type NAME TEXT             type TEXT into an entry (by x:Name or placeholder)
 enter NAME                 press the keyboard's enter key in an entry
 tap NAME                   tap a button, tool-bar item, tab, or anything with a tap gesture (x:Name or shown text)
+tap LAYOUT NUMBER          tap the NUMBERth view with a tap gesture in a layout (a picture with no name)
 toggle NAME                flip a switch or check box
 pick NAME TEXT|NUMBER      choose in a picker or segmented control (NUMBER counts from 1)
 date NAME yyyy-MM-dd       set a date picker
 item NAME NUMBER           tap a list row (NUMBER counts from 1; NAME may be left out when one list is shown)
-answer TEXT                answer the open alert, action sheet or prompt
+answer TEXT                answer the open alert or action sheet
 back                       the phone's back key
 scan CODE                  the camera scanner reads a barcode
 gps LAT LON                the device's location

@@ -359,6 +359,15 @@ namespace PriroVik.Device
                 drawer.IsPresented = true;
                 return null;
             }
+            // a view with no name of its own: the NUMBERth view with a tap gesture in the named layout (a thumbnail)
+            var layoutName = Commands.First(rest, out var number);
+            if (int.TryParse(number, out var nth) && Find(layoutName, x => x is Layout<View>, out _) is Layout<View> layout)
+            {
+                var tappable = layout.Children.Where(c => c.IsVisible && HasTap(c)).ToList();
+                if (nth < 1 || nth > tappable.Count) return "(no view " + number + " to tap in " + layoutName + "; it has " + tappable.Count + ")";
+                foreach (var tap in tappable[nth - 1].GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) tap.SendTapped(tappable[nth - 1]);
+                return null;
+            }
             var e = Find(rest, x => true, out var problem);
             if (e == null) return problem;
             if (!(e is Page) && !IsEnabled(e)) return "(" + Commands.Unquote(rest) + " is disabled)";

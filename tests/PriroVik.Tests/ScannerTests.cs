@@ -91,7 +91,7 @@ namespace PriroVik.Tests
         }
 
         [Fact]
-        public void AProductsPicturesOpenFromTheItemListWithTheFirstShownBig()
+        public void AProductsPicturesOpenFromTheItemListTheFirstOrATappedOneShownBig()
         {
             using (var s = new Session())
             {
@@ -106,6 +106,9 @@ namespace PriroVik.Tests
                 var big = (Xamarin.Forms.Image)popup.FindByName("imgBig");
                 var thumbnail = ((Xamarin.Forms.StackLayout)popup.FindByName("stackImages")).Children.OfType<Xamarin.Forms.Image>().Single();
                 Assert.Same(thumbnail.Source, big.Source);               // the first picture is the big one
+                big.Source = null;
+                Assert.DoesNotContain("(no view", s.Run("tap stackImages 1"));
+                Assert.Same(thumbnail.Source, big.Source);               // a tapped picture is shown big
                 Assert.Contains("(page: Ürün Listesi (StockCardList))", s.Run("tap btnClose"));
             }
         }
