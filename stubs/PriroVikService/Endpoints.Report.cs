@@ -829,27 +829,6 @@ namespace PriroVikService
             return string.Join("  ", parts);
         }
 
-        /// <summary>Text as the PDF's standard font writes it (WinAnsi; Turkish letters outside it as their plain ones).</summary>
-        private static string PdfText(string s)
-        {
-            var t = (s ?? "").Replace('ş', 's').Replace('Ş', 'S').Replace('ğ', 'g').Replace('Ğ', 'G').Replace('ı', 'i').Replace('İ', 'I');
-            var b = new StringBuilder();
-            foreach (var ch in t)
-            {
-                if (ch == '(' || ch == ')' || ch == '\\')
-                    b.Append('\\').Append(ch);
-                else if (ch < 32)
-                    b.Append(' ');
-                else if (ch < 128)
-                    b.Append(ch);
-                else if (ch < 256)
-                    b.Append('\\').Append(Convert.ToString(ch, 8).PadLeft(3, '0'));
-                else
-                    b.Append('?');
-            }
-            return b.ToString();
-        }
-
         /// <summary>Splits a long row into lines of at most width characters.</summary>
         private static IEnumerable<string> Wrap(string text, int width)
         {
@@ -881,40 +860,7 @@ namespace PriroVikService
                     first = false;
                 }
             }
-            const int perPage = 60;
-            var pages = new List<List<string>>();
-            for (var k = 0; k < lines.Count; k += perPage)
-                pages.Add(lines.Skip(k).Take(perPage).ToList());
-
-            // objects: 1 catalog, 2 pages, 3 font, then a page and its content stream per page
-            var objects = new List<string>();
-            objects.Add("<< /Type /Catalog /Pages 2 0 R >>");
-            objects.Add("<< /Type /Pages /Kids [" + string.Join(" ", pages.Select((pg, n) => (4 + n * 2) + " 0 R")) + "] /Count " + pages.Count + " >>");
-            objects.Add("<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>");
-            foreach (var pg in pages)
-            {
-                var content = new StringBuilder("BT /F1 9 Tf 11 TL 40 800 Td\n");
-                foreach (var line in pg)
-                    content.Append("(" + PdfText(line) + ") Tj T*\n");
-                content.Append("ET");
-                var n = objects.Count + 1;
-                objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + (n + 1) + " 0 R >>");
-                var data = content.ToString();
-                objects.Add("<< /Length " + Encoding.ASCII.GetByteCount(data) + " >>\nstream\n" + data + "\nendstream");
-            }
-            var pdf = new StringBuilder("%PDF-1.4\n");
-            var offsets = new List<int>();
-            for (var k = 0; k < objects.Count; k++)
-            {
-                offsets.Add(Encoding.ASCII.GetByteCount(pdf.ToString()));
-                pdf.Append((k + 1) + " 0 obj\n" + objects[k] + "\nendobj\n");
-            }
-            var xref = Encoding.ASCII.GetByteCount(pdf.ToString());
-            pdf.Append("xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f \n");
-            foreach (var o in offsets)
-                pdf.Append(o.ToString("0000000000") + " 00000 n \n");
-            pdf.Append("trailer\n<< /Size " + (objects.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
-            return Encoding.ASCII.GetBytes(pdf.ToString());
+            return Endpoints.Pdf(lines);
         }
     }
 
