@@ -81,6 +81,7 @@ namespace PriroVik.Device
                     });
 
             UiLoop.Reset();
+            MessagingCenter.Reset();
             DialogRequests.Clear();
             var popups = PopupNavigation.Instance.PopupStack;
             for (int i = popups.Count - 1; i >= 0; i--)

@@ -52,6 +52,12 @@ namespace Xamarin.Forms
         public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class =>
             Remove(subscriber, message, typeof(TSender), null);
 
+        /// <summary>Drops every subscription (a new run of the app).</summary>
+        public static void Reset()
+        {
+            lock (Gate) Subscriptions.Clear();
+        }
+
         static void Add(object subscriber, string message, Type senderType, Type argsType, object source, Action<object, object> callback)
         {
             lock (Gate)

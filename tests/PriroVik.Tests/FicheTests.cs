@@ -32,7 +32,7 @@ namespace PriroVik.Tests
         }
 
         /// <summary>A tile of the main page's group (FATURA, İRSALİYE, SİPARİŞ), then the customer's row of the list (1 Deniz Büfe, 2 Güneş Toptan, 3 Yıldız Market: it has two addresses, the first is taken).</summary>
-        static string NewDocument(Session s, string group, string tile, int customerRow)
+        internal static string NewDocument(Session s, string group, string tile, int customerRow)
         {
             var screen = s.Run("tap " + group, "tap " + tile, "item lstCustomerCard " + customerRow);
             if (screen.Contains("popup CustomerAddress"))

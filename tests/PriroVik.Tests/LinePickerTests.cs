@@ -17,11 +17,155 @@ using eLineSerial = PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber;
 namespace PriroVik.Tests
 {
     /// <summary>
-    /// The rules a document line's pickers rest on (issue 6 job 6, issue 7 jobs 7, 9, 10): the customer's last prices,
-    /// variants and their balances, serial and lot numbers.
+    /// What a document line picks (issue 6 job 6, issue 7 jobs 7, 9, 10): the quick item, the customer's last prices,
+    /// the variant, warehouse balance and special-code pickers, serial and lot numbers; then the rules they rest on.
     /// </summary>
     public class LinePickerTests
     {
+
+        /// <summary>The stored documents of company 1, whole, in the order they were stored.</summary>
+        static List<FICHE> Stored(Session s)
+        {
+            var store = StoreOf(s.Service.DataFolder, out var company);
+            return store.Fiches(company).OrderBy(h => h.ID).Select(h => store.Fiche(company, h.SOURCE, h.LOGO_REC_REFNO)).ToList();
+        }
+
+        /// <summary>On the document's search tab: the item by code, then its line page (row, Seç); all that was printed.</summary>
+        static string OpenLine(Session s, string code)
+        {
+            return s.Run("tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "type txtSearchByCode " + code, "tap btnSearchByCode", "item lstStockCard 1", "answer Seç", "show");
+        }
+
+        /// <summary>On the document: its total tab, save and send; the print page that follows is closed.</summary>
+        static void SaveDocument(Session s)
+        {
+            s.Run("tap Toplam", "tap imgSaveTempFiche", "answer Kaydet", "back");
+        }
+
+        #region Jobs
+
+        [Fact]
+        public void AQuickItemGoesOnTheOpenInvoiceAndItsPriceIsThenOfferedAsTheCustomersLastPrice()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                var screen = s.Run("pick SegStkCardControl Kod/Ad", "type txtSearchByCode ST001", "tap btnSearchByCode", "tap QuickAdd", "show");
+                Assert.Contains("popup AddQuickItem", screen);
+                Assert.Contains("ST001 - Su 0,5 L", screen);
+                Assert.Contains("Fiili : 400 - Sipariş : 0 - Sevk : 400", screen);
+                Assert.Contains("txtPrice=[10,00]", screen);
+                screen = s.Run("tap +", "tap +", "type txtPrice 12,5", "type txtIsk1 10", "tap Ekle", "back", "tap Liste", "show");
+                Assert.Contains("Ürün eklendi.", screen);
+                Assert.Contains("ST001 | Su 0,5 L | MİKTAR : 3 ADET FİYAT : 12,50  TUTAR : 37,50 NET FİYAT : 11,25", screen);
+                SaveDocument(s);
+                var sale = Stored(s).Single();
+                var line = sale.FicheLines.Single();
+                Assert.Equal(("ST001", 3.0, 12.5, 10.0), (line.STOCK_CODE, line.AMOUNT, line.PRICE, line.DISC1_RATE));
+                var day = string.Join("-", sale.FicheHeader.DATE.Split('-').Reverse());
+
+                // the next invoice to the same customer: the line page offers the price it was sold at
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                screen = OpenLine(s, "ST001");
+                Assert.Contains("popup CustomerLastPrice", screen);
+                Assert.Contains("Son Satış Fiyatları", screen);
+                Assert.Contains("lstCustomerPrice: 1 row", screen);
+                Assert.Contains("Yıldız Market | " + day + " | Miktar : 3 | ADET | Brüt Fiyat : 12,50 | Net Fiyat : 11,25", screen);
+                screen = s.Run("item lstCustomerPrice 1", "tap Seç", "show");
+                Assert.Contains("(ItemLine)", screen);
+                Assert.Contains("txtLinePrice=[11,25]", screen);
+
+                // off-line the line page reads them from the downloaded data (taken again after the sale)
+                s.Run("back", "back", "back", "answer Tamam", "tap GÜNCELLEME", "tap SUNUCUDAN VERİLERİ AL", "tap Güncelle", "answer Evet", "back", "back");
+                s.Service.Stop();
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                screen = OpenLine(s, "ST001");
+                Assert.Contains("Offline çalışıyorsunuz.", screen);
+                Assert.Contains("Yıldız Market | " + day + " | Miktar : 3 | ADET | Brüt Fiyat : 12,50 | Net Fiyat : 11,25", screen);
+            }
+        }
+
+        [Fact]
+        public void TheVariantWarehouseAndSpecialCodePickersFillTheLine()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                OpenLine(s, "ST007");
+                var screen = s.Run("tap frameVariantTapped", "show");
+                Assert.Contains("popup popVariants", screen);
+                Assert.Contains("1. TS-KIRMIZI-M | Tişört Kırmızı M | Renk: Kırmızı, Beden: M | Fiili : 12 - Sipariş : 2 - Sevk : 10", screen);
+                Assert.Contains("2. TS-MAVI-L | Tişört Mavi L | Renk: Mavi, Beden: L | Fiili : 8 - Sipariş : 0 - Sevk : 8", screen);
+                screen = s.Run("item lstCardList 2", "tap Seç", "show");
+                Assert.Contains("[Renk: Mavi, Beden: L]", screen);
+                Assert.Contains("txtLinePrice=[320,00]", screen);       // the variant's own price
+
+                screen = s.Run("tap imgWarehouseBalance", "show");
+                Assert.Contains("1. 0 | Merkez Depo | Miktar : 15,00", screen);
+                Assert.Contains("2. 1 | Araç Deposu | Miktar : 5,00", screen);
+
+                screen = s.Run("tap Kapat", "tap imgSpecode1", "show");
+                Assert.Contains("1. NUMUNE | Numune satışı", screen);
+                screen = s.Run("item lstCardList 1", "tap Seç", "type txtAmount 2", "show");
+                Assert.Contains("txtLineSpecode1=[NUMUNE]", screen);
+
+                screen = s.Run("tap imgSaveTempLine", "back", "tap Liste", "show");
+                Assert.Contains("ST007 | Tişört | MİKTAR : 2 ADET FİYAT : 320,00", screen);
+                SaveDocument(s);
+                var line = Stored(s).Single().FicheLines.Single();
+                Assert.Equal((2, "Renk: Mavi, Beden: L", "NUMUNE", 320.0), (line.VARIANTREF, line.VARIANTCODE, line.SPECODE1, line.PRICE));
+            }
+        }
+
+        [Fact]
+        public void SerialAndLotNumbersArePickedForASaleAndAUsedSerialIsRefusedForAPurchase()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                OpenLine(s, "ST005");
+                var screen = s.Run("tap frameSeriLotTapped", "show");
+                Assert.Contains("popup StockSerialNumbersForSales", screen);
+                Assert.Contains("lstSerialNumbers: 3 rows", screen);
+                Assert.Contains("[KM-1001]", screen);
+                Assert.DoesNotContain("KM-0999", screen);                     // sold: nothing of it remains
+                screen = s.Run("type txtSearchBar 1002", "enter txtSearchBar", "show");
+                Assert.Contains("[KM-1002] / [05-01-2026] / [/] / [05-01-2026] / rbSelectSerialNumber: on", screen);
+                screen = s.Run("tap Seç", "show");
+                Assert.Contains("[KM-1002]", screen);
+                s.Run("tap imgSaveTempLine", "back");
+
+                // the lot item: 5 of LOT-B
+                OpenLine(s, "ST006");
+                screen = s.Run("tap frameSeriLotTapped", "show");
+                Assert.Contains("popup StockLotNumbersForSales", screen);
+                Assert.Contains("lstSerialNumbers: 2 rows", screen);
+                screen = s.Run("type txtSearchBar LOT-B", "type txtAmount 5", "toggle rbSelectSerialNumber", "tap Seç", "show");
+                Assert.Contains("[LOT-B]", screen);
+                Assert.Contains("txtAmount=[5]", screen);
+                s.Run("tap imgSaveTempLine", "back");
+                SaveDocument(s);
+                var sale = Stored(s).Single();
+                Assert.Equal(new[] { ("KM-1002", 0.0), ("LOT-B", 5.0) }, sale.SerialNumbers.OrderBy(x => x.CODE).Select(x => (x.CODE, x.DELV_AMOUNT)));
+
+                // a purchase: a serial the service holds is refused, scanned or typed in; a new one is taken
+                FicheTests.NewDocument(s, "FATURA", "framePurchInvoice", 2);
+                screen = s.Run("type txtSearchByBarcode KM-1001", "tap btnSearchByBarcode");
+                Assert.Contains("Seri numarası daha önce kullanılmış.[ KM-1001 ]", screen);
+                OpenLine(s, "ST005");
+                screen = s.Run("tap frameSeriLotTapped", "type txtAddSerial km-1001", "enter txtAddSerial", "type txtAddSerial KM-2001", "enter txtAddSerial", "tap Seç");
+                Assert.Contains("Kullanılmış seri numaraları bulundu. [ KM-1001    ]", screen);
+                screen = s.Run("answer Tamam", "show");
+                Assert.Contains("1. 1 | KM-2001", screen);
+                screen = s.Run("tap Seç", "show");
+                Assert.Contains("[KM-2001]", screen);
+            }
+        }
+
+        #endregion
 
         #region Rules
 

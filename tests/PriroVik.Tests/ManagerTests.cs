@@ -1,84 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
-using PriroVikService;
 using Xunit;
-using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
-using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
-using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
-using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 
 namespace PriroVik.Tests
 {
     /// <summary>The manager dashboard and the daily summary (issue 15); then the rules they rest on.</summary>
     public class ManagerTests
     {
-        static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
-        static readonly Dictionary<string, string> Names = new Dictionary<string, string>
-        {
-            ["120.001"] = "Yıldız Market", ["120.002"] = "Deniz Büfe", ["120.003"] = "Güneş Toptan Ltd.", ["120.101"] = "Kaya İnşaat",
-        };
-
-        /// <summary>The service's calls on its data folder (what the ERP holds before the app asks).</summary>
-        sealed class Erp
-        {
-            public readonly Endpoints Endpoints;
-            public readonly eCompanyInfo Company;
-            readonly Store store;
-
-            public Erp(string folder, int companyId = 1)
-            {
-                store = new Store(folder);
-                store.EnsureCreated(Server.ReadSeed(null));
-                Endpoints = new Endpoints(store);
-                Company = store.Companies().First(c => c.ID == companyId);
-            }
-
-            public PriroVik.Model.eOperationResult<object> Call(string method, object body)
-            {
-                return Endpoints.Call(method, JsonConvert.SerializeObject(body));
-            }
-
-            /// <summary>A collection (38 cash, 39 credit card, 40 cash payment, 5 check/bond by docType) as Fiche/SaveCollection stores it.</summary>
-            public void Collection(string customer, int source, string card, double total, string date = null, int docType = 0, int branch = 0, string explain = "")
-            {
-                var c = new eCollection
-                {
-                    GUID = Guid.NewGuid().ToString(), CUSTOMER_CODE = customer, CUSTOMER_NAME = Names[customer], SOURCE = source, CARD_CODE = card, TOTAL = total, DATE = date ?? Today,
-                    DOC_TYPE = docType, CHECK_BOND_NUMBER = docType > 0 ? "CB-" + total : "", EXPIRY_DATE = "2030-01-31", BRANCH_NR = branch, EXPLAIN1 = explain,
-                    SALESMAN_ID = 1, SALESMAN_CODE = "S01",
-                };
-                var r = Call("Fiche/SaveCollection", new { Collection = c, Company });
-                Assert.True(r.IsSucceeded, r.Message);
-            }
-
-            /// <summary>A document of one line (10 units of the item) as Fiche/SaveFiche stores it; ioCode 4 = out (sale), 1 = in (purchase).</summary>
-            public void Document(string customer, int source, int trcode, int ioCode, double net, double vat, string item, string date = null, int warehouse = 0)
-            {
-                var h = new eTempFiche
-                {
-                    GUID = Guid.NewGuid().ToString(), SOURCE = source, TRCODE = trcode, DATE = date ?? Today, CUSTOMERCODE = customer, CUSTOMERNAME = Names[customer],
-                    NET_TOTAL = net, VAT_TOTAL = vat, WAREHOUSE_NUMBER = warehouse, SALESMAN_ID = 1,
-                };
-                var l = new eTempItemLine { STOCK_CODE = item, STOCKREF = store.Stock(Company).Cards.First(c => c.CODE == item).LOGICALREF, AMOUNT = 10, PRICE = (net - vat) / 10, TOTAL = net - vat, VAT = 20, IO_CODE = ioCode, SOURCEINDEX = warehouse, UOMREF = 1 };
-                var r = Call("Fiche/SaveFiche", new { _Fiche = new FICHE { Company = Company, FicheHeader = h, FicheLines = new List<eTempItemLine> { l } } });
-                Assert.True(r.IsSucceeded, r.Message);
-            }
-
-            public JToken Report(string method, object extra = null)
-            {
-                var body = JObject.FromObject(new { Company, Date1 = DateTime.Today, Date2 = DateTime.Today });
-                if (extra != null)
-                    body.Merge(JObject.FromObject(extra));
-                var r = Endpoints.Call(method, body.ToString());
-                Assert.True(r.IsSucceeded, r.Message);
-                return JToken.FromObject(r.ReturnData);
-            }
-        }
-
         #region Jobs
 
         [Fact]
@@ -92,9 +21,9 @@ namespace PriroVik.Tests
                 erp.Collection("120.002", 39, "B01", 450);
                 erp.Collection("120.002", 5, "", 1200, docType: 1);
                 erp.Collection("120.003", 5, "", 500, docType: 2);
-                erp.Document("120.001", 1, 8, 4, 1200, 200, "ST001");
-                erp.Document("120.003", 1, 1, 1, 600, 100, "ST002");
-                erp.Document("120.002", 3, 1, 4, 240, 40, "ST001");
+                erp.Document("120.001", 1, 8, 4, "ST001", 10, 100, vat: 20);
+                erp.Document("120.003", 1, 1, 1, "ST002", 10, 50, vat: 20);
+                erp.Document("120.002", 3, 1, 4, "ST001", 10, 20, vat: 20);
 
                 s.LogIn();
                 var screen = s.Run("tap YÖNETİCİ", "show");
@@ -148,8 +77,8 @@ namespace PriroVik.Tests
                 erp.Collection("120.101", 38, "K01", 400, explain: "peşin");
                 erp.Collection("120.101", 39, "B01", 250, explain: "kart");
                 erp.Collection("120.101", 40, "K01", 90, explain: "iade");
-                erp.Document("120.101", 1, 8, 4, 600, 100, "YM001");
-                erp.Document("120.101", 1, 1, 1, 240, 40, "YM002");
+                erp.Document("120.101", 1, 8, 4, "YM001", 10, 50, vat: 20);
+                erp.Document("120.101", 1, 1, 1, "YM002", 10, 20, vat: 20);
 
                 s.LogIn();
                 s.Run("tap ŞİRKETLER", "item lstCompanyList 2", "tap Seç");
@@ -192,8 +121,8 @@ namespace PriroVik.Tests
                 erp.Collection("120.001", 38, "K01", 300);
                 erp.Collection("120.001", 40, "K02", 50);
                 erp.Collection("120.001", 38, "K01", 7000, tomorrow);
-                erp.Document("120.001", 1, 8, 4, 1200, 200, "ST001", yesterday);
-                erp.Document("120.001", 1, 8, 4, 360, 60, "ST001");
+                erp.Document("120.001", 1, 8, 4, "ST001", 10, 100, date: yesterday, vat: 20);
+                erp.Document("120.001", 1, 8, 4, "ST001", 10, 30, vat: 20);
 
                 var main = erp.Report("Report/ManagerMainReport");
                 Assert.Equal((300.0, 50.0, 5000 + 1000 + 300 + 750 - 50.0), ((double)main["CashInputTotal"], (double)main["CashOutputTotal"], (double)main["CashBalance"]));
@@ -211,9 +140,9 @@ namespace PriroVik.Tests
                 // the year's analysis: one line a month with the same month of the year before; sales without VAT, VAT, totals
                 var year = DateTime.Today.Year;
                 var m = DateTime.Today.Month <= 6 ? 9 : 3;
-                erp.Document("120.002", 1, 8, 4, 600, 100, "ST002", year + "-0" + m + "-15");
-                erp.Document("120.002", 1, 8, 4, 240, 40, "ST002", (year - 1) + "-0" + m + "-20");
-                erp.Document("120.002", 1, 1, 1, 120, 20, "ST002", year + "-0" + m + "-21");
+                erp.Document("120.002", 1, 8, 4, "ST002", 10, 50, date: year + "-0" + m + "-15", vat: 20);
+                erp.Document("120.002", 1, 8, 4, "ST002", 10, 20, date: (year - 1) + "-0" + m + "-20", vat: 20);
+                erp.Document("120.002", 1, 1, 1, "ST002", 10, 10, date: year + "-0" + m + "-21", vat: 20);
                 var analysis = erp.Report("Report/GeneralAnalyses", new { Date1 = new DateTime(year, 1, 1), Date2 = new DateTime(year, 12, 31) })[0];
                 Assert.Equal(12, analysis["Hareketler"].Count());
                 var march = analysis["Hareketler"][m - 1];
@@ -247,10 +176,10 @@ namespace PriroVik.Tests
                 erp.Collection("120.001", 38, "K01", 200, branch: 1);
                 erp.Collection("120.001", 38, "K01", 400, yesterday);
                 erp.Collection("120.001", 5, "", 800, docType: 1);
-                erp.Document("120.001", 1, 8, 4, 120, 20, "ST001");
-                erp.Document("120.001", 1, 8, 4, 240, 40, "ST001", warehouse: 1);
-                erp.Document("120.001", 1, 3, 1, 60, 10, "ST001");
-                erp.Document("120.001", 3, 1, 4, 999, 99, "ST001");
+                erp.Document("120.001", 1, 8, 4, "ST001", 10, 10, vat: 20);
+                erp.Document("120.001", 1, 8, 4, "ST001", 10, 20, warehouse: 1, vat: 20);
+                erp.Document("120.001", 1, 3, 1, "ST001", 10, 5, vat: 20);
+                erp.Document("120.001", 3, 1, 4, "ST001", 10, 90, vat: 11);
 
                 var rows = erp.Report("Report/GetDailySummary", new { BranchNr = 0, WarehouseNr = 0, Date = DateTime.Today });
                 var got = rows.Select(r => ((int)r["IOCODE"], (string)r["PROCESS"], (double)r["TOTAL"])).OrderBy(x => x).ToArray();

@@ -93,7 +93,7 @@ namespace PriroVik.Tests
                 var screen = s.Run("tap SİPARİŞ", "tap SİPARİŞ ONAYLAMA", "show");
                 Assert.Contains("(OrderConfirm) ==", screen);
                 Assert.Contains("SegOrderStatusControl: Öneri", screen);
-                Assert.Contains("1. Deniz Büfe | 10-", screen);
+                Assert.Contains("1. Deniz Büfe | " + DateTime.Today.ToString("dd-MM-yyyy") + " | Toplam : 150,00", screen);
                 Assert.Contains("Evrak No : SP00000002   Ref : 2", screen);
                 Assert.Contains("2. Yıldız Market", screen);
                 Assert.Contains("2  Adet -- Toplam : 430,00", screen);

@@ -1,94 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using PriroVik.EntityMain.Common.Company;
-using PriroVikService;
 using Xunit;
-using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
-using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
-using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
-using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 
 namespace PriroVik.Tests
 {
     /// <summary>Order, invoice, waybill and other reports (issue 14 jobs 3-6); then the rules they rest on.</summary>
     public class OtherReportTests
     {
-        static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
-        static readonly Dictionary<string, string> Names = new Dictionary<string, string>
-        {
-            ["120.001"] = "Yıldız Market", ["120.002"] = "Deniz Büfe", ["120.003"] = "Güneş Toptan Ltd.",
-        };
-
-        /// <summary>What the ERP holds before the app asks: documents, collections, GPS points, visits, stored through the service's own calls.</summary>
-        sealed class Erp
-        {
-            public readonly Endpoints Endpoints;
-            public readonly eCompanyInfo Company;
-            public readonly Store Store;
-
-            public Erp(string folder)
-            {
-                Store = new Store(folder);
-                Store.EnsureCreated(Server.ReadSeed(null));
-                Endpoints = new Endpoints(Store);
-                Company = Store.Companies().First(c => c.ID == 1);
-            }
-
-            public PriroVik.Model.eOperationResult<object> Call(string method, object body)
-            {
-                return Endpoints.Call(method, JsonConvert.SerializeObject(body));
-            }
-
-            /// <summary>
-            /// A document of one line of the item (amount in its main unit at the price, VAT 10 %) as Fiche/SaveFiche stores it;
-            /// ioCode 4 = out (sale), 1 = in (purchase); shippedRef = the order line it delivers, fromWaybill = the waybill (record number)
-            /// an invoice is made from. Answers its first line's LOGICALREF.
-            /// </summary>
-            public int Document(string customer, int source, int trcode, int ioCode, string item, double amount, double price, int salesman = 1, int shippedRef = 0, string date = null, int fromWaybill = 0)
-            {
-                var card = Store.Stock(Company).Cards.First(c => c.CODE == item);
-                var total = amount * price;
-                var h = new eTempFiche
-                {
-                    GUID = Guid.NewGuid().ToString(), SOURCE = source, TRCODE = trcode, DATE = date ?? Today, CUSTOMERCODE = customer, CUSTOMERNAME = Names[customer],
-                    NET_TOTAL = total * 1.1, VAT_TOTAL = total * 0.1, SALESMAN_ID = salesman,
-                };
-                var l = new eTempItemLine
-                {
-                    STOCK_CODE = item, STOCK_NAME = card.NAME, STOCKREF = card.LOGICALREF, UOMREF = 1, UNIT_NAME = "ADET", UINFO1 = 1, UINFO2 = 1, AMOUNT = amount,
-                    PRICE = price, TOTAL = total, VAT = 10, IO_CODE = ioCode, SOURCEINDEX = 0, SOURCE_NAME = "Merkez Depo", SHIPPED_LOGICALREF = shippedRef, SOURCE_FICHEREF = fromWaybill,
-                };
-                var r = Call("Fiche/SaveFiche", new { _Fiche = new FICHE { Company = Company, FicheHeader = h, FicheLines = new List<eTempItemLine> { l } } });
-                Assert.True(r.IsSucceeded, r.Message);
-                var saved = JObject.FromObject(r.ReturnData);
-                return Store.Fiche(Company, source, (int)saved["LOGO_REC_REFNO"]).FicheLines[0].LOGICALREF;
-            }
-
-            public void Collection(string customer, int source, string card, double total, int salesman = 1)
-            {
-                var c = new eCollection
-                {
-                    GUID = Guid.NewGuid().ToString(), CUSTOMER_CODE = customer, CUSTOMER_NAME = Names[customer], SOURCE = source, CARD_CODE = card, TOTAL = total,
-                    DATE = Today, SALESMAN_ID = salesman, SALESMAN_CODE = salesman == 1 ? "S01" : "S02", EXPLAIN1 = "ziyarette",
-                };
-                var r = Call("Fiche/SaveCollection", new { Collection = c, Company });
-                Assert.True(r.IsSucceeded, r.Message);
-            }
-
-            public JToken Report(string method, object extra = null)
-            {
-                var body = JObject.FromObject(new { Company, Date1 = DateTime.Today, Date2 = DateTime.Today });
-                if (extra != null)
-                    body.Merge(JObject.FromObject(extra));
-                var r = Endpoints.Call(method, body.ToString());
-                Assert.True(r.IsSucceeded, r.Message);
-                return JToken.FromObject(r.ReturnData);
-            }
-        }
-
         static string Reports(Session s, string group)
         {
             return s.Run("tap RAPORLAR", "tap " + group, "show");
@@ -182,9 +100,9 @@ namespace PriroVik.Tests
                 var erp = new Erp(s.Service.DataFolder);
                 erp.Document("120.001", 1, 8, 4, "ST001", 10, 10);
                 erp.Document("120.002", 1, 8, 4, "ST001", 5, 10, salesman: 2);
-                erp.Collection("120.001", 38, "K01", 250);
+                erp.Collection("120.001", 38, "K01", 250, explain: "ziyarette");
                 Assert.True(erp.Call("User/SaveGPS", new { UserName = "S01", TrackDate = DateTime.Today, TrackTime = "09:15", Latitude = "41,0151", Longtitude = "28,9795", ModuleName = "Tahsilat", CustomerName = "Yıldız Market", Address = "Fatih" }).IsSucceeded);
-                Assert.True(erp.Call("RootVisit/SaveVisit", new { CompanyID = 1, CustomerCode = "120.003", CustomerName = "Güneş Toptan Ltd.", StartDate = Today, StartTime = "10:00", EndDate = Today, EndTime = "10:30", SalesmanID = 1, Notes = "tanıtım", RootEnable = true, RootUserCode = "demo", RootOrderNumber = 3 }).IsSucceeded);
+                Assert.True(erp.Call("RootVisit/SaveVisit", new { CompanyID = 1, CustomerCode = "120.003", CustomerName = "Güneş Toptan Ltd.", StartDate = Erp.Today, StartTime = "10:00", EndDate = Erp.Today, EndTime = "10:30", SalesmanID = 1, Notes = "tanıtım", RootEnable = true, RootUserCode = "demo", RootOrderNumber = 3 }).IsSucceeded);
 
                 s.LogIn();
                 var screen = Reports(s, "Diğer Raporlar");
@@ -249,7 +167,7 @@ namespace PriroVik.Tests
 
                 // the salesman's day holds only his own documents and collections; without a salesman it is refused
                 erp.Document("120.002", 1, 8, 4, "ST001", 1, 10, salesman: 2);
-                erp.Collection("120.002", 38, "K02", 75, salesman: 2);
+                erp.Collection("120.002", 38, "K02", 75, explain: "ziyarette", salesman: 2);
                 var day = erp.Report("Report/GetSalesmanSummary", new { SalesmanID = 2, SalesmanCode = "S02" })[0]["Hareketler"];
                 Assert.Equal(new[] { 1, 38 }, day.Select(l => (int)l["Module"]).ToArray());
                 var refused = erp.Call("Report/GetSalesmanSummary", new { Company = erp.Company, Date1 = DateTime.Today, Date2 = DateTime.Today });
