@@ -52,7 +52,7 @@ namespace PriroVik.Tests
             return string.Join("|", screen.Split('\n').Select(l => l.Trim()).SkipWhile(l => l != "Wait").Skip(1).Where(l => !l.StartsWith("[")).Take(count));
         }
 
-        static string Save(Session s)
+        internal static string Save(Session s)
         {
             return s.Run("tap Toplam", "tap imgSaveTempFiche", "answer Kaydet", "show");
         }

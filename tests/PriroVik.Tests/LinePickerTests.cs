@@ -39,7 +39,8 @@ namespace PriroVik.Tests
         /// <summary>On the document: its total tab, save and send; the print page that follows is closed.</summary>
         static void SaveDocument(Session s)
         {
-            s.Run("tap Toplam", "tap imgSaveTempFiche", "answer Kaydet", "back");
+            FicheTests.Save(s);
+            s.Run("back");
         }
 
         #region Jobs
