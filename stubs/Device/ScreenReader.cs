@@ -174,6 +174,16 @@ namespace PriroVik.Device
                         for (int i = 0; i < map.Pins.Count; i++) text += Environment.NewLine + "  " + (i + 1) + ". " + map.Pins[i].Label + " (" + map.Pins[i].Position + ")";
                         return text;
                     }
+                case Syncfusion.SfChart.XForms.SfChart chart:
+                    {
+                        // the chart: its title and its columns (each point's X and Y, by the series' binding paths)
+                        var text = (name ?? "chart") + ": " + chart.Title?.Text;
+                        foreach (var series in chart.Series.OfType<Syncfusion.SfChart.XForms.XyDataSeries>())
+                            foreach (var point in series.ItemsSource?.Cast<object>() ?? new object[0])
+                                text += Environment.NewLine + "  " + point.GetType().GetProperty(series.XBindingPath)?.GetValue(point)
+                                        + " : " + string.Format("{0:N2}", point.GetType().GetProperty(series.YBindingPath)?.GetValue(point));
+                        return text;
+                    }
                 case StandIn.ICodeScanner _:
                     return "(camera scanner" + (name != null ? " " + name : "") + ")";
                 case Cell cell:

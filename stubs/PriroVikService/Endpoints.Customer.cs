@@ -8,6 +8,8 @@ using Newtonsoft.Json.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVik.EntityMain.Customer.CARD;
 using PriroVik.Model;
+using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
+using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 
 namespace PriroVikService
 {
@@ -73,7 +75,11 @@ namespace PriroVikService
             return Ok(list);
         }
 
-        /// <summary>Customer/CustomerCardDetail (eCustomerCardSP): the card with its addresses and its balance as the service holds it.</summary>
+        /// <summary>
+        /// Customer/CustomerCardDetail (eCustomerCardSP): the card with its addresses and its balance as the service holds it, and
+        /// for its graphics, from the customer's stored sales invoices: the five items sold most (item name in CUSTOMER_NAME,
+        /// main-unit amount) and the sales total of each month (MM-yyyy in UNITNAME), as DetailGraphics binds them.
+        /// </summary>
         [Call("Customer/CustomerCardDetail")]
         private eOperationResult<object> CustomerCardDetail(string body)
         {
@@ -84,26 +90,47 @@ namespace PriroVikService
                        ?? (string.IsNullOrWhiteSpace(p.CustomerCode) ? null : data.Cards.FirstOrDefault(c => c.CODE == p.CustomerCode));
             if (card == null)
                 return Failed(CustomerMessages.CustomerNotFound(lang));
+            var sales = SalesInvoices(company, card.LOGICALREF, "", "9999-99-99");
             var detail = new eCustomerCard
             {
                 CardDefination = card,
                 Address = data.Addresses.Where(a => a.CLIENTREF == card.LOGICALREF).OrderBy(a => a.LOGICALREF).ToList(),
-                Top5Products = new List<PriroVik.EntityMain.Stock.eCustomerLastPrice>(),
-                SalesPerMonth = new List<PriroVik.EntityMain.Stock.eCustomerLastPrice>(),
+                Top5Products = sales.SelectMany(f => f.FicheLines ?? new List<eTempItemLine>()).Where(l => l.LINETYPE != 2 && l.STOCKREF > 0).GroupBy(l => l.STOCKREF)
+                    .Select(g => new PriroVik.EntityMain.Stock.eCustomerLastPrice { ITEM_ID = g.Key, CUSTOMER_ID = card.LOGICALREF, CUSTOMER_NAME = g.First().STOCK_NAME, AMOUNT = g.Sum(Store.MainAmount) })
+                    .OrderByDescending(x => x.AMOUNT).Take(5).ToList(),
+                SalesPerMonth = sales.GroupBy(f => Date(f.FicheHeader.DATE).ToString("MM-yyyy"))
+                    .Select(g => new PriroVik.EntityMain.Stock.eCustomerLastPrice { CUSTOMER_ID = card.LOGICALREF, UNITNAME = g.Key, AMOUNT = Math.Round(g.Sum(f => f.FicheHeader.NET_TOTAL), 2) }).ToList(),
             };
             return Ok(detail);
         }
 
-        /// <summary>Customer/CustomerPrePayment ({Company, CustomerID}): the service holds no prepayment agreements, so none is active for any customer.</summary>
+        /// <summary>The customer's stored sales invoices (no returns) dated from..to.</summary>
+        private List<FICHE> SalesInvoices(eCompanyInfo company, int customerId, string from, string to)
+        {
+            return Documents(company, from, to).Where(f => f.FicheHeader.SOURCE == FicheSources.Invoice && f.FicheHeader.CUSTOMER_ID == customerId
+                                                           && Store.IsOutput(f) && !IsReturn(f.FicheHeader.TRCODE)).ToList();
+        }
+
+        /// <summary>
+        /// Customer/CustomerPrePayment ({Company, CustomerID}): the customer's prepayment agreement, defined, active from its start to
+        /// its end date, with what remains of its total after the customer's sales invoices in that time; none defined for the others.
+        /// </summary>
         [Call("Customer/CustomerPrePayment")]
         private eOperationResult<object> CustomerPrePayment(string body)
         {
             var company = CompanyOf(body, out JObject o);
             var lang = LanguageOf(body);
             var id = o["CustomerID"]?.Value<int>() ?? 0;
-            if (!_store.Customers(company).Cards.Any(c => c.LOGICALREF == id))
+            var data = _store.Customers(company);
+            if (!data.Cards.Any(c => c.LOGICALREF == id))
                 return Failed(CustomerMessages.CustomerNotFound(lang));
-            return Ok(new eCustomerPrepayment { CustomerID = id, IsActive = false, IsDefinedPrepayment = false });
+            var prepayment = data.Prepayments.FirstOrDefault(x => x.CustomerID == id);
+            if (prepayment == null)
+                return Ok(new eCustomerPrepayment { CustomerID = id, IsActive = false, IsDefinedPrepayment = false });
+            prepayment.IsDefinedPrepayment = true;
+            prepayment.IsActive = DateTime.Today >= prepayment.StartDate.Date && DateTime.Today <= prepayment.EndDate.Date;
+            prepayment.RemainedTotal = Math.Round(prepayment.Total - SalesInvoices(company, id, Day(prepayment.StartDate), Day(prepayment.EndDate)).Sum(f => f.FicheHeader.NET_TOTAL), 2);
+            return Ok(prepayment);
         }
 
         /// <summary>Customer/UpdateCustomerGPSCoordinates (eCustomerCardSP: CustomerID, AddressID, Specode1 latitude, Specode2 longitude, written as the app writes numbers): stores the address's point.</summary>

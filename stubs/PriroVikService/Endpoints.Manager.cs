@@ -17,6 +17,7 @@ using PriroVik.Model.Report.Manager;
 using BillSource = Tiger.Transactions.BillSource;
 using DocType = Tiger.Transactions.CreditCheck.DocType;
 using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
+using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
 
 namespace PriroVikService
@@ -176,7 +177,7 @@ namespace PriroVikService
         /// <summary>
         /// Report/GeneralAnalyses (eReportParameter Date1..Date2, a year): one eManagerAnalysis: the year's totals (FisBaslik) and a
         /// line a month (Hareketler) with the same month of the year before, from the stored invoices: sales (output) and
-        /// purchases (input) without VAT, their VAT, their net totals; returns apart; cash and bank balances at the year's end.
+        /// purchases (input) without VAT, their VAT, their net totals; returns apart; cash and bank balances at the year's end; the stock on hand's value.
         /// </summary>
         [Call("Report/GeneralAnalyses")]
         private eOperationResult<object> GeneralAnalyses(string body)
@@ -227,6 +228,8 @@ namespace PriroVikService
                 lines.Add(l);
             }
             var customers = _store.Customers(company).Cards;
+            // the stock on hand valued as a document's line is costed (LineCost: the main unit's purchase price)
+            var inventory = stock.Cards.Select(c => LineCost(stock, new eTempItemLine { STOCKREF = c.LOGICALREF, AMOUNT = Balance(stock, c.LOGICALREF, -1).BALANCE })).ToList();
             var header = new eManagerAnalysisHeader
             {
                 SatisToplamKdvHaric = lines.Sum(l => l.SatisToplamKdvHaric),
@@ -242,6 +245,9 @@ namespace PriroVikService
                 CariBorcToplam = customers.Where(c => c.BALANCE > 0).Sum(c => c.BALANCE),
                 CariAlacakToplam = -customers.Where(c => c.BALANCE < 0).Sum(c => c.BALANCE),
                 CariBakiyeToplam = customers.Sum(c => c.BALANCE),
+                EnvanterToplamArti = Math.Round(inventory.Where(v => v > 0).Sum(), 2),
+                EnvanterToplamEksi = -Math.Round(inventory.Where(v => v < 0).Sum(), 2),
+                EnvanterToplamGenel = Math.Round(inventory.Sum(), 2),
                 MusteriCekRisk = Collections(company, "", to).Where(c => c.SOURCE == BillSource.Bank).Sum(c => c.TOTAL),
                 KasaToplam = CashCardsAt(company, to).Sum(c => c.BALANCE),
                 BankaToplam = BankCardsAt(company, to).Sum(c => c.BALANCE),

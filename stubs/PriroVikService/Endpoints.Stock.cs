@@ -65,7 +65,7 @@ namespace PriroVikService
                 var card = d.Cards.FirstOrDefault(c => c.LOGICALREF == b.ITEMREF && c.ACTIVE == 0);
                 if (card == null || list.Any(x => x.LOGICALREF == card.LOGICALREF))
                     continue;
-                var f = Filled(d, card, p.WarehouseNumber);
+                var f = Filled(d, card, p.WarehouseNumber, p.PriceType);
                 // the barcode's own unit leads the list (the line takes the first unit)
                 var unit = f.Units.FirstOrDefault(u => u.UOMREF == b.UNITLINEREF) ?? f.Units.FirstOrDefault(u => u.LINENR == b.LINENR);
                 if (unit != null)
@@ -80,7 +80,7 @@ namespace PriroVikService
             {
                 var card = d.Cards.FirstOrDefault(c => c.LOGICALREF == sn.ITEMREF && c.ACTIVE == 0);
                 if (card != null && list.All(x => x.LOGICALREF != card.LOGICALREF))
-                    list.Add(Filled(d, card, p.WarehouseNumber));
+                    list.Add(Filled(d, card, p.WarehouseNumber, p.PriceType));
             }
             return Ok(list, "OK");
         }
@@ -90,7 +90,6 @@ namespace PriroVikService
         /// warehouse balances, its variants, and the prices of the stored documents: the last ones to/from the document's
         /// customer (CustomerID, in the document's direction: inputOutput 1 buys), the last ten sales and purchases.
         /// </summary>
-        [Call("Stock/GetStockCard")]
         [Call("Stock/GetItemCardDetail")]
         private eOperationResult<object> GetItemCardDetail(string body)
         {
@@ -109,6 +108,16 @@ namespace PriroVikService
             f.Top10SalesPrice = sales.Take(10).ToList();
             f.Top10PurchasePrice = purchases.Take(10).ToList();
             return Ok(f, "OK");
+        }
+
+        /// <summary>Stock/GetStockCard (eStockCardSP): the card as Stock/GetItemCardDetail gives it, with the price lists of the type asked for only (PriceType: 1 purchase, 2 sales), which the document's line takes.</summary>
+        [Call("Stock/GetStockCard")]
+        private eOperationResult<object> GetStockCard(string body)
+        {
+            var result = GetItemCardDetail(body);
+            if (result.ReturnData is eStockCard card)
+                card.Price = card.Price.Where(x => x.TYPE == JsonConvert.DeserializeObject<eStockCardSP>(body).PriceType).ToList();
+            return result;
         }
 
         /// <summary>Stock/ServiceCardList (eStockCardSP): service cards whose code or name holds Code.</summary>
@@ -137,12 +146,12 @@ namespace PriroVikService
             return Ok(card, "OK");
         }
 
-        /// <summary>The card with its units, prices and balance (warehouse number, or every warehouse when -1).</summary>
-        private static eStockCard Filled(StockData d, eStockCard c, int warehouse)
+        /// <summary>The card with its units, prices (of the price type, all when 0) and balance (warehouse number, or every warehouse when -1).</summary>
+        private static eStockCard Filled(StockData d, eStockCard c, int warehouse, int priceType = 0)
         {
             var card = Store.Clone(c);
             card.Units = d.Units.Where(u => u.ITEMREF == c.LOGICALREF).OrderBy(u => u.LINENR).ToList();
-            card.Price = d.Prices.Where(x => x.STOCKREF == c.LOGICALREF).OrderBy(x => x.PRIORITY).ToList();
+            card.Price = d.Prices.Where(x => x.STOCKREF == c.LOGICALREF && (priceType == 0 || x.TYPE == priceType)).OrderBy(x => x.PRIORITY).ToList();
             var b = Balance(d, c.LOGICALREF, warehouse);
             card.BALANCE = b.BALANCE;
             card.RESERVED = b.RESERVED;

@@ -8,6 +8,8 @@ using PriroVik.EntityMain.Common.Department;
 using PriroVik.EntityMain.Common.Factory;
 using PriroVik.EntityMain.Common.PayPlan;
 using PriroVik.EntityMain.Common.Specodes;
+using PriroVik.EntityMain.Common.TradingGroup;
+using PriroVik.EntityMain.Common.Transporter;
 using PriroVik.EntityMain.Common.Warehouse;
 using PriroVik.EntityMain.Currency;
 using PriroVik.EntityMain.Customer.CARD;
@@ -81,6 +83,10 @@ namespace PriroVikService
         public List<eVisitType> VisitTypes { get; set; } = new List<eVisitType>();
         public List<eVisitStatus> VisitStatuses { get; set; } = new List<eVisitStatus>();
         public List<eAdvancedVisitDefinition> AdvancedVisitDefinitions { get; set; } = new List<eAdvancedVisitDefinition>();
+        public List<eVisitDepartment> VisitDepartments { get; set; } = new List<eVisitDepartment>();
+        public List<eVisitCustomerType> VisitCustomerTypes { get; set; } = new List<eVisitCustomerType>();
+        public List<eTransporter> Transporters { get; set; } = new List<eTransporter>();
+        public List<eTradingGroup> TradingGroups { get; set; } = new List<eTradingGroup>();
         /// <summary>General.db3: the service cards (eStockCard rows no stock card has; CARDTYPE 1 received, 2 given service).</summary>
         public List<eStockCard> ServiceCards { get; set; } = new List<eStockCard>();
 
@@ -107,6 +113,8 @@ namespace PriroVikService
         public List<eCustomerAddress> CustomerAddresses { get; set; } = new List<eCustomerAddress>();
         public List<eCustomerBalance> CustomerBalances { get; set; } = new List<eCustomerBalance>();
         public List<eSpecodes> Specodes { get; set; } = new List<eSpecodes>();
+        /// <summary>Customer.db3: the prepayment agreements (Customer/CustomerPrePayment).</summary>
+        public List<eCustomerPrepayment> Prepayments { get; set; } = new List<eCustomerPrepayment>();
 
         // Cash.db3, Bank.db3, Currency.db3
         public List<eCashCard> CashCards { get; set; } = new List<eCashCard>();

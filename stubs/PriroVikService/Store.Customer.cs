@@ -15,6 +15,8 @@ namespace PriroVikService
         public List<eCustomerCardDefination> Cards = new List<eCustomerCardDefination>();
         public List<eCustomerAddress> Addresses = new List<eCustomerAddress>();
         public List<eCustomerBalance> Balances = new List<eCustomerBalance>();
+        /// <summary>The customers' prepayment agreements (total, start and end date).</summary>
+        public List<eCustomerPrepayment> Prepayments = new List<eCustomerPrepayment>();
     }
 
     public partial class Store
@@ -31,6 +33,7 @@ namespace PriroVikService
                     d.Cards = LocalSchema.Read<eCustomerCardDefination>(db);
                     d.Addresses = LocalSchema.Read<eCustomerAddress>(db);
                     d.Balances = LocalSchema.Read<eCustomerBalance>(db);
+                    d.Prepayments = LocalSchema.Read<eCustomerPrepayment>(db);
                 }
             foreach (var c in d.Cards)
                 SetBalance(c, d.Balances);

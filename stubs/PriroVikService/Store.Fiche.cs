@@ -205,7 +205,8 @@ namespace PriroVikService
         /// The document's effects, sign +1 to make them, -1 to take them back:
         ///   invoice: the customer's balance moves by NET_TOTAL (a sale raises what the customer owes, a purchase lowers it);
         ///   invoice and waybill: each stock line moves the balance of its item in its warehouse (SOURCEINDEX) by its main-unit amount;
-        ///   sales order: each stock line reserves its amount (RESERVED) in its warehouse; purchase orders move nothing.
+        ///   sales order: each stock line reserves its amount (RESERVED) in its warehouse; purchase orders move nothing;
+        ///   a line's variant (VARIANTREF) moves by the same amount.
         /// Lines of items the company has no stock card of (services) and discount lines (LINETYPE 2) move no stock.
         /// </summary>
         private void Apply(eCompanyInfo company, FICHE f, int sign)
@@ -225,6 +226,7 @@ namespace PriroVikService
             using (var db = OpenCompany(company, "Stock"))
             {
                 LocalSchema.Create<eStockBalance>(db);
+                LocalSchema.Create<eStockVariant>(db);
                 foreach (var l in f.FicheLines ?? new List<eTempItemLine>())
                 {
                     if (l.LINETYPE == 2 || !stockRefs.Contains(l.STOCKREF))
@@ -243,9 +245,14 @@ namespace PriroVikService
                             BALANCE = column == "BALANCE" ? amount : 0,
                             RESERVED = column == "RESERVED" ? amount : 0,
                         });
+                    // the line's variant moves with it
+                    db.Execute("update \"eStockVariant\" set " + column + " = " + column + " + ? where LOGICALREF = ? and ITEMREF = ?", amount, l.VARIANTREF, l.STOCKREF);
                 }
                 foreach (var r in released)
+                {
                     db.Execute("update \"eStockBalance\" set RESERVED = RESERVED - ? where STOCKREF = ? and WAREHOUESE_NR = ?", sign * r.Amount, r.StockRef, r.Warehouse);
+                    db.Execute("update \"eStockVariant\" set RESERVED = RESERVED - ? where LOGICALREF = ? and ITEMREF = ?", sign * r.Amount, r.VariantRef, r.StockRef);
+                }
             }
         }
 
@@ -254,9 +261,9 @@ namespace PriroVikService
         /// reserves: each line's main-unit amount, at most what the order line still had open before it (the other stored
         /// deliveries of that order line counted), in the order line's item and warehouse.
         /// </summary>
-        private List<(int StockRef, int Warehouse, double Amount)> Released(eCompanyInfo company, FICHE f)
+        private List<(int StockRef, int Warehouse, double Amount, int VariantRef)> Released(eCompanyInfo company, FICHE f)
         {
-            var list = new List<(int, int, double)>();
+            var list = new List<(int, int, double, int)>();
             var shipped = (f.FicheLines ?? new List<eTempItemLine>()).Where(l => l.SHIPPED_LOGICALREF > 0).ToList();
             if (f.FicheHeader.SOURCE == FicheSources.Order || shipped.Count == 0)
                 return list;
@@ -272,7 +279,7 @@ namespace PriroVikService
                     var before = lines.Where(x => x.SHIPPED_LOGICALREF == o.LOGICALREF && x.FICHE_ID != f.FicheHeader.ID).Sum(MainAmount);
                     var amount = Math.Min(MainAmount(l), Math.Max(0, MainAmount(o) - before));
                     if (amount > 0)
-                        list.Add((o.STOCKREF, o.SOURCEINDEX, amount));
+                        list.Add((o.STOCKREF, o.SOURCEINDEX, amount, o.VARIANTREF));
                 }
             }
             return list;

@@ -26,12 +26,12 @@ using PriroVik.EntityMain.Invoice;
 using PriroVik.EntityMain.Order;
 using PriroVik.EntityMain.Printer.Objects.Bluetooth;
 using PriroVik.EntityMain.Printer.Objects.Local;
-using PriroVik.EntityMain.Report.Customer.GPSReport;
 using PriroVik.EntityMain.Root_VisitEntity.Visit;
 using PriroVik.EntityMain.SalesCondition;
 using PriroVik.EntityMain.Stock;
 using PriroVik.EntityMain.User;
 using PriroVik.EntityMain.Waybill;
+using PriroVik.Worker.GPS;
 using eCurrencyRate = PriroVik.Model.Currency.eCurrencyRate;
 using eRoot = PriroVik.Model.Rota.eRoot;
 
@@ -197,11 +197,12 @@ namespace PriroVikService
                 LocalSchema.Write(db, sc.VisitTypes);
                 LocalSchema.Write(db, sc.VisitStatuses);
                 LocalSchema.Write(db, sc.Projects);
-                LocalSchema.Create<eTransporter>(db);
-                LocalSchema.Create<eTradingGroup>(db);
-                LocalSchema.Create<eVisitDepartment>(db);
-                LocalSchema.Create<eVisitCustomerType>(db);
-                LocalSchema.Create<eGpsOfCities>(db);
+                LocalSchema.Write(db, sc.Transporters);
+                LocalSchema.Write(db, sc.TradingGroups);
+                LocalSchema.Write(db, sc.VisitDepartments);
+                LocalSchema.Write(db, sc.VisitCustomerTypes);
+                // the cities' points, which place a customer with no point of its own (CustomerNearMe)
+                LocalSchema.Write(db, new wGpsOfCities().GetList());
                 LocalSchema.Create<eCustomerLastPrice>(db);
                 // the app also reads stock cards, units and barcodes through General.db3 (GeneralLocalDB, StockLocalDB.barcode)
                 LocalSchema.Write(db, sc.StockCards);
@@ -232,6 +233,7 @@ namespace PriroVikService
                 LocalSchema.Write(db, sc.CustomerAddresses);
                 LocalSchema.Write(db, sc.CustomerBalances);
                 LocalSchema.Write(db, sc.Specodes);
+                LocalSchema.Write(db, sc.Prepayments);
             }
 
             using (var db = OpenCompany(c, "Cash"))

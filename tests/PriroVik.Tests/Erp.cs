@@ -42,9 +42,9 @@ namespace PriroVik.Tests
         /// <summary>
         /// A document of one line of the item (amount in its main unit at the price, vat %) as Fiche/SaveFiche stores it;
         /// ioCode 4 = out (sale), 1 = in (purchase); shippedRef = the order line it delivers, fromWaybill = the waybill (record number)
-        /// an invoice is made from. Answers its first line's LOGICALREF.
+        /// an invoice is made from, variant = the item's variant. Answers its first line's LOGICALREF.
         /// </summary>
-        public int Document(string customer, int source, int trcode, int ioCode, string item, double amount, double price, int salesman = 1, int shippedRef = 0, string date = null, int fromWaybill = 0, double vat = 10, int warehouse = 0)
+        public int Document(string customer, int source, int trcode, int ioCode, string item, double amount, double price, int salesman = 1, int shippedRef = 0, string date = null, int fromWaybill = 0, double vat = 10, int warehouse = 0, int variant = 0)
         {
             var card = Store.Stock(Company).Cards.First(c => c.CODE == item);
             var total = amount * price;
@@ -56,7 +56,7 @@ namespace PriroVik.Tests
             var l = new eTempItemLine
             {
                 STOCK_CODE = item, STOCK_NAME = card.NAME, STOCKREF = card.LOGICALREF, UOMREF = 1, UNIT_NAME = "ADET", UINFO1 = 1, UINFO2 = 1, AMOUNT = amount,
-                PRICE = price, TOTAL = total, VAT = vat, IO_CODE = ioCode, SOURCEINDEX = warehouse, SOURCE_NAME = "Merkez Depo", SHIPPED_LOGICALREF = shippedRef, SOURCE_FICHEREF = fromWaybill,
+                PRICE = price, TOTAL = total, VAT = vat, IO_CODE = ioCode, SOURCEINDEX = warehouse, SOURCE_NAME = "Merkez Depo", SHIPPED_LOGICALREF = shippedRef, SOURCE_FICHEREF = fromWaybill, VARIANTREF = variant,
             };
             var r = Call("Fiche/SaveFiche", new { _Fiche = new FICHE { Company = Company, FicheHeader = h, FicheLines = new List<eTempItemLine> { l } } });
             Assert.True(r.IsSucceeded, r.Message);

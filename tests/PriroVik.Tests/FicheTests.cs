@@ -120,6 +120,36 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void AnOnLinePurchaseLineTakesThePurchasePrice()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                NewDocument(s, "FATURA", "framePurchInvoice", 2);
+                var screen = s.Run("tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "tap Ara", "item lstStockCard 2", "answer Seç", "show");
+                Assert.Contains("Portakal Suyu 1 L", screen);
+                Assert.Contains("txtLinePrice=[30,00]", screen);       // its purchase price; it sells at 45,00
+            }
+        }
+
+        [Fact]
+        public void WithPrepaidSalesASaleAboveTheCustomersPrepaymentIsRefused()
+        {
+            using (var s = new Session())
+            {
+                PrintTests.TurnOn(s, "eGeneralSettings", "Content", "EnablePrepaidSales");
+                new Erp(s.Service.DataFolder).Document("120.003", 1, 8, 4, "ST001", 50, 10);     // 550,00 of Güneş Toptan's 2.000,00 used
+                s.LogIn();
+                var screen = NewDocument(s, "FATURA", "frameSalesInvoice", 2);
+                Assert.Contains("2.000,00  /  1.450,00", s.Run("tap Fiş Bilgisi", "show"));
+                screen = s.Run("tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "tap Ara", "item lstStockCard 2", "answer Seç", "type txtAmount 40", "tap imgSaveTempLine", "show");
+                Assert.Contains("Ön ödeme bakiyesi yetersiz. (-350,00 )", screen);   // 40 x 45,00 without VAT (as the settings have it)
+                screen = s.Run("answer Tamam", "type txtAmount 30", "tap imgSaveTempLine", "show");
+                Assert.Contains("Ürün eklendi.", screen);
+            }
+        }
+
+        [Fact]
         public void EachDocumentMenuMakesItsKindOfDocument()
         {
             using (var s = new Session())
@@ -132,7 +162,7 @@ namespace PriroVik.Tests
                 NewDocument(s, "FATURA", "framePurchInvoice", 2);
                 AddByBarcode(s, "8690000000028", 1);
                 var screen = s.Run("tap Toplam", "pick PickerCurrencyCode USD", "show");
-                Assert.Equal("230,00|0,00|0,00|230,00|23,00|253,00|6,01", Totals(screen, 7));
+                Assert.Equal("156,00|0,00|0,00|156,00|15,60|171,60|4,08", Totals(screen, 7));
                 Assert.Contains("Transfer işlemi başarıyla tamamlandı.", Save(s));
                 s.Run("back");
                 // sales and purchase waybills, sales and purchase orders of ST002 for Deniz Büfe
@@ -147,8 +177,8 @@ namespace PriroVik.Tests
                 var all = store.Fiches(company).OrderBy(f => f.ID).Select(f => (f.SOURCE, f.TRCODE, f.CUSTOMERCODE, f.DOCUMENT_NUMBER)).ToList();
                 Assert.Equal(new[] { (1, 1, "120.003", "FT00000001"), (2, 8, "120.002", "IR00000001"), (2, 1, "120.002", "IR00000002"), (3, 1, "120.002", "SP00000001"), (3, 2, "120.002", "SP00000002") }, all);
                 var usd = store.Fiches(company).First();
-                Assert.Equal(("USD", 42.10, 6.01), (usd.TRCURRCODE, usd.TRRATE, Math.Round(usd.TRNET, 2)));
-                Assert.Equal(-253.0, CustomerBalance(store, company, "120.003"), 2);   // 230,00 + 10 % VAT
+                Assert.Equal(("USD", 42.10, 4.08), (usd.TRCURRCODE, usd.TRRATE, Math.Round(usd.TRNET, 2)));
+                Assert.Equal(-171.6, CustomerBalance(store, company, "120.003"), 2);   // 24 at the purchase price 6,50 + 10 % VAT
                 Assert.Equal(-300.0, CustomerBalance(store, company, "120.002"), 2);   // waybills and orders move no account
                 Assert.Equal(400 + 24, StockBalance(store, company, 1, 0).Balance, 2);
                 Assert.Equal((before.Balance - 3 + 10, before.Reserved + 4), StockBalance(store, company, 2, 0));
@@ -256,6 +286,32 @@ namespace PriroVik.Tests
 
         #region Rules
 
+        [Fact]
+        public void APrepaymentIsUsedByTheCustomersSalesInItsTimeAndEndsWithIt()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N"));
+            try
+            {
+                var erp = new Erp(folder);
+                JObject Prepayment(int customer) => JObject.FromObject(erp.Call("Customer/CustomerPrePayment", new { Company = erp.Company, CustomerID = customer }).ReturnData);
+                erp.Document("120.003", 1, 8, 4, "ST001", 10, 10);                       // a sale: 110,00 used
+                erp.Document("120.003", 1, 8, 4, "ST001", 10, 10, date: "2025-12-31");   // before the agreement
+                erp.Document("120.003", 1, 3, 1, "ST001", 5, 10);                        // a return is no sale
+                erp.Document("120.003", 1, 1, 1, "ST001", 10, 10);                       // nor is a purchase from it
+                var p = Prepayment(3);
+                Assert.Equal((true, true, 2000.0, 1890.0), ((bool)p["IsDefinedPrepayment"], (bool)p["IsActive"], (double)p["Total"], (double)p["RemainedTotal"]));
+                Assert.False((bool)Prepayment(1)["IsDefinedPrepayment"]);
+
+                using (var db = erp.Store.OpenCompany(erp.Company, "Customer"))
+                    db.Execute("update \"eCustomerPrepayment\" set EndDate = ?", DateTime.Today.AddDays(-1));
+                p = Prepayment(3);
+                Assert.Equal((true, false), ((bool)p["IsDefinedPrepayment"], (bool)p["IsActive"]));
+            }
+            finally
+            {
+                try { System.IO.Directory.Delete(folder, true); } catch (System.IO.IOException) { }
+            }
+        }
 
         [Fact]
         public void TheServiceNumbersADocumentOnceAndRefusesWhatItCannotBook()

@@ -121,6 +121,20 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void AVariantsBalanceFollowsTheStoredSales()
+        {
+            using (var s = new Session())
+            {
+                new Erp(s.Service.DataFolder).Document("120.002", 1, 8, 4, "ST007", 3, 320, variant: 2);
+                s.LogIn();
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                OpenLine(s, "ST007");
+                var screen = s.Run("tap frameVariantTapped", "show");
+                Assert.Contains("2. TS-MAVI-L | Tişört Mavi L | Renk: Mavi, Beden: L | Fiili : 5 - Sipariş : 0 - Sevk : 5", screen);
+            }
+        }
+
+        [Fact]
         public void SerialAndLotNumbersArePickedForASaleAndAUsedSerialIsRefusedForAPurchase()
         {
             using (var s = new Session())
@@ -236,6 +250,22 @@ namespace PriroVik.Tests
                     var rows = LocalSchema.Read<eCustomerLastPrice>(db).Where(x => x.ITEM_ID == 1 && x.CUSTOMER_ID == 1).ToList();
                     Assert.Equal(new[] { 12.0, 11.0 }, rows.Select(x => x.NET_PRICE));
                 }
+            });
+        }
+
+        [Fact]
+        public void AVariantIsReservedByItsSalesOrderAndFreedByItsDelivery()
+        {
+            WithService((e, store, company) =>
+            {
+                var erp = new Erp(store.DataFolder);
+                eStockVariant Blue() => Answer<List<eStockVariant>>(e, "Stock/StockVariantList", new eStockVariantSP { Company = company, StockRef = 7 }).Single(v => v.LOGICALREF == 2);
+                var order = erp.Document("120.001", 3, 1, 4, "ST007", 4, 320, variant: 2);
+                Assert.Equal((8.0, 4.0), (Blue().BALANCE, Blue().RESERVED));
+                erp.Document("120.001", 2, 8, 4, "ST007", 3, 320, shippedRef: order, variant: 2);
+                Assert.Equal((5.0, 1.0), (Blue().BALANCE, Blue().RESERVED));
+                erp.Document("120.001", 1, 1, 1, "ST007", 10, 200, variant: 1);           // a purchase of the red one
+                Assert.Equal((5.0, 1.0), (Blue().BALANCE, Blue().RESERVED));
             });
         }
 

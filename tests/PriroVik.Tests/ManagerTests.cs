@@ -69,6 +69,20 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void TheAnalysisValuesTheStockOnHand()
+        {
+            using (var s = new Session())
+            {
+                new Erp(s.Service.DataFolder).Document("120.001", 1, 8, 4, "ST001", 10, 100);
+                s.LogIn();
+                var screen = s.Run("tap YÖNETİCİ", "tap frameGeneralAnalysis", "wait 500", "show");
+                // 470 ST001 at 6,50 and 120 ST002 at 30,00 (the items with a purchase price)
+                Assert.Contains("Envanter Durumu", screen);
+                Assert.Contains("6.655,00", screen);
+            }
+        }
+
+        [Fact]
         public void TheDailySummaryOfABranchAndWarehouseSplitsTheDayIntoInputOutputAndTheCashSummary()
         {
             using (var s = new Session())
@@ -147,6 +161,10 @@ namespace PriroVik.Tests
                 Assert.Equal(12, analysis["Hareketler"].Count());
                 var march = analysis["Hareketler"][m - 1];
                 Assert.Equal((500.0, 100.0, 600.0, 240.0, 120.0), ((double)march["SatisToplamKdvHaric"], (double)march["SatisKdvTutar"], (double)march["SatisToplam"], (double)march["SatisToplam_GecenYil"], (double)march["AlisToplam"]));
+                // the stock on hand at its purchase price: 110 ST002 at 30,00; ST001 sold 40 beyond its stock (6,50) apart
+                erp.Document("120.001", 1, 8, 4, "ST001", 500, 1);
+                var header = erp.Report("Report/GeneralAnalyses", new { Date1 = new DateTime(year, 1, 1), Date2 = new DateTime(year, 12, 31) })[0]["FisBaslik"];
+                Assert.Equal((3300.0, 260.0, 3040.0), ((double)header["EnvanterToplamArti"], (double)header["EnvanterToplamEksi"], (double)header["EnvanterToplamGenel"]));
 
                 // a check or bond detail: the module's (1 checks, 2 bonds) documents in the portfolio (status 1)
                 erp.Collection("120.002", 5, "", 900, docType: 2);

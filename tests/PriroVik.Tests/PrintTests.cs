@@ -25,7 +25,7 @@ namespace PriroVik.Tests
     {
 
         /// <summary>Turns a switch of the company's general settings or of the authorisation on, in the service's data (as its administrator does), before the user logs in.</summary>
-        static void TurnOn(Session s, string table, string column, string setting)
+        internal static void TurnOn(Session s, string table, string column, string setting)
         {
             var store = StoreOf(s.Service.DataFolder, out var company);
             using (var db = store.OpenCompany(company, "lorlarix"))

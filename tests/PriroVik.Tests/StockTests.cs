@@ -165,6 +165,18 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void PriceCheckInTheCompanysOwnCurrencyShowsThePrice()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                s.Run(Menu("FİYAT  GÖR"));
+                var screen = s.Run("tap Campaign", "toggle chkExchangeToCurrency", "tap TL", "tap imgCamera", "scan 8690000000035", "show");
+                Assert.Contains("45,00\nTL", screen.Replace("\r", ""));
+            }
+        }
+
+        [Fact]
         public void WithTheServiceUnreachableSearchAndDetailsReadTheDownloadedStockFile()
         {
             using (var s = new Session())
@@ -220,6 +232,21 @@ namespace PriroVik.Tests
                 // the other company's barcodes are its own
                 var other = store.Companies().First(c => c.ID != 1);
                 Assert.Empty(Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = other, BarcodeCode = "8690000000028" }));
+            });
+        }
+
+        [Fact]
+        public void ADocumentsLookUpsGiveThePricesOfTheTypeAskedForAndTheCardsDetailGivesThemAll()
+        {
+            WithService((e, store) =>
+            {
+                var company = store.Companies().First(c => c.ID == 1);
+                var bought = Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "8690000000035", PriceType = 1 });
+                Assert.Equal(new[] { 30.0 }, bought[0].Price.Select(x => x.PRICE));
+                var sold = JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(e.Call("Stock/GetStockCard", JsonConvert.SerializeObject(new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2 })).ReturnData));
+                Assert.Equal(new[] { 45.0 }, sold.Price.Select(x => x.PRICE));
+                var detail = JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(e.Call("Stock/GetItemCardDetail", JsonConvert.SerializeObject(new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2 })).ReturnData));
+                Assert.Equal(new[] { 30.0, 45.0 }, detail.Price.Select(x => x.PRICE).OrderBy(x => x));
             });
         }
 

@@ -306,6 +306,8 @@ namespace PriroVik.Views.Stock.SeePrice
                     switch (CurrentSelected)
                     {
                         case 0:
+                            lblPrice.Text = Price.PRICE.ToString(sData.PriceDecimal());
+                            lblCurrency.Text = Price.CURRENCY_NAME;
                             break;
                         case 1:
                             if (USDRate == 0)
