@@ -114,9 +114,10 @@ namespace PriroVikService
         [Call("Stock/GetStockCard")]
         private eOperationResult<object> GetStockCard(string body)
         {
+            var priceType = JsonConvert.DeserializeObject<eStockCardSP>(body).PriceType;
             var result = GetItemCardDetail(body);
             if (result.ReturnData is eStockCard card)
-                card.Price = card.Price.Where(x => x.TYPE == JsonConvert.DeserializeObject<eStockCardSP>(body).PriceType).ToList();
+                card.Price = card.Price.Where(x => x.TYPE == priceType).ToList();
             return result;
         }
 

@@ -73,9 +73,9 @@ namespace PriroVik.Tests
                 erp.Document("120.001", 1, 8, 4, "ST002", 8, 45, date: DateTime.Today.AddMonths(-1).ToString("yyyy-MM-dd"));
                 erp.Document("120.002", 1, 8, 4, "ST003", 9, 20);
                 s.LogIn();
-                var screen = s.Run("tap CARİ", "item lstCustomerCard 3", "tap Grafikler", "show");
-                Assert.Contains("Portakal Suyu 1 L : 8,00\n  Su 0,5 L : 5,00", screen.Replace("\r", ""));
-                Assert.Contains(DateTime.Today.AddMonths(-1).ToString("MM-yyyy") + " : 396,00\n  " + DateTime.Today.ToString("MM-yyyy") + " : 55,00", screen.Replace("\r", ""));
+                var screen = s.Run("tap CARİ", "item lstCustomerCard 3", "tap Grafikler", "show").Replace("\r", "");
+                Assert.Contains("Portakal Suyu 1 L : 8,00\n  Su 0,5 L : 5,00", screen);
+                Assert.Contains(DateTime.Today.AddMonths(-1).ToString("MM-yyyy") + " : 396,00\n  " + DateTime.Today.ToString("MM-yyyy") + " : 55,00", screen);
                 Assert.DoesNotContain("Bisküvi", screen);
             }
         }

@@ -140,9 +140,9 @@ namespace PriroVik.Tests
                 PrintTests.TurnOn(s, "eGeneralSettings", "Content", "EnablePrepaidSales");
                 new Erp(s.Service.DataFolder).Document("120.003", 1, 8, 4, "ST001", 50, 10);     // 550,00 of Güneş Toptan's 2.000,00 used
                 s.LogIn();
-                var screen = NewDocument(s, "FATURA", "frameSalesInvoice", 2);
+                NewDocument(s, "FATURA", "frameSalesInvoice", 2);
                 Assert.Contains("2.000,00  /  1.450,00", s.Run("tap Fiş Bilgisi", "show"));
-                screen = s.Run("tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "tap Ara", "item lstStockCard 2", "answer Seç", "type txtAmount 40", "tap imgSaveTempLine", "show");
+                var screen = s.Run("tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "tap Ara", "item lstStockCard 2", "answer Seç", "type txtAmount 40", "tap imgSaveTempLine", "show");
                 Assert.Contains("Ön ödeme bakiyesi yetersiz. (-350,00 )", screen);   // 40 x 45,00 without VAT (as the settings have it)
                 screen = s.Run("answer Tamam", "type txtAmount 30", "tap imgSaveTempLine", "show");
                 Assert.Contains("Ürün eklendi.", screen);

@@ -243,10 +243,10 @@ namespace PriroVik.Tests
                 var company = store.Companies().First(c => c.ID == 1);
                 var bought = Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "8690000000035", PriceType = 1 });
                 Assert.Equal(new[] { 30.0 }, bought[0].Price.Select(x => x.PRICE));
-                var sold = JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(e.Call("Stock/GetStockCard", JsonConvert.SerializeObject(new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2 })).ReturnData));
-                Assert.Equal(new[] { 45.0 }, sold.Price.Select(x => x.PRICE));
-                var detail = JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(e.Call("Stock/GetItemCardDetail", JsonConvert.SerializeObject(new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2 })).ReturnData));
-                Assert.Equal(new[] { 30.0, 45.0 }, detail.Price.Select(x => x.PRICE).OrderBy(x => x));
+                double[] Prices(string method) => JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(
+                    e.Call(method, JsonConvert.SerializeObject(new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2 })).ReturnData)).Price.Select(x => x.PRICE).OrderBy(x => x).ToArray();
+                Assert.Equal(new[] { 45.0 }, Prices("Stock/GetStockCard"));
+                Assert.Equal(new[] { 30.0, 45.0 }, Prices("Stock/GetItemCardDetail"));
             });
         }
 
