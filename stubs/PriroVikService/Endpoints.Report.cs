@@ -486,11 +486,18 @@ namespace PriroVikService
             return new eCBalanceReport { FisBaslik = new eCBalanceHeader { BaslangicTarihi = _from, BitisTarihi = _to }, Hareketler = rows };
         }
 
-        /// <summary>The statement: the balance carried to Date1 (when not zero), then each movement of the period with the running balance.</summary>
+        /// <summary>
+        /// The statement: the balance carried to Date1 (when not zero), then each movement of the period with the running balance.
+        /// Valued (CurrencyValuation with CurrencyCode), debit, credit and balance are in that currency: an invoice made in it at
+        /// its own rate, the rest at the rate the service holds; DovizKuru is the rate used and FisTutar the amount in TL.
+        /// </summary>
         public eCExtreReport Statement(eCustomerCardDefination card)
         {
             var mine = Moves.Where(m => m.CustomerId == card.LOGICALREF).ToList();
-            var running = Math.Round(Store.OpeningBalance(card, mine) + mine.Where(m => m.Date < _from).Sum(m => m.Debit - m.Credit), 2);
+            var code = _p.CurrencyValuation ? (_p.CurrencyCode ?? "").Trim() : "";
+            var held = code.Length > 0 ? _store.CurrencyRate(_company, code) : 1;
+            double RateOf(CustomerMove m) => code.Length > 0 && m.IsInvoice && m.Rate > 0 && (m.CurrencyCode == code || m.CurrencyNr != 0 && m.CurrencyNr == _p.CurrencyNR) ? m.Rate : held;
+            var running = Math.Round(Store.OpeningBalance(card, mine) / held + mine.Where(m => m.Date < _from).Sum(m => (m.Debit - m.Credit) / RateOf(m)), 2);
             var rows = new List<eCExtreLines>();
             if (running != 0)
                 rows.Add(new eCExtreLines
@@ -500,7 +507,10 @@ namespace PriroVikService
                 });
             foreach (var m in mine.Where(x => InPeriod(x.Date)))
             {
-                running = Math.Round(running + m.Debit - m.Credit, 2);
+                var rate = RateOf(m);
+                var debit = Math.Round(m.Debit / rate, 2);
+                var credit = Math.Round(m.Credit / rate, 2);
+                running = Math.Round(running + debit - credit, 2);
                 rows.Add(new eCExtreLines
                 {
                     Tarih = m.Date,
@@ -509,14 +519,14 @@ namespace PriroVikService
                     EvrakNo = m.DocumentNumber,
                     DokumanNo = m.DocumentNumber,
                     Aciklama = m.Explanation,
-                    Borc = m.Debit,
-                    Alacak = m.Credit,
+                    Borc = debit,
+                    Alacak = credit,
                     Bakiye = Math.Abs(running),
                     BakiyeTipi = BalanceType(running),
                     VadeTarihi = m.DueDate,
                     RefNo = m.RefNo,
                     FisTutar = m.Debit + m.Credit,
-                    DovizKuru = 1,
+                    DovizKuru = rate,
                 });
             }
             return new eCExtreReport
@@ -743,7 +753,7 @@ namespace PriroVikService
             return new eStockCostReport { FisBaslik = new eStockCostHeader { StokKodu = _p.StockCode ?? "", StokCinsi = _p.StockName ?? "" }, Hareketler = rows };
         }
 
-        /// <summary>The sales (GCFlaq 4) or purchase (1) stock lines of the period's invoices and waybills of the selected items in the warehouse asked, oldest first.</summary>
+        /// <summary>The sales (GCFlaq 4) or purchase (1) stock lines of the period's invoices and waybills of the selected items in the warehouse asked, oldest first; the currency columns are the line's (PRCURRCODE, PRPRICE and PRPRICE times the amount).</summary>
         public eStockTransactionReport StockTransactions()
         {
             var sales = _p.GCFlaq != 1;
@@ -765,18 +775,19 @@ namespace PriroVikService
                         DepoKodu = l.SOURCEINDEX.ToString(), StokKodu = c.CODE, StokAdi = c.NAME,
                         Miktar = l.AMOUNT, Birim = l.UNIT_NAME ?? "", Miktar2 = s.MainAmount, Birim2 = Stock.Units.Where(u => u.ITEMREF == c.LOGICALREF).OrderBy(u => u.LINENR).Select(u => u.NAME).FirstOrDefault() ?? "",
                         Fiyat = l.PRICE, Tutar = l.TOTAL, ToplamIndirim = l.DISC_TOTAL, NetFiyat = l.NET_PRICE, NetTutar = l.NET_TOTAL,
-                        Doviz = "", DovizFiyat = 0, DovizTutar = 0, KdvTutar = l.VATAMNT, SatirTutar = Math.Round(l.NET_TOTAL + l.VATAMNT, 2), Kdv = l.VAT,
+                        Doviz = l.PRCURRCODE ?? "", DovizFiyat = l.PRPRICE, DovizTutar = Math.Round(l.PRPRICE * l.AMOUNT, 2), KdvTutar = l.VATAMNT, SatirTutar = Math.Round(l.NET_TOTAL + l.VATAMNT, 2), Kdv = l.VAT,
                         Grupkodu = c.STGRPCODE ?? "", OzelKod1 = c.SPECODE ?? "", OzelKod2 = c.SPECODE2 ?? "", OzelKod3 = c.SPECODE3 ?? "", OzelKod4 = c.SPECODE4 ?? "", OzelKod5 = c.SPECODE5 ?? "",
                     };
                 }).ToList();
             return new eStockTransactionReport { FisBaslik = new eStockTransactionHeader { BaslangicTarihi = _from, BitisTarihi = _to, StokKodu = _p.StockCode ?? "", StokAdi = _p.StockName ?? "" }, Hareketler = rows };
         }
 
-        /// <summary>The serial (item track type 2) and lot (1) numbers held with a remaining amount, of the selected items in the warehouse asked.</summary>
+        /// <summary>The serial (item track type 2) and lot (1) numbers held with a remaining amount, of the selected items in the warehouse asked; the customer is that of the document a number came in on (none for a seeded one).</summary>
         public eSerialLotReport SerialLots()
         {
             var items = SelectedItems().ToDictionary(c => c.LOGICALREF);
-            var rows = _store.Serials(_company)
+            var cameIn = new Dictionary<PriroVik.EntityMain.i2bProcess.eStockSerialNumber, PriroVik.Model.lorlarixProcess.Fiche.eTempFiche>();
+            var rows = _store.Serials(_company, cameIn)
                 .Where(s => items.ContainsKey(s.ITEMREF) && s.REM_AMOUNT > 0 && (_p.WarehouseNR < 0 || s.INVENNO == _p.WarehouseNR))
                 .OrderBy(s => items[s.ITEMREF].CODE, StringComparer.Ordinal).ThenBy(s => s.CODE, StringComparer.Ordinal)
                 .Select(s => new eSerialLotLines
@@ -784,7 +795,8 @@ namespace PriroVikService
                     Tip = items[s.ITEMREF].TRACKTYPE == 2 ? Pick("Seri", "Serial") : Pick("Lot", "Lot"),
                     SLKodu = s.CODE ?? "", SLAdi = s.NAME ?? "", Bakiye = s.REM_AMOUNT, IlkHareketTarihi = s.FIRST_TRANS_DATE ?? "",
                     StokKodu = items[s.ITEMREF].CODE, StokAdi = items[s.ITEMREF].NAME, Depo = string.IsNullOrWhiteSpace(s.INVEN_NAME) ? WarehouseName(s.INVENNO) : s.INVEN_NAME,
-                    CariKodu = "", CariAdi = "",
+                    CariKodu = cameIn.TryGetValue(s, out var h) ? h.CUSTOMERCODE ?? "" : "",
+                    CariAdi = h == null ? "" : Customers.Cards.FirstOrDefault(x => x.LOGICALREF == h.CUSTOMER_ID)?.DEFINITION_ ?? h.CUSTOMERNAME ?? "",
                 }).ToList();
             return new eSerialLotReport { FisBaslik = new eSerialLotHeader { Kodu = _p.StockCode ?? "", Aciklama = _p.StockName ?? "" }, Hareketler = rows };
         }

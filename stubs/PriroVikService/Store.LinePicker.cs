@@ -84,7 +84,7 @@ namespace PriroVikService
         /// yet gets a row of its own), what goes out (sale, purchase return) takes from it. A serial number counts 1,
         /// a lot number its delivered amount.
         /// </summary>
-        private List<eSerial> MovedByDocuments(eCompanyInfo company, List<eSerial> rows)
+        private List<eSerial> MovedByDocuments(eCompanyInfo company, List<eSerial> rows, Dictionary<eSerial, PriroVik.Model.lorlarixProcess.Fiche.eTempFiche> cameIn)
         {
             foreach (var h in Fiches(company).Where(x => x.SOURCE == FicheSources.Invoice || x.SOURCE == FicheSources.Waybill).OrderBy(x => x.ID))
             {
@@ -118,6 +118,8 @@ namespace PriroVikService
                     {
                         held.INVENNO = warehouse;
                         held.INVEN_NAME = line?.SOURCE_NAME ?? held.INVEN_NAME;
+                        if (cameIn != null)
+                            cameIn[held] = h;
                     }
                     held.REM_AMOUNT += output ? -amount : amount;
                     held.LAST_TRANS_DATE = h.DATE ?? "";

@@ -35,6 +35,10 @@ namespace PriroVikService
         public string DueDate = "";
         public string SerialNumber = "";
         public int SalesmanId;
+        /// <summary>The invoice's own currency (TRCURR, TRCURRCODE) and rate (TRRATE); a collection has none.</summary>
+        public int CurrencyNr;
+        public string CurrencyCode = "";
+        public double Rate;
     }
 
     /// <summary>One stock line of a stored invoice or waybill, in the item's main unit (In: comes into the warehouse).</summary>
@@ -109,6 +113,9 @@ namespace PriroVikService
                     RefNo = h.LOGO_REC_REFNO,
                     FicheId = h.ID,
                     SalesmanId = h.SALESMAN_ID,
+                    CurrencyNr = h.TRCURR,
+                    CurrencyCode = h.TRCURRCODE ?? "",
+                    Rate = h.TRRATE,
                 });
             }
             foreach (var c in Collections(company))
@@ -162,6 +169,18 @@ namespace PriroVikService
         public static double OpeningBalance(PriroVik.EntityMain.Customer.CARD.eCustomerCardDefination card, List<CustomerMove> moves)
         {
             return Math.Round(card.BALANCE - moves.Where(m => m.CustomerId == card.LOGICALREF).Sum(m => m.Debit - m.Credit), 2);
+        }
+
+        /// <summary>The rate the service holds of a currency (Currency.db3: its standing rate, else its latest dated one); 1 when it holds none (the company's own currency).</summary>
+        public double CurrencyRate(eCompanyInfo company, string code)
+        {
+            List<PriroVik.Model.Currency.eCurrencyRate> rates;
+            lock (_lock)
+                using (var db = OpenCompany(company, "Currency"))
+                    rates = LocalSchema.Read<PriroVik.Model.Currency.eCurrencyRate>(db);
+            var rate = rates.Where(r => r.CURCODE == code && r.CURVALUE > 0)
+                .OrderBy(r => string.IsNullOrEmpty(r.CURDATE) ? 0 : 1).ThenByDescending(r => r.CURDATE, StringComparer.Ordinal).FirstOrDefault();
+            return rate != null ? rate.CURVALUE : 1;
         }
 
         #endregion

@@ -52,14 +52,14 @@ namespace PriroVikService
                     return LocalSchema.Read<eStockVariant>(db);
         }
 
-        /// <summary>The serial and lot numbers the service holds (Stock.db3), as the stored documents moved them: item, warehouse (INVENNO), remaining amount.</summary>
-        public List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> Serials(eCompanyInfo company)
+        /// <summary>The serial and lot numbers the service holds (Stock.db3), as the stored documents moved them: item, warehouse (INVENNO), remaining amount; cameIn, when given, gets the header of the document each number last came in on.</summary>
+        public List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> Serials(eCompanyInfo company, Dictionary<PriroVik.EntityMain.i2bProcess.eStockSerialNumber, PriroVik.Model.lorlarixProcess.Fiche.eTempFiche> cameIn = null)
         {
             List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> rows;
             lock (_lock)
                 using (var db = OpenCompany(company, "Stock"))
                     rows = LocalSchema.Read<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>(db);
-            return MovedByDocuments(company, rows);
+            return MovedByDocuments(company, rows, cameIn);
         }
 
         /// <summary>A new barcode of an item, in Stock.db3 and in General.db3 (where the app looks barcodes up off-line).</summary>

@@ -10,6 +10,7 @@ using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
 using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
 using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
+using eLineSerial = PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber;
 
 namespace PriroVik.Tests
 {
@@ -42,23 +43,25 @@ namespace PriroVik.Tests
         /// <summary>
         /// A document of one line of the item (amount in its main unit at the price, vat %) as Fiche/SaveFiche stores it;
         /// ioCode 4 = out (sale), 1 = in (purchase); shippedRef = the order line it delivers, fromWaybill = the waybill (record number)
-        /// an invoice is made from, variant = the item's variant. Answers its first line's LOGICALREF.
+        /// an invoice is made from, variant = the item's variant, currency = made in that currency at rate (the line priced currencyPrice in it), serial = the line's serial number. Answers its first line's LOGICALREF.
         /// </summary>
-        public int Document(string customer, int source, int trcode, int ioCode, string item, double amount, double price, int salesman = 1, int shippedRef = 0, string date = null, int fromWaybill = 0, double vat = 10, int warehouse = 0, int variant = 0)
+        public int Document(string customer, int source, int trcode, int ioCode, string item, double amount, double price, int salesman = 1, int shippedRef = 0, string date = null, int fromWaybill = 0, double vat = 10, int warehouse = 0, int variant = 0, string currency = "TL", double rate = 0, double currencyPrice = 0, string serial = null)
         {
             var card = Store.Stock(Company).Cards.First(c => c.CODE == item);
             var total = amount * price;
             var h = new eTempFiche
             {
                 GUID = Guid.NewGuid().ToString(), SOURCE = source, TRCODE = trcode, DATE = date ?? Today, CUSTOMERCODE = customer, CUSTOMERNAME = Names[customer],
-                NET_TOTAL = total + total * vat / 100, VAT_TOTAL = total * vat / 100, WAREHOUSE_NUMBER = warehouse, SALESMAN_ID = salesman,
+                NET_TOTAL = total + total * vat / 100, VAT_TOTAL = total * vat / 100, WAREHOUSE_NUMBER = warehouse, SALESMAN_ID = salesman, TRCURRCODE = currency, TRRATE = rate,
             };
             var l = new eTempItemLine
             {
                 STOCK_CODE = item, STOCK_NAME = card.NAME, STOCKREF = card.LOGICALREF, UOMREF = 1, UNIT_NAME = "ADET", UINFO1 = 1, UINFO2 = 1, AMOUNT = amount,
                 PRICE = price, TOTAL = total, VAT = vat, IO_CODE = ioCode, SOURCEINDEX = warehouse, SOURCE_NAME = "Merkez Depo", SHIPPED_LOGICALREF = shippedRef, SOURCE_FICHEREF = fromWaybill, VARIANTREF = variant,
+                PRCURRCODE = currency, PRRATE = rate, PRPRICE = currencyPrice,
             };
-            var r = Call("Fiche/SaveFiche", new { _Fiche = new FICHE { Company = Company, FicheHeader = h, FicheLines = new List<eTempItemLine> { l } } });
+            var r = Call("Fiche/SaveFiche", new { _Fiche = new FICHE { Company = Company, FicheHeader = h, FicheLines = new List<eTempItemLine> { l },
+                SerialNumbers = serial == null ? null : new List<eLineSerial> { new eLineSerial { ITEMREF = card.LOGICALREF, CODE = serial, LINE_NUMBER = 1 } } } });
             Assert.True(r.IsSucceeded, r.Message);
             var saved = JObject.FromObject(r.ReturnData);
             return Store.Fiche(Company, source, (int)saved["LOGO_REC_REFNO"]).FicheLines[0].LOGICALREF;

@@ -96,6 +96,22 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void AStatementValuedInUSDIsShownInUSDAtTheServicesRate()
+        {
+            using (var s = new Session())
+            {
+                var erp = new Erp(s.Service.DataFolder);
+                erp.Document("120.003", 1, 8, 4, "ST001", 20, 42.10, vat: 0);     // 842,00 TL: 20 USD at 42,10
+                erp.Collection("120.003", 38, "K01", 421);                         // 10 USD
+                s.LogIn();
+                var screen = s.Run("tap RAPORLAR", "tap frameCustomerReport", "tap CARİ HESAP EKSTRESİ", "tap txtCardCode", "item lstCardList 2", "tap Seç",
+                    "pick PickerCurrencyCode USD", "toggle rbCurrencyValuation", "tap imgShowReport", "show");
+                Assert.Contains("FicheType : Satış Faturası DocumentNumber : FT00000001 DocumentNumber : FT00000001 Debit : 20,00 Credit : 0,00 Available : 20,00 DebitCredit : (B) Reference : 1 TL : 842,00 CurrencyCurr : 42,10", screen);
+                Assert.Contains("FicheType : Nakit Tahsilat DocumentNumber : T00000001 DocumentNumber : T00000001 Debit : 0,00 Credit : 10,00 Available : 10,00 DebitCredit : (B) ExpiryDate : 2030-01-31 Reference : 1 TL : 421,00 CurrencyCurr : 42,10", screen);
+            }
+        }
+
+        [Fact]
         public void StockReportsShowBalancesMovementsAndTopItemsAlsoFromTheStockCard()
         {
             using (var s = new Session())
@@ -214,6 +230,28 @@ namespace PriroVik.Tests
                 refused = Post(url, "Report/LoadReportTemplate", new { Company = Store.FolderName(company), SourceUser = "demo", Language = 0 });
                 Assert.Equal("Bu kullanıcının yedeklenmiş rapor tasarımı yok: demo", (string)refused["Message"]);
             }
+        }
+
+        [Fact]
+        public void AValuedStatementAndTheStockMovementsCurrencyAndTheSerialsCustomerComeFromTheStoredDocuments()
+        {
+            var erp = new Erp(Path.Combine(Path.GetTempPath(), "prirovik-tests", Guid.NewGuid().ToString("N")));
+            erp.Document("120.003", 1, 8, 4, "ST001", 10, 40, vat: 0, currency: "USD", rate: 40, currencyPrice: 1);   // 400 TL: 10 USD at its own 40
+            erp.Document("120.003", 1, 8, 4, "ST003", 1, 421, vat: 0);                                                 // 421 TL: 10 USD at the service's 42,10
+            var rows = erp.Report("Report/CariExtre", new { CustomerCode = "120.003", CurrencyValuation = true, CurrencyCode = "USD", CurrencyNR = 1 })[0]["Hareketler"];
+            Assert.Equal(new[] { (10.0, 40.0, 400.0, 10.0), (10.0, 42.10, 421.0, 20.0) }, rows.Select(r => ((double)r["Borc"], (double)r["DovizKuru"], (double)r["FisTutar"], (double)r["Bakiye"])));
+            rows = erp.Report("Report/CariExtre", new { CustomerCode = "120.003", CurrencyValuation = false, CurrencyCode = "USD" })[0]["Hareketler"];
+            Assert.Equal(new[] { (400.0, 1.0, 400.0), (421.0, 1.0, 821.0) }, rows.Select(r => ((double)r["Borc"], (double)r["DovizKuru"], (double)r["Bakiye"])));
+
+            // a USD-priced line carries its currency, price and amount in it
+            var line = Assert.Single(erp.Report("Report/StokHareketListe", new { StockCode = "ST001", StockCode2 = "ST001", GCFlaq = 4, WarehouseNR = -1 })[0]["Hareketler"]);
+            Assert.Equal(("USD", 1.0, 10.0, 400.0), ((string)line["Doviz"], (double)line["DovizFiyat"], (double)line["DovizTutar"], (double)line["Tutar"]));
+
+            // a serial bought from a supplier names it; the seeded ones name nobody
+            erp.Document("120.002", 1, 1, 1, "ST005", 1, 1800, serial: "KM-2001");
+            rows = erp.Report("Report/SeriLot", new { StockCode = "ST005", StockCode2 = "ST005", WarehouseNR = -1 })[0]["Hareketler"];
+            Assert.Equal(new[] { ("KM-1001", ""), ("KM-1002", ""), ("KM-1003", ""), ("KM-2001", "120.002 Deniz Büfe") },
+                rows.Select(r => ((string)r["SLKodu"], ((string)r["CariKodu"] + " " + (string)r["CariAdi"]).Trim())));
         }
 
         #endregion
