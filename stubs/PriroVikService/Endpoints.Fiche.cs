@@ -18,7 +18,8 @@ namespace PriroVikService
         /// Fiche/SaveFiche ({_Fiche: FICHE, UpdateStatus}): stores an invoice, waybill or order of a customer the company
         /// has, with at least one line of an item or service card it has and a document number no other document of its type
         /// carries; with APPLY_CAMPAIGN the campaigns that fit applied (ApplyCampaign); numbers it (LOGO_REC_REFNO, and DOCUMENT_NUMBER
-        /// when it comes without one) and makes its effects (Store.AddFiche: customer balance, stock balances, reserves).
+        /// when it comes without one) and makes its effects (Store.AddFiche: customer balance, stock balances, reserves); a new
+        /// document made on a route stop (ROOT_ENABLE) marks the stop done.
         /// Answers the stored header (the app reads LOGO_REC_REFNO, DOCUMENT_NUMBER and TIME from it).
         /// </summary>
         [Call("Fiche/SaveFiche")]
@@ -58,7 +59,10 @@ namespace PriroVikService
 
             if (h.APPLY_CAMPAIGN)
                 ApplyCampaign(company, f, lang); // the campaigns that fit, as Fiche/ShowCampaign shows them
-            var saved = _store.AddFiche(company, f, out _);
+            var saved = _store.AddFiche(company, f, out var isNew);
+            // the route stop the document was made on is done (as a collection's)
+            if (isNew && h.ROOT_ENABLE)
+                _store.MarkRouteStop(company, h.ROOT_USERCODE, h.DATE, h.ROOT_ORDER_NUMBER, h.CUSTOMERCODE);
             return Ok(saved.FicheHeader, "OK");
         }
 

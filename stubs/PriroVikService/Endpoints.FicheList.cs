@@ -48,7 +48,16 @@ namespace PriroVikService
                 .ToList();
             foreach (var f in list)
                 f.ID = 0;
-            return Ok(list);
+            return Ok(WithSalesmen(company, list));
+        }
+
+        /// <summary>The headers with their salesman's name (SALESMAN_NAME: the name of the salesman card of SALESMAN_ID, as a visit names it).</summary>
+        private List<eTempFiche> WithSalesmen(eCompanyInfo company, List<eTempFiche> list)
+        {
+            var names = _store.Salesmen(company).ToDictionary(s => s.LOGICALREF, s => s.DEFINITION_);
+            foreach (var f in list)
+                f.SALESMAN_NAME = names.TryGetValue(f.SALESMAN_ID, out var name) ? name : f.SALESMAN_NAME;
+            return list;
         }
 
         /// <summary>The waybills (by LOGO_REC_REFNO) a stored invoice was made from: its lines name them by SOURCE_FICHEREF.</summary>
@@ -73,45 +82,25 @@ namespace PriroVikService
         }
 
         /// <summary>
-        /// Fiche/GetFiche (eTempFicheParameters FicheSource, LogoRecRefNo): a stored document whole. An order's lines tell how
-        /// much was delivered against them (SHIPPED_AMOUNT: the stored waybill and invoice lines naming them by
-        /// SHIPPED_LOGICALREF) and how much is still open (REMAINED_AMOUNT, AMOUNT_TOBE_DELIVERED).
+        /// Fiche/GetFiche (eTempFicheParameters FicheSource, LogoRecRefNo): a stored document whole, its salesman named. An
+        /// order's lines tell how much was delivered against them in their own unit (SHIPPED_AMOUNT: the stored waybill and
+        /// invoice lines naming them by SHIPPED_LOGICALREF) and how much is still open (REMAINED_AMOUNT, AMOUNT_TOBE_DELIVERED),
+        /// as Store.Orders counts them.
         /// </summary>
         [Call("Fiche/GetFiche")]
         private eOperationResult<object> GetFiche(string body)
         {
             var company = CompanyOf(body, out eTempFicheParameters p);
-            var f = _store.Fiche(company, p.FicheSource, p.LogoRecRefNo);
+            var f = p.FicheSource == FicheSources.Order
+                ? _store.Orders(company).FirstOrDefault(x => x.FicheHeader.LOGO_REC_REFNO == p.LogoRecRefNo)
+                : _store.Fiche(company, p.FicheSource, p.LogoRecRefNo);
             if (f == null)
                 return Failed(FicheListMessages.FicheNotFound(LanguageOf(body)));
-            if (f.FicheHeader.SOURCE == FicheSources.Order)
-            {
-                var shipped = Delivered(company);
-                foreach (var l in f.FicheLines)
-                {
-                    l.SHIPPED_AMOUNT = shipped.TryGetValue(l.LOGICALREF, out var s) ? s : 0;
-                    l.REMAINED_AMOUNT = Math.Max(0, l.AMOUNT - l.SHIPPED_AMOUNT);
-                    l.AMOUNT_TOBE_DELIVERED = l.REMAINED_AMOUNT;
-                }
-            }
+            WithSalesmen(company, new List<eTempFiche> { f.FicheHeader });
             f.FicheHeader.ID = 0;
             foreach (var l in f.FicheLines)
                 l.ID = 0;
             return Ok(f);
-        }
-
-        /// <summary>What the stored waybills and invoices delivered against each order line (by its LOGICALREF).</summary>
-        private Dictionary<int, double> Delivered(eCompanyInfo company)
-        {
-            var result = new Dictionary<int, double>();
-            foreach (var h in _store.Fiches(company).Where(x => x.SOURCE != FicheSources.Order))
-            {
-                var f = _store.Fiche(company, h.SOURCE, h.LOGO_REC_REFNO);
-                foreach (var l in f?.FicheLines ?? new List<eTempItemLine>())
-                    if (l.SHIPPED_LOGICALREF > 0)
-                        result[l.SHIPPED_LOGICALREF] = (result.TryGetValue(l.SHIPPED_LOGICALREF, out var s) ? s : 0) + l.AMOUNT;
-            }
-            return result;
         }
 
         /// <summary>
@@ -138,11 +127,10 @@ namespace PriroVikService
             var company = CompanyOf(body, out JObject o);
             var lang = LanguageOf(body);
             var refNo = o.Value<int?>("RefNO") ?? 0;
-            var order = _store.Fiche(company, FicheSources.Order, refNo);
+            var order = _store.Orders(company).FirstOrDefault(x => x.FicheHeader.LOGO_REC_REFNO == refNo);
             if (order == null)
                 return Failed(FicheListMessages.FicheNotFound(lang));
-            var shipped = Delivered(company);
-            if (order.FicheLines.Any(l => shipped.ContainsKey(l.LOGICALREF)))
+            if (order.FicheLines.Any(l => l.SHIPPED_AMOUNT > 0))
                 return Failed(FicheListMessages.DeliveredOrderCannotBeDeleted(lang));
             if (order.FicheHeader.ORDER_STATUS == 4 && !(o.Value<bool?>("UpdateStatus") ?? false))
                 return Failed(FicheListMessages.ApprovedOrderCannotBeDeleted(lang));
@@ -189,7 +177,7 @@ namespace PriroVikService
                     return h;
                 });
             var list = Filter(headers, p).OrderByDescending(f => f.DATE).ThenByDescending(f => f.COMMON_REFNO).ToList();
-            return Ok(list);
+            return Ok(WithSalesmen(company, list));
         }
 
         /// <summary>Fiche/GetCommonFiche ({_ID}): the draft whole (the app names it by its ID alone).</summary>

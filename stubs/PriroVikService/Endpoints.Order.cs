@@ -55,7 +55,7 @@ namespace PriroVikService
                 .Where(h => string.IsNullOrEmpty(p.EndDate) || string.CompareOrdinal(h.DATE ?? "", p.EndDate) <= 0)
                 .Where(h => !p.ForOrderDelivery || OrderStatuses.Of(h) == OrderStatuses.Shipable)
                 .ToList();
-            return Ok(list, "OK");
+            return Ok(WithSalesmen(company, list), "OK");
         }
 
         /// <summary>

@@ -32,6 +32,14 @@ namespace PriroVikService
                     return LocalSchema.Read<eTempFiche>(db);
         }
 
+        /// <summary>The company's salesmen (General.db3).</summary>
+        public List<PriroVik.EntityMain.User.eSalesman> Salesmen(eCompanyInfo company)
+        {
+            lock (_lock)
+                using (var db = OpenCompany(company, "General"))
+                    return LocalSchema.Read<PriroVik.EntityMain.User.eSalesman>(db);
+        }
+
         /// <summary>The active user of the company by code (its card in Service.db3), with its detail and settings; null when none.</summary>
         public PriroVik.EntityMain.User.eUser UserInCompany(eCompanyInfo company, string code)
         {

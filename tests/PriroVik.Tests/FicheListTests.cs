@@ -35,7 +35,7 @@ namespace PriroVik.Tests
                 FicheHeader = new eTempFiche
                 {
                     GUID = guid, SOURCE = source, TRCODE = trcode, DATE = Today, TIME = "10:00", CUSTOMER_ID = 1, CUSTOMERCODE = "120.001",
-                    CUSTOMERNAME = "Yıldız Market", SALESMAN_ID = 1, SALESMAN_NAME = "Demo Satıcı", GROSS_TOTAL = 120, TOTAL_DISCOUNTS = 120 - net,
+                    CUSTOMERNAME = "Yıldız Market", SALESMAN_ID = 1, GROSS_TOTAL = 120, TOTAL_DISCOUNTS = 120 - net,
                     VAT_TOTAL = net / 10, NET_TOTAL = net * 1.1, TRCURRCODE = "TL",
                 },
                 FicheLines = new List<eTempItemLine>
@@ -71,7 +71,7 @@ namespace PriroVik.Tests
 
                 var screen = s.Run("tap FATURA", "tap FATURA LİSTESİ", "show");
                 Assert.Contains("Transfer Edilen Faturalar (SearchFicheList)", screen);
-                Assert.Contains("1. Yıldız Market | ", screen);
+                Assert.Contains("1. Yıldız Market | " + Today + " | / | Demo Satıcı | ", screen);
                 Assert.Contains("| 118,80 | ", screen);
                 Assert.Contains("Evrak No : FT00000001    Ref : 1", screen);
 
@@ -223,15 +223,24 @@ namespace PriroVik.Tests
             using (var s = new Session())
             {
                 var store = StoreOf(s.Service.DataFolder, out var company, 1);
-                var order = Stored(store, company, Document(3, 1, "ord-1"));
+                var order = Document(3, 1, "ord-1");
+                order.FicheLines[0].AMOUNT = 36;
+                order.FicheLines[0].LINE_TOTAL = 360;
+                order = Stored(store, company, order);
                 Stored(store, company, Document(2, 8, "wb-1", 0, order.FicheLines[0].LOGICALREF));
+                // and one KOLI (24 ADET)
+                var koli = Document(2, 8, "wb-2", 0, order.FicheLines[0].LOGICALREF);
+                koli.FicheLines[0].AMOUNT = 1;
+                koli.FicheLines[0].UNIT_NAME = "KOLI";
+                koli.FicheLines[0].UINFO2 = 24;
+                Stored(store, company, koli);
                 s.LogIn();
 
                 var screen = s.Run("tap SİPARİŞ", "tap SİPARİŞ TAKİBİ", "show");
                 Assert.Contains("Sipariş Takibi (SearchFicheList)", screen);
                 Assert.Contains("1. Yıldız Market | ", screen);
                 screen = s.Run("item lstFicheList 1", "show");
-                Assert.Contains("1. ST001 | Su 0,5 L | 12,00 | ADET | 10,00 | 120,00 | 5,00 | 7,00", screen);
+                Assert.Contains("1. ST001 | Su 0,5 L | 36,00 | ADET | 10,00 | 360,00 | 29,00 | 7,00", screen);
             }
         }
 
@@ -282,6 +291,8 @@ namespace PriroVik.Tests
                 Stored(store, company, Document(2, 8, "wb-1", 0, order.FicheLines[0].LOGICALREF));
                 double Reserved() => store.Stock(company).Balances.First(b => b.STOCKREF == 1 && b.WAREHOUESE_NR == 0).RESERVED;
                 Assert.Equal(24 - 5, Reserved(), 2);   // two orders of 12, 5 delivered
+                var open = Call("Fiche/NotDeliveredOrders", new { Company = company, TRCODE = 1 })["ReturnData"];
+                Assert.Equal(new[] { "Demo Satıcı", "Demo Satıcı" }, open.Select(f => f.Value<string>("SALESMAN_NAME")));
                 Assert.Contains("Sevkiyatı yapılmış sipariş silinemez.", Call("Fiche/DeleteOrder", new { Company = company, RefNO = order.FicheHeader.LOGO_REC_REFNO, UpdateStatus = true }).ToString());
                 Assert.True(Call("Fiche/DeleteOrder", new { Company = company, RefNO = free.FicheHeader.LOGO_REC_REFNO, UpdateStatus = false }).Value<bool>("IsSucceeded"));
                 Assert.Equal(12 - 5, Reserved(), 2);
@@ -301,11 +312,14 @@ namespace PriroVik.Tests
                 Call("Fiche/UpdateCommonStatus", new { _ID = id, _Status = 1 });
                 Assert.Empty(Call("Fiche/CommonFicheList", p)["ReturnData"]);
                 Call("Fiche/UpdateCommonStatus", new { _ID = id, _Status = 0 });
-                Assert.Single(Call("Fiche/CommonFicheList", p)["ReturnData"]);
+                Assert.Equal("Demo Satıcı", Call("Fiche/CommonFicheList", p)["ReturnData"].Single().Value<string>("SALESMAN_NAME"));
                 var sent = Document(1, 8, "inv-2");
                 sent.FicheHeader.COMMON_REFNO = id;
+                sent.FicheHeader.SALESMAN_ID = 2;
                 Stored(store, company, sent);
                 Assert.Empty(Call("Fiche/CommonFicheList", p)["ReturnData"]);
+                // the list names each document's salesman by SALESMAN_ID
+                Assert.Equal(new[] { "Ayşe Yılmaz", "Demo Satıcı" }, Call("Fiche/FicheList", p)["ReturnData"].Select(f => f.Value<string>("SALESMAN_NAME")));
                 Assert.Contains("Ortak fiş bulunamadı.", Call("Fiche/GetCommonFiche", new { _ID = 99 }).ToString());
             }
         }

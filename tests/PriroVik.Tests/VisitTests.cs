@@ -164,6 +164,24 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void WithRouteTracking_AnInvoiceOnTheStopMarksItDoneOnTheService()
+        {
+            using (var s = new Session())
+            {
+                TurnOn(s, "eAuthorization", "AuthContent", "RootTracking");
+                s.LogIn();
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 1);
+                s.Run("type txtSearchByBarcode 8690000000011", "tap btnSearchByBarcode", "type txtAmount 2", "tap Ekle");
+                Assert.Contains("Transfer işlemi başarıyla tamamlandı.", FicheTests.Save(s));
+
+                // the route report reads the stop done from the service
+                var screen = s.Run("back", "tap RAPORLAR", "tap Diğer Raporlar", "tap PLASİYER ROTA RAPORU", "tap imgShowReport", "show");
+                Assert.Contains("CustomerCode : 120.001 CustomerName : Yıldız Market OK : True", screen);
+                Assert.Contains("CustomerCode : 120.002 CustomerName : Deniz Büfe OK : False", screen);
+            }
+        }
+
+        [Fact]
         public void WithTheServiceUnreachable_AVisitWaitsOnThePhone_AndGoesWithTheNextOne()
         {
             using (var s = new Session())
