@@ -95,20 +95,32 @@ namespace PriroVikService
             {
                 CardDefination = card,
                 Address = data.Addresses.Where(a => a.CLIENTREF == card.LOGICALREF).OrderBy(a => a.LOGICALREF).ToList(),
-                Top5Products = sales.SelectMany(f => f.FicheLines ?? new List<eTempItemLine>()).Where(l => l.LINETYPE != 2 && l.STOCKREF > 0).GroupBy(l => l.STOCKREF)
-                    .Select(g => new PriroVik.EntityMain.Stock.eCustomerLastPrice { ITEM_ID = g.Key, CUSTOMER_ID = card.LOGICALREF, CUSTOMER_NAME = g.First().STOCK_NAME, AMOUNT = g.Sum(Store.MainAmount) })
-                    .OrderByDescending(x => x.AMOUNT).Take(5).ToList(),
+                Top5Products = Columns(ItemLines(sales), x => x.Line.STOCKREF, x => x.Line.STOCK_NAME, 5),
                 SalesPerMonth = sales.GroupBy(f => Date(f.FicheHeader.DATE).ToString("MM-yyyy"))
                     .Select(g => new PriroVik.EntityMain.Stock.eCustomerLastPrice { CUSTOMER_ID = card.LOGICALREF, UNITNAME = g.Key, AMOUNT = Math.Round(g.Sum(f => f.FicheHeader.NET_TOTAL), 2) }).ToList(),
             };
             return Ok(detail);
         }
 
-        /// <summary>The customer's stored sales invoices (no returns) dated from..to.</summary>
+        /// <summary>The customer's stored sales invoices (no returns) dated from..to; every customer's when customerId is 0.</summary>
         private List<FICHE> SalesInvoices(eCompanyInfo company, int customerId, string from, string to)
         {
-            return Documents(company, from, to).Where(f => f.FicheHeader.SOURCE == FicheSources.Invoice && f.FicheHeader.CUSTOMER_ID == customerId
+            return Documents(company, from, to).Where(f => f.FicheHeader.SOURCE == FicheSources.Invoice && (customerId == 0 || f.FicheHeader.CUSTOMER_ID == customerId)
                                                            && Store.IsOutput(f) && !IsReturn(f.FicheHeader.TRCODE)).ToList();
+        }
+
+        /// <summary>The documents' item lines (no discount lines), each with its document.</summary>
+        private static List<(FICHE Fiche, eTempItemLine Line)> ItemLines(IEnumerable<FICHE> fiches)
+        {
+            return fiches.SelectMany(f => (f.FicheLines ?? new List<eTempItemLine>()).Where(l => l.LINETYPE != 2 && l.STOCKREF > 0).Select(l => (f, l))).ToList();
+        }
+
+        /// <summary>A graphic's columns: the lines grouped by key, each group's name in CUSTOMER_NAME and main-unit amount in AMOUNT, the largest first, count at most.</summary>
+        private static List<PriroVik.EntityMain.Stock.eCustomerLastPrice> Columns<T>(List<(FICHE Fiche, eTempItemLine Line)> lines, Func<(FICHE Fiche, eTempItemLine Line), T> key,
+                                                                                     Func<(FICHE Fiche, eTempItemLine Line), string> name, int count)
+        {
+            return lines.GroupBy(key).Select(g => new PriroVik.EntityMain.Stock.eCustomerLastPrice { CUSTOMER_NAME = name(g.First()), AMOUNT = g.Sum(x => Store.MainAmount(x.Line)) })
+                .OrderByDescending(x => x.AMOUNT).Take(count).ToList();
         }
 
         /// <summary>

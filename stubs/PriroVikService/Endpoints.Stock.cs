@@ -52,7 +52,10 @@ namespace PriroVikService
             }
         }
 
-        /// <summary>Stock/GetItemsFromBarcodeOrSerials (eStockCardSP): the cards that carry the barcode (BarcodeCode), each with the barcode's unit first, then the cards of the serial/lot number of that code.</summary>
+        /// <summary>
+        /// Stock/GetItemsFromBarcodeOrSerials (eStockCardSP): the cards that carry the barcode (BarcodeCode), each as Stock/GetStockCard
+        /// gives it with the barcode's unit first and its VARIANTREF, then the cards of the serial/lot number of that code, with that number as DefaultSerialNumber.
+        /// </summary>
         [Call("Stock/GetItemsFromBarcodeOrSerials")]
         private eOperationResult<object> GetItemsFromBarcodeOrSerials(string body)
         {
@@ -65,7 +68,8 @@ namespace PriroVikService
                 var card = d.Cards.FirstOrDefault(c => c.LOGICALREF == b.ITEMREF && c.ACTIVE == 0);
                 if (card == null || list.Any(x => x.LOGICALREF == card.LOGICALREF))
                     continue;
-                var f = Filled(d, card, p.WarehouseNumber, p.PriceType);
+                var f = StockCardOf(body, card.LOGICALREF);
+                f.VARIANTREF = b.VARIANTREF;
                 // the barcode's own unit leads the list (the line takes the first unit)
                 var unit = f.Units.FirstOrDefault(u => u.UOMREF == b.UNITLINEREF) ?? f.Units.FirstOrDefault(u => u.LINENR == b.LINENR);
                 if (unit != null)
@@ -79,10 +83,21 @@ namespace PriroVikService
             foreach (var sn in _store.Serials(company).Where(x => code != "" && string.Equals(x.CODE, code, StringComparison.OrdinalIgnoreCase)))
             {
                 var card = d.Cards.FirstOrDefault(c => c.LOGICALREF == sn.ITEMREF && c.ACTIVE == 0);
-                if (card != null && list.All(x => x.LOGICALREF != card.LOGICALREF))
-                    list.Add(Filled(d, card, p.WarehouseNumber, p.PriceType));
+                if (card == null || list.Any(x => x.LOGICALREF == card.LOGICALREF))
+                    continue;
+                var f = StockCardOf(body, card.LOGICALREF);
+                f.DefaultSerialNumber = sn;
+                list.Add(f);
             }
             return Ok(list, "OK");
+        }
+
+        /// <summary>What Stock/GetStockCard answers for the item, asked with the rest of the request.</summary>
+        private eStockCard StockCardOf(string body, int itemRef)
+        {
+            var j = JObject.Parse(body);
+            j["ItemRef"] = itemRef;
+            return (eStockCard)GetStockCard(j.ToString()).ReturnData;
         }
 
         /// <summary>
@@ -107,7 +122,32 @@ namespace PriroVikService
             f.CustomerLastPrice = (p.inputOutput == 1 ? purchases : sales).Where(x => p.CustomerID > 0 && x.CUSTOMER_ID == p.CustomerID).Take(10).ToList();
             f.Top10SalesPrice = sales.Take(10).ToList();
             f.Top10PurchasePrice = purchases.Take(10).ToList();
+            Graphics(company, f);
+            if (p.MinPriceControl)
+                f.COST_PRICE = MinimumPrice(company, d, card.LOGICALREF, p.MinPriceRate);
             return Ok(f, "OK");
+        }
+
+        /// <summary>
+        /// The card's graphics, from the item's stored sales invoices (no returns; main-unit amounts), as sDetailGraphics binds them:
+        /// the five customers who bought most of it, the amount sold each month (MM-yyyy in UNITNAME) and the ten salesmen who sold most (name in CUSTOMER_NAME).
+        /// </summary>
+        private void Graphics(eCompanyInfo company, eStockCard card)
+        {
+            var lines = ItemLines(SalesInvoices(company, 0, "", "9999-99-99")).Where(x => x.Line.STOCKREF == card.LOGICALREF).ToList();
+            var salesmen = _store.Salesmen(company);
+            card.PrefferedTop5Customer = Columns(lines, x => x.Fiche.FicheHeader.CUSTOMER_ID, x => x.Fiche.FicheHeader.CUSTOMERNAME, 5);
+            card.MonthlySalesAmount = lines.GroupBy(x => Date(x.Fiche.FicheHeader.DATE).ToString("MM-yyyy"))
+                .Select(g => new eCustomerLastPrice { UNITNAME = g.Key, AMOUNT = g.Sum(x => Store.MainAmount(x.Line)) }).ToList();
+            card.Top10Salesman = Columns(lines.Where(x => x.Fiche.FicheHeader.SALESMAN_ID > 0).ToList(), x => x.Fiche.FicheHeader.SALESMAN_ID,
+                x => salesmen.FirstOrDefault(m => m.LOGICALREF == x.Fiche.FicheHeader.SALESMAN_ID)?.DEFINITION_ ?? x.Fiche.FicheHeader.SALESMAN_NAME, 10);
+        }
+
+        /// <summary>The minimum sales price (MinPriceControl): the purchase price of the highest priority plus MinPriceRate % (rounded to the company's price decimals), as StockLocalDB.GetStockCard reckons it off-line.</summary>
+        private double MinimumPrice(eCompanyInfo company, StockData d, int itemRef, double rate)
+        {
+            var cost = d.Prices.Where(x => x.STOCKREF == itemRef && x.TYPE == 1).OrderByDescending(x => x.PRIORITY).Select(x => x.PRICE).FirstOrDefault();
+            return cost > 0 && rate > 0 ? cost + Math.Round(cost * rate / 100, _store.PriceDecimal(company)) : cost;
         }
 
         /// <summary>Stock/GetStockCard (eStockCardSP): the card as Stock/GetItemCardDetail gives it, with the price lists of the type asked for only (PriceType: 1 purchase, 2 sales), which the document's line takes.</summary>

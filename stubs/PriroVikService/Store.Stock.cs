@@ -52,6 +52,22 @@ namespace PriroVikService
                     return LocalSchema.Read<eStockVariant>(db);
         }
 
+        /// <summary>The company's salesmen (General.db3).</summary>
+        public List<PriroVik.EntityMain.User.eSalesman> Salesmen(eCompanyInfo company)
+        {
+            lock (_lock)
+                using (var db = OpenCompany(company, "General"))
+                    return LocalSchema.Read<PriroVik.EntityMain.User.eSalesman>(db);
+        }
+
+        /// <summary>The decimals of the company's unit prices (PriceDecimal of its general settings, lorlarix.db3), to which the app rounds prices.</summary>
+        public int PriceDecimal(eCompanyInfo company)
+        {
+            lock (_lock)
+                using (var db = OpenCompany(company, "lorlarix"))
+                    return LocalSchema.Read<PriroVik.EntityMain.User.eGeneralSettings>(db).Select(s => s.PriceDecimal).DefaultIfEmpty(2).First();
+        }
+
         /// <summary>The serial and lot numbers the service holds (Stock.db3), as the stored documents moved them: item, warehouse (INVENNO), remaining amount.</summary>
         public List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> Serials(eCompanyInfo company)
         {

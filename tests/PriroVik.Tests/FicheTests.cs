@@ -120,6 +120,22 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void AVariantsBarcodeGoesOnASalesInvoiceWithItsVariantAndPrice()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                AddByBarcode(s, "8690000000066", 2);                   // ST007's variant TS-MAVI-L
+                var screen = s.Run("back", "tap Liste", "show");
+                Assert.Contains("ST007 | Tişört | MİKTAR : 2 ADET FİYAT : 300,00  TUTAR : 600,00 NET FİYAT : 300,00   NET TUTAR : 600,00 | VARYANT : Renk: Mavi, Beden: L", screen);
+                Save(s);
+                var line = StoreOf(s.Service.DataFolder, out var company).Fiche(company, 1, 1).FicheLines.Single();
+                Assert.Equal(("ST007", 2, "Renk: Mavi, Beden: L", 300.0), (line.STOCK_CODE, line.VARIANTREF, line.VARIANTCODE, line.PRICE));
+            }
+        }
+
+        [Fact]
         public void AnOnLinePurchaseLineTakesThePurchasePrice()
         {
             using (var s = new Session())

@@ -64,6 +64,24 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void TheStockCardsGraphicsShowItsCustomersMonthsAndSalesmen()
+        {
+            using (var s = new Session())
+            {
+                var erp = new Erp(s.Service.DataFolder);
+                erp.Document("120.001", 1, 8, 4, "ST002", 10, 45);
+                erp.Document("120.002", 1, 8, 4, "ST002", 4, 45, salesman: 2, date: DateTime.Today.AddMonths(-1).ToString("yyyy-MM-dd"));
+                erp.Document("120.002", 1, 3, 1, "ST002", 3, 45);                     // a return counts no sale
+                s.LogIn();
+                SearchByCode(s, "ST002");
+                var screen = s.Run("item lstStockCard 1", "tap Grafikler", "show").Replace("\r", "");
+                Assert.Contains("Yıldız Market : 10,00\n  Deniz Büfe : 4,00", screen);
+                Assert.Contains(DateTime.Today.AddMonths(-1).ToString("MM-yyyy") + " : 4,00\n  " + DateTime.Today.ToString("MM-yyyy") + " : 10,00", screen);
+                Assert.Contains("Demo Satıcı : 10,00\n  Ayşe Yılmaz : 4,00", screen);
+            }
+        }
+
+        [Fact]
         public void BarcodeCameraGroupAndSubGroupSearchesFindTheItems()
         {
             using (var s = new Session())
@@ -220,7 +238,7 @@ namespace PriroVik.Tests
         }
 
         [Fact]
-        public void BarcodeLookUpsGiveTheCardWithTheBarcodesUnitFirstAndNothingForAnUnknownOne()
+        public void BarcodeLookUpsGiveTheCardWithTheBarcodesUnitFirstAndItsVariantOrSerialAndNothingForAnUnknownOne()
         {
             WithService((e, store) =>
             {
@@ -229,6 +247,10 @@ namespace PriroVik.Tests
                 Assert.Equal("ST001", Assert.Single(koli).CODE);
                 Assert.Equal("KOLI", koli[0].Units[0].NAME);
                 Assert.Empty(Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "0000" }));
+                // a variant's barcode names the variant; a serial number is the card's DefaultSerialNumber
+                var variant = Assert.Single(Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "8690000000066", PriceType = 2 }));
+                Assert.Equal((2, 2), (variant.VARIANTREF, variant.Variants.Count));
+                Assert.Equal("KM-1001", Assert.Single(Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "KM-1001" })).DefaultSerialNumber.CODE);
                 // the other company's barcodes are its own
                 var other = store.Companies().First(c => c.ID != 1);
                 Assert.Empty(Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = other, BarcodeCode = "8690000000028" }));
@@ -236,17 +258,28 @@ namespace PriroVik.Tests
         }
 
         [Fact]
-        public void ADocumentsLookUpsGiveThePricesOfTheTypeAskedForAndTheCardsDetailGivesThemAll()
+        public void ADocumentsLookUpsGiveThePricesOfTheTypeAskedForAndTheMinimumPriceAndTheCardsDetailGivesThemAll()
         {
             WithService((e, store) =>
             {
                 var company = store.Companies().First(c => c.ID == 1);
                 var bought = Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "8690000000035", PriceType = 1 });
                 Assert.Equal(new[] { 30.0 }, bought[0].Price.Select(x => x.PRICE));
-                double[] Prices(string method) => JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(
-                    e.Call(method, JsonConvert.SerializeObject(new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2 })).ReturnData)).Price.Select(x => x.PRICE).OrderBy(x => x).ToArray();
+                var sp = new eStockCardSP { Company = company, ItemRef = 2, PriceType = 2, BarcodeCode = "8690000000035" };
+                eStockCard Card(string method) => JsonConvert.DeserializeObject<eStockCard>(JsonConvert.SerializeObject(e.Call(method, JsonConvert.SerializeObject(sp)).ReturnData));
+                double[] Prices(string method) => Card(method).Price.Select(x => x.PRICE).OrderBy(x => x).ToArray();
                 Assert.Equal(new[] { 45.0 }, Prices("Stock/GetStockCard"));
                 Assert.Equal(new[] { 30.0, 45.0 }, Prices("Stock/GetItemCardDetail"));
+
+                // with MinPriceControl the cost price is the purchase price of the highest priority plus MinPriceRate %, in each look-up
+                Assert.Equal(0, Card("Stock/GetStockCard").COST_PRICE);
+                using (var db = store.OpenCompany(company, "Stock"))
+                    LocalSchema.Write(db, new List<eStockPrice> { new eStockPrice { CODE = "AF3B", STOCKREF = 2, PRICE = 32.5, UOMREF = 1, TYPE = 1, PRIORITY = 2 } });
+                sp.MinPriceControl = true;
+                sp.MinPriceRate = 10;
+                Assert.Equal(35.75, Card("Stock/GetStockCard").COST_PRICE);
+                Assert.Equal(35.75, Card("Stock/GetItemCardDetail").COST_PRICE);
+                Assert.Equal(35.75, Answer<eStockCard>(e, "Stock/GetItemsFromBarcodeOrSerials", sp)[0].COST_PRICE);
             });
         }
 
