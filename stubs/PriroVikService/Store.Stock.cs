@@ -52,6 +52,14 @@ namespace PriroVikService
                     return LocalSchema.Read<eStockVariant>(db);
         }
 
+        /// <summary>The decimals of the company's unit prices (PriceDecimal of its general settings, lorlarix.db3), to which the app rounds prices.</summary>
+        public int PriceDecimal(eCompanyInfo company)
+        {
+            lock (_lock)
+                using (var db = OpenCompany(company, "lorlarix"))
+                    return LocalSchema.Read<PriroVik.EntityMain.User.eGeneralSettings>(db).Select(s => s.PriceDecimal).DefaultIfEmpty(2).First();
+        }
+
         /// <summary>The serial and lot numbers the service holds (Stock.db3), as the stored documents moved them: item, warehouse (INVENNO), remaining amount; cameIn, when given, gets the header of the document each number last came in on.</summary>
         public List<PriroVik.EntityMain.i2bProcess.eStockSerialNumber> Serials(eCompanyInfo company, Dictionary<PriroVik.EntityMain.i2bProcess.eStockSerialNumber, PriroVik.Model.lorlarixProcess.Fiche.eTempFiche> cameIn = null)
         {
