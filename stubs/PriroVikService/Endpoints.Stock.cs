@@ -104,7 +104,9 @@ namespace PriroVikService
                 f.Variants = VariantsOf(company, card.LOGICALREF);
             var sales = _store.LastPrices(company, card.LOGICALREF, true);
             var purchases = _store.LastPrices(company, card.LOGICALREF, false);
-            f.CustomerLastPrice = (p.inputOutput == 1 ? purchases : sales).Where(x => p.CustomerID > 0 && x.CUSTOMER_ID == p.CustomerID).Take(10).ToList();
+            // the call names no document type: a customer the item was only sold to gets its sales (on a return too), one it was only bought from the purchases
+            var bought = purchases.Any(x => x.CUSTOMER_ID == p.CustomerID);
+            f.CustomerLastPrice = (bought && (p.inputOutput == 1 || sales.All(x => x.CUSTOMER_ID != p.CustomerID)) ? purchases : sales).Where(x => p.CustomerID > 0 && x.CUSTOMER_ID == p.CustomerID).Take(10).ToList();
             f.Top10SalesPrice = sales.Take(10).ToList();
             f.Top10PurchasePrice = purchases.Take(10).ToList();
             return Ok(f, "OK");
@@ -246,13 +248,12 @@ namespace PriroVikService
             return Ok(list, "OK");
         }
 
-        /// <summary>Stock/GetStockSerialNumberForSalesReturns (eStockCardSP): the item's serial/lot numbers that went out (nothing remains in a warehouse), which a return may bring back.</summary>
+        /// <summary>Stock/GetStockSerialNumberForSalesReturns (eStockCardSP): the item's serial/lot numbers that went out to the customer (CustomerID) on its stored sales, less what it returned, which a return may bring back.</summary>
         [Call("Stock/GetStockSerialNumberForSalesReturns")]
         private eOperationResult<object> GetStockSerialNumberForSalesReturns(string body)
         {
             var company = CompanyOf(body, out eStockCardSP p);
-            var list = _store.Serials(company).Where(x => x.ITEMREF == p.ItemRef && x.REM_AMOUNT <= 0).OrderBy(x => x.CODE).ToList();
-            return Ok(list, "OK");
+            return Ok(_store.ReturnableSerials(company, p.ItemRef, p.CustomerID), "OK");
         }
 
         /// <summary>

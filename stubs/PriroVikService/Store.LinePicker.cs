@@ -5,6 +5,7 @@ using System.Linq;
 using PriroVik.EntityMain.Common.Company;
 using PriroVik.EntityMain.Stock;
 using eSerial = PriroVik.EntityMain.i2bProcess.eStockSerialNumber;
+using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
 
 namespace PriroVikService
 {
@@ -81,10 +82,77 @@ namespace PriroVikService
         /// <summary>
         /// The serial and lot numbers as the stored documents moved them, in the order they were stored: what comes in
         /// (purchase, sales return) adds to the number's remaining amount in the line's warehouse (a number not held
-        /// yet gets a row of its own), what goes out (sale, purchase return) takes from it. A serial number counts 1,
-        /// a lot number its delivered amount.
+        /// yet gets a row of its own), what goes out (sale, purchase return) takes from it.
         /// </summary>
         private List<eSerial> MovedByDocuments(eCompanyInfo company, List<eSerial> rows)
+        {
+            foreach (var m in SerialMoves(company))
+            {
+                var held = rows.Where(r => r.ITEMREF == m.Item && string.Equals(r.CODE, m.Code, StringComparison.OrdinalIgnoreCase))
+                    .OrderByDescending(r => r.INVENNO == m.Warehouse).FirstOrDefault();
+                if (held == null)
+                {
+                    if (m.Output)
+                        continue;
+                    held = new eSerial
+                    {
+                        SLREF = rows.Select(r => r.SLREF).DefaultIfEmpty(0).Max() + 1,
+                        ITEMREF = m.Item,
+                        CODE = m.Code,
+                        NAME = "",
+                        FIRST_TRANS_DATE = m.Header.DATE ?? "",
+                        EXPDATE = "",
+                    };
+                    rows.Add(held);
+                }
+                if (!m.Output)
+                {
+                    held.INVENNO = m.Warehouse;
+                    held.INVEN_NAME = m.WarehouseName ?? held.INVEN_NAME;
+                }
+                held.REM_AMOUNT += m.Output ? -m.Amount : m.Amount;
+                held.LAST_TRANS_DATE = m.Header.DATE ?? "";
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// The item's serial and lot numbers the customer may return: those that went out to it on its stored sales (7, 8),
+        /// less what it brought back on its sales returns (2, 3), each with what it still holds (REM_AMOUNT).
+        /// </summary>
+        public List<eSerial> ReturnableSerials(eCompanyInfo company, int itemRef, int customerId)
+        {
+            var held = Serials(company);
+            return SerialMoves(company).Where(m => m.Item == itemRef && m.Header.CUSTOMER_ID == customerId && (IsSale(m.Header.TRCODE) || IsSalesReturn(m.Header.TRCODE)))
+                .GroupBy(m => m.Code.ToUpperInvariant())
+                .Select(g =>
+                {
+                    var row = Clone(held.FirstOrDefault(r => r.ITEMREF == itemRef && string.Equals(r.CODE, g.First().Code, StringComparison.OrdinalIgnoreCase))
+                                    ?? new eSerial { ITEMREF = itemRef, CODE = g.First().Code, NAME = "", EXPDATE = "" });
+                    row.REM_AMOUNT = g.Sum(m => IsSale(m.Header.TRCODE) ? m.Amount : -m.Amount);
+                    return row;
+                })
+                .Where(r => r.REM_AMOUNT > 0).OrderBy(r => r.CODE).ToList();
+        }
+
+        /// <summary>Sales returns (retail 2, wholesale 3).</summary>
+        private static bool IsSalesReturn(int trcode) => trcode == 2 || trcode == 3;
+
+        /// <summary>One serial or lot number of a stored document's line.</summary>
+        private sealed class SerialMove
+        {
+            public eTempFiche Header;
+            public bool Output;
+            public int Item, Warehouse;
+            public string WarehouseName, Code;
+            public double Amount;
+        }
+
+        /// <summary>
+        /// The serial and lot numbers of the stored invoices and waybills, in the order they were stored, each with its
+        /// line's item and warehouse and the document's direction. A serial number counts 1, a lot number its delivered amount.
+        /// </summary>
+        private IEnumerable<SerialMove> SerialMoves(eCompanyInfo company)
         {
             foreach (var h in Fiches(company).Where(x => x.SOURCE == FicheSources.Invoice || x.SOURCE == FicheSources.Waybill).OrderBy(x => x.ID))
             {
@@ -93,37 +161,18 @@ namespace PriroVikService
                 foreach (var s in f.SerialNumbers)
                 {
                     var line = f.FicheLines.FirstOrDefault(l => l.LINE_NUMBER == s.LINE_NUMBER);
-                    var item = s.ITEMREF > 0 ? s.ITEMREF : line?.STOCKREF ?? 0;
-                    var warehouse = line?.SOURCEINDEX ?? h.WAREHOUSE_NUMBER;
-                    var amount = line != null && line.TRACKTYPE == 1 && s.DELV_AMOUNT > 0 ? s.DELV_AMOUNT : 1;
-                    var code = (s.CODE ?? "").Trim();
-                    var held = rows.Where(r => r.ITEMREF == item && string.Equals(r.CODE, code, StringComparison.OrdinalIgnoreCase))
-                        .OrderByDescending(r => r.INVENNO == warehouse).FirstOrDefault();
-                    if (held == null)
+                    yield return new SerialMove
                     {
-                        if (output)
-                            continue;
-                        held = new eSerial
-                        {
-                            SLREF = rows.Select(r => r.SLREF).DefaultIfEmpty(0).Max() + 1,
-                            ITEMREF = item,
-                            CODE = code,
-                            NAME = "",
-                            FIRST_TRANS_DATE = h.DATE ?? "",
-                            EXPDATE = "",
-                        };
-                        rows.Add(held);
-                    }
-                    if (!output)
-                    {
-                        held.INVENNO = warehouse;
-                        held.INVEN_NAME = line?.SOURCE_NAME ?? held.INVEN_NAME;
-                    }
-                    held.REM_AMOUNT += output ? -amount : amount;
-                    held.LAST_TRANS_DATE = h.DATE ?? "";
+                        Header = h,
+                        Output = output,
+                        Item = s.ITEMREF > 0 ? s.ITEMREF : line?.STOCKREF ?? 0,
+                        Warehouse = line?.SOURCEINDEX ?? h.WAREHOUSE_NUMBER,
+                        WarehouseName = line?.SOURCE_NAME,
+                        Code = (s.CODE ?? "").Trim(),
+                        Amount = line != null && line.TRACKTYPE == 1 && s.DELV_AMOUNT > 0 ? s.DELV_AMOUNT : 1,
+                    };
                 }
             }
-            return rows;
         }
     }
 }

@@ -180,6 +180,30 @@ namespace PriroVik.Tests
             }
         }
 
+        [Fact]
+        public void ASalesReturnIsPricedAtTheCustomersLastSaleAndTakesBackALotItBought()
+        {
+            using (var s = new Session())
+            {
+                var erp = new Erp(s.Service.DataFolder);
+                Invoice(erp.Store, erp.Company, 8, 1, Erp.Today, 6, 5, 172.5, new eLineSerial { ITEMREF = 6, CODE = "LOT-B", DELV_AMOUNT = 5 });
+                Invoice(erp.Store, erp.Company, 8, 2, Erp.Today, 6, 3, 180, new eLineSerial { ITEMREF = 6, CODE = "LOT-A", DELV_AMOUNT = 3 });
+                s.LogIn("iade", "iade");
+                FicheTests.NewDocument(s, "FATURA", "frameSalesInvoice", 3);
+                var screen = OpenLine(s, "ST006");
+                Assert.Contains("txtLinePrice=[172,50]", screen);
+                screen = s.Run("tap frameSeriLotTapped", "show");
+                Assert.Contains("lstSerialNumbers: 1 row", screen);
+                Assert.Contains("[LOT-B] / [Miktar : 5,00]", screen);
+                Assert.Contains("[LOT-B]", s.Run("type txtAmount 2", "toggle rbSelectSerialNumber", "tap Seç", "show"));
+                s.Run("tap imgSaveTempLine", "back");
+                SaveDocument(s);
+                var back = Stored(s).Last();
+                Assert.Equal((3, 172.5), (back.FicheHeader.TRCODE, back.FicheLines.Single().PRICE));
+                Assert.Equal(("LOT-B", 2.0), (back.SerialNumbers.Single().CODE, back.SerialNumbers.Single().DELV_AMOUNT));
+            }
+        }
+
         #endregion
 
         #region Rules
@@ -206,11 +230,11 @@ namespace PriroVik.Tests
             return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(r.ReturnData));
         }
 
-        /// <summary>A stored invoice (TRCODE 8 sale, 1 purchase) of one item line, with its serial/lot numbers.</summary>
+        /// <summary>A stored invoice (TRCODE 8 sale, 1 purchase, 3 sales return) of one item line, with its serial/lot numbers.</summary>
         static void Invoice(Store store, eCompanyInfo company, int trcode, int customer, string date, int item, double amount, double price, params eLineSerial[] serials)
         {
             var card = store.Stock(company).Cards.First(c => c.LOGICALREF == item);
-            var line = new eTempItemLine { STOCKREF = item, STOCK_CODE = card.CODE, STOCK_NAME = card.NAME, TRACKTYPE = card.TRACKTYPE, AMOUNT = amount, PRICE = price, NET_PRICE = price, UINFO1 = 1, UINFO2 = 1, UNIT_NAME = "ADET", UOMREF = 1, LINE_NUMBER = 1, IO_CODE = trcode == 1 ? 1 : 4 };
+            var line = new eTempItemLine { STOCKREF = item, STOCK_CODE = card.CODE, STOCK_NAME = card.NAME, TRACKTYPE = card.TRACKTYPE, AMOUNT = amount, PRICE = price, NET_PRICE = price, UINFO1 = 1, UINFO2 = 1, UNIT_NAME = "ADET", UOMREF = 1, LINE_NUMBER = 1, IO_CODE = trcode == 1 || trcode == 3 ? 1 : 4 };
             foreach (var x in serials)
                 x.LINE_NUMBER = 1;
             store.AddFiche(company, new FICHE
@@ -241,6 +265,11 @@ namespace PriroVik.Tests
                 Assert.Equal(100.0, Assert.Single(card.CustomerLastPrice).AMOUNT);
                 card = Answer<eStockCard>(e, "Stock/GetStockCard", new eStockCardSP { Company = company, ItemRef = 2, CustomerID = 1, inputOutput = 4 });
                 Assert.Empty(card.CustomerLastPrice);
+                // a return (the call names no document type): the customer returns at its sales prices, the supplier takes back at its purchase prices
+                card = Answer<eStockCard>(e, "Stock/GetStockCard", new eStockCardSP { Company = company, ItemRef = 1, CustomerID = 1, inputOutput = 1 });
+                Assert.Equal(new[] { 12.0, 11.0 }, card.CustomerLastPrice.Select(x => x.NET_PRICE));
+                card = Answer<eStockCard>(e, "Stock/GetStockCard", new eStockCardSP { Company = company, ItemRef = 1, CustomerID = 3, inputOutput = 4 });
+                Assert.Equal(6.0, Assert.Single(card.CustomerLastPrice).NET_PRICE);
 
                 // off-line the app reads them from the downloaded General.db3
                 var file = Path.Combine(store.DataFolder, "general-copy.db3");
@@ -283,9 +312,17 @@ namespace PriroVik.Tests
 
                 // the sold serial leaves the warehouse and may come back by a return; the bought one is in
                 Assert.Equal(new[] { "KM-1001", "KM-1003", "KM-2001" }, ForSales(5).Select(x => x.CODE));
-                var returns = Answer<eSerial[]>(e, "Stock/GetStockSerialNumberForSalesReturns", new eStockCardSP { Company = company, ItemRef = 5 });
-                Assert.Equal(new[] { "KM-0999", "KM-1002" }, returns.Select(x => x.CODE));
                 Assert.Equal(new[] { 30.0, 15.0 }, ForSales(6).Select(x => x.REM_AMOUNT));
+
+                // a return is offered what went out to that customer on its sales, less what it brought back; no other customer's
+                eSerial[] ForReturns(int item, int customer) => Answer<eSerial[]>(e, "Stock/GetStockSerialNumberForSalesReturns", new eStockCardSP { Company = company, ItemRef = item, CustomerID = customer });
+                Invoice(store, company, 8, 2, "2026-05-03", 6, 4, 180, new eLineSerial { ITEMREF = 6, CODE = "LOT-A", DELV_AMOUNT = 4 });
+                Invoice(store, company, 3, 1, "2026-05-04", 6, 2, 180, new eLineSerial { ITEMREF = 6, CODE = "LOT-B", DELV_AMOUNT = 2 });
+                Assert.Equal("KM-1002", Assert.Single(ForReturns(5, 1)).CODE);
+                Assert.Equal(("LOT-B", 3.0), ForReturns(6, 1).Select(x => (x.CODE, x.REM_AMOUNT)).Single());
+                Assert.Equal(("LOT-A", 4.0), ForReturns(6, 2).Select(x => (x.CODE, x.REM_AMOUNT)).Single());
+                Assert.Empty(ForReturns(5, 2));
+                Assert.Equal(new[] { 26.0, 17.0 }, ForSales(6).Select(x => x.REM_AMOUNT));
 
                 // a serial number names its item; a purchase naming one the service holds (any case) is marked used
                 Assert.Equal("ST005", Assert.Single(Answer<eStockCard[]>(e, "Stock/GetItemsFromBarcodeOrSerials", new eStockCardSP { Company = company, BarcodeCode = "KM-2001" })).CODE);

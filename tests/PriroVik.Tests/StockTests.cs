@@ -280,8 +280,6 @@ namespace PriroVik.Tests
                     });
                 var forSales = Answer<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>(e, "Stock/GetStockSerialNumberForSales", new eStockCardSP { Company = company, ItemRef = 2, WarehouseNumber = 0, SLTYPE = 2 });
                 Assert.Equal("SN-1", Assert.Single(forSales).CODE);
-                var forReturns = Answer<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>(e, "Stock/GetStockSerialNumberForSalesReturns", new eStockCardSP { Company = company, ItemRef = 2, SLTYPE = 2 });
-                Assert.Equal("SN-3", Assert.Single(forReturns).CODE);
                 var given = new[] { new PriroVik.EntityMain.i2bProcess.eStockSerialNumber { ITEMREF = 2, CODE = "sn-2" }, new PriroVik.EntityMain.i2bProcess.eStockSerialNumber { ITEMREF = 2, CODE = "SN-9" } };
                 var checkedList = Answer<PriroVik.EntityMain.i2bProcess.eStockSerialNumber>(e, "Stock/ControlSerialListForPurch", new { context = new eStockCardSP { Company = company, ItemRef = 2, SLTYPE = 2 }, SerialNumbers = given });
                 Assert.Equal(new[] { true, false }, checkedList.Select(x => x.IS_SELECTED));
