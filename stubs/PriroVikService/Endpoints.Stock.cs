@@ -103,7 +103,8 @@ namespace PriroVikService
         /// <summary>
         /// Stock/GetStockCard and Stock/GetItemCardDetail (eStockCardSP): one card by reference (or code) with units, prices,
         /// warehouse balances, its variants, and the prices of the stored documents: the last ones to/from the document's
-        /// customer (CustomerID, in the document's direction: inputOutput 1 buys), the last ten sales and purchases.
+        /// customer (CustomerID, on the side it stands for the item; in the document's direction, inputOutput 1 buys, when on both),
+        /// the last ten sales and purchases; the graphics of its sales and, with MinPriceControl, the minimum price (COST_PRICE).
         /// </summary>
         [Call("Stock/GetItemCardDetail")]
         private eOperationResult<object> GetItemCardDetail(string body)
