@@ -30,7 +30,7 @@ namespace PriroVik.Tests
                 screen = s.Run("tap SATIŞ SİPARİŞLERİ", "tap imgShowReport", "show");
                 Assert.Contains("SiparisListesi (ReportPage)", screen);
                 Assert.Contains("Toplam 1", screen);
-                Assert.Contains("Code : 120.001 Name : Yıldız Market DocumentNumber : SP00000001 GeneralTotal : 110,00", screen);
+                Assert.Contains("Code : 120.001 Name : Yıldız Market SalesmanCode : Demo Satıcı DocumentNumber : SP00000001 GeneralTotal : 110,00", screen);
 
                 screen = s.Run("back", "back", "tap BEKLEYEN SATIŞ SİPARİŞLERİ", "tap imgShowReport", "show");
                 Assert.Contains("BekleyenSiparisler (ReportPage)", screen);
@@ -55,7 +55,7 @@ namespace PriroVik.Tests
                 screen = s.Run("tap SATIŞ FATURALARI", "tap imgShowReport", "show");
                 Assert.Contains("SatisFaturaListesi (ReportPage)", screen);
                 Assert.Contains("Toplam 1", screen);
-                Assert.Contains("Code : 120.001 Name : Yıldız Market DocumentNumber : FT00000001 GeneralTotal : 220,00", screen);
+                Assert.Contains("Code : 120.001 Name : Yıldız Market SalesmanCode : Demo Satıcı DocumentNumber : FT00000001 GeneralTotal : 220,00", screen);
 
                 // the sale's profit: 20 units sold at 10, bought at 6,50
                 screen = s.Run("back", "back", "tap FATURA KARLILIK DURUMU", "tap imgShowReport", "show");
@@ -83,8 +83,8 @@ namespace PriroVik.Tests
                 screen = s.Run("tap SATIŞ İRSALİYELERİ", "tap imgShowReport", "show");
                 Assert.Contains("IrsaliyeListesi (ReportPage)", screen);
                 Assert.Contains("Toplam 2", screen);
-                Assert.Contains("Code : 120.002 Name : Deniz Büfe DocumentNumber : IR00000001 GeneralTotal : 148,50", screen);
-                Assert.Contains("Code : 120.003 Name : Güneş Toptan Ltd. DocumentNumber : IR00000002 GeneralTotal : 77,00", screen);
+                Assert.Contains("Code : 120.002 Name : Deniz Büfe SalesmanCode : Demo Satıcı DocumentNumber : IR00000001 GeneralTotal : 148,50", screen);
+                Assert.Contains("Code : 120.003 Name : Güneş Toptan Ltd. SalesmanCode : Demo Satıcı DocumentNumber : IR00000002 GeneralTotal : 77,00", screen);
 
                 screen = s.Run("back", "back", "tap FATURA KESİLMEYEN İRSALİYELER (SATIŞLAR)", "tap imgShowReport", "show");
                 Assert.Contains("Toplam 1", screen);
