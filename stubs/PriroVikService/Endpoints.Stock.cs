@@ -138,12 +138,12 @@ namespace PriroVikService
         private void Graphics(eCompanyInfo company, eStockCard card)
         {
             var lines = ItemLines(SalesInvoices(company, 0, "", "9999-99-99")).Where(x => x.Line.STOCKREF == card.LOGICALREF).ToList();
-            var salesmen = _store.Salesmen(company);
+            WithSalesmen(company, lines.Select(x => x.Fiche.FicheHeader).Distinct().ToList());
             card.PrefferedTop5Customer = Columns(lines, x => x.Fiche.FicheHeader.CUSTOMER_ID, x => x.Fiche.FicheHeader.CUSTOMERNAME, 5);
             card.MonthlySalesAmount = lines.GroupBy(x => Date(x.Fiche.FicheHeader.DATE).ToString("MM-yyyy"))
                 .Select(g => new eCustomerLastPrice { UNITNAME = g.Key, AMOUNT = g.Sum(x => Store.MainAmount(x.Line)) }).ToList();
             card.Top10Salesman = Columns(lines.Where(x => x.Fiche.FicheHeader.SALESMAN_ID > 0).ToList(), x => x.Fiche.FicheHeader.SALESMAN_ID,
-                x => salesmen.FirstOrDefault(m => m.LOGICALREF == x.Fiche.FicheHeader.SALESMAN_ID)?.DEFINITION_ ?? x.Fiche.FicheHeader.SALESMAN_NAME, 10);
+                x => x.Fiche.FicheHeader.SALESMAN_NAME, 10);
         }
 
         /// <summary>The minimum sales price (MinPriceControl): the purchase price of the highest priority plus MinPriceRate % (rounded to the company's price decimals), as StockLocalDB.GetStockCard reckons it off-line.</summary>
