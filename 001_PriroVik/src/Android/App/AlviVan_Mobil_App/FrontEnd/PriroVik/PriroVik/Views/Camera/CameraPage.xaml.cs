@@ -225,6 +225,7 @@ namespace PriroVik.Views.Camera
             SetStartStopSettings();
             if (_isScannerReady)
             {
+                barcodeScanner.BarcodeDecoded -= BarcodeScanner_BarcodeDecoded;
                 barcodeScanner.BarcodeDecoded += BarcodeScanner_BarcodeDecoded;
             }
             else
