@@ -20,6 +20,7 @@ namespace PriroVik.Views.Fiche
     {
         private eCampaignHeader _Header = null;
         private List<eCampaignLine> _Line = null;
+        private bool _OnlyCampaignLine = false;
 
         OSAppTheme currentTheme = Xamarin.Forms.Application.Current.RequestedTheme;
         public CampaignPage(eCampaign Campaign)
@@ -72,7 +73,7 @@ namespace PriroVik.Views.Fiche
 
         void SearchBar_TextChanged(object sender, TextChangedEventArgs e)
         {
-            DetailItemLine(txtSearchBar.Text);
+            DetailItemLine(txtSearchBar.Text, _OnlyCampaignLine);
         }
 
         void DetailItemLine(string SearchText = "", bool OnlyCampaignLine = false)
@@ -204,7 +205,8 @@ namespace PriroVik.Views.Fiche
 
         private void ChkOnlyCampaign_StateChanged(object sender, Syncfusion.XForms.Buttons.StateChangedEventArgs e)
         {
-            DetailItemLine(txtSearchBar.Text, e.IsChecked.Value);
+            _OnlyCampaignLine = e.IsChecked.Value;
+            DetailItemLine(txtSearchBar.Text, _OnlyCampaignLine);
         }
     }
 }
