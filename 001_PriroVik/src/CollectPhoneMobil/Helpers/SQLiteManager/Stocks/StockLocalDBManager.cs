@@ -989,7 +989,7 @@ namespace PriroVik.SQLiteManager.Stock
                     eStock = GetStockCardForPackage(ePackage.STCREF);
                     if (eStock != null)
                     {
-                        var eUnit = eStock.Units == null ? null : eStock.Units[0];
+                        var eUnit = eStock.Units == null ? null : eStock.Units.FirstOrDefault();
 
                         double netPrice = 0;
                         double amount = 0;
