@@ -36,6 +36,7 @@ namespace PriroVik.Views.Report.DailySummary
             if (sData.ActiveUser.GeneralSettings.BranchWarehouseRelation == false)
             {
                 GetWarehouseList(null, null);
+                PickerWarehouse.SelectedItem = sData.ActiveUser.UserDetail.Warehouse.NAME;
             }
         }
 
