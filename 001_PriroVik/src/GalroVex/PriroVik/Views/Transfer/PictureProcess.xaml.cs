@@ -234,7 +234,7 @@ namespace PriroVik.Views.Transfer
                                 await Task.Delay(TimeSpan.FromMilliseconds(50));
 
                                 List<ePictureServerTemp> serverRefList = await service.GetPictureRefFromServer(new eStockPictureSP { });
-                                if (serverRefList != null && serverRefList.Count > 0)
+                                if (serverRefList != null)
                                 {
                                     eOperationResult<ePictureServerTemp> result;
                                     picture.DeleteAllServerRefNumber(out result);
@@ -244,18 +244,25 @@ namespace PriroVik.Views.Transfer
                                         return;
                                     }
 
-                                    decimal Multiple = Convert.ToDecimal(100) / Convert.ToDecimal(serverRefList.Count);
+                                    decimal Multiple = Convert.ToDecimal(100) / Convert.ToDecimal(Math.Max(serverRefList.Count, 1));
 
                                     for (int i = 0; i < serverRefList.Count; i++)
                                     {
                                         ePictureServerTemp item = serverRefList[i];
 
                                         picture.SaveServerRefNumber(item, out result);
+                                        if (result.IsSucceeded == false)
+                                        {
+                                            Helper.sData.LongMessage(result.Message);
+                                            return;
+                                        }
 
                                         dlg.PercentComplete = Convert.ToInt32((Convert.ToDecimal(i + 1) * Multiple));
                                         await Task.Delay(5);
                                     }
                                 }
+                                else
+                                    return;
 
                                 eOperationResult<ePictureServerTemp> Result;
                                 picture.DeleteUnusedPicture(out Result);
