@@ -217,8 +217,8 @@ namespace PriroVik
                     setting.DefaultCurrencyCode = "TL";
                     setting.isFirstLogin = true;
                     setting.WarningDayType = 10;
-                    loginMng.Insert(setting);
                     Helper.sData.LocalDb = setting;
+                    loginMng.Insert(setting);
                     var device = CrossDeviceInfo.Current;
                     eDeviceLicence licenceDevice = new eDeviceLicence
                     {
@@ -256,10 +256,10 @@ namespace PriroVik
                     return true;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-                return false;
+                System.Diagnostics.Debug.WriteLine(ex);
+                return Helper.sData.LocalDb != null;
             }
 
         }
