@@ -402,7 +402,9 @@ namespace PriroVik.Views.Stock.SeePrice
                             }
                             break;
                         default:
-                            return;
+                            lblPrice.Text = Price.PRICE.ToString(sData.PriceDecimal());
+                            lblCurrency.Text = Price.CURRENCY_NAME;
+                            break;
                     }
                 }
             }
