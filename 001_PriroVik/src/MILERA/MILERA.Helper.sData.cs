@@ -198,7 +198,7 @@ namespace PriroVik.Helper
             for (int i = Value.Length - 1; i >= 0; i += -1)
             {
                 var c = Value[i];
-                if (!Char.IsDigit(c))
+                if (!Char.IsDigit(c) && c != '-')
                 {
                     if (sep == c)
                     {
@@ -211,7 +211,6 @@ namespace PriroVik.Helper
                         var t = new StringBuilder(Value);
                         t.Remove(i, 1);
                         Value = t.ToString();
-                        i += 1;
                     }
                 }
             }
