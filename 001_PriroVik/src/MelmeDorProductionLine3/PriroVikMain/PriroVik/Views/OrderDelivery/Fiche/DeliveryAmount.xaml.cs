@@ -283,7 +283,10 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                         else
                             txtDeliveryAmount.Text = "1";
 
-                        eStockCard scard = await localStock.GetStockCard(_TempLine.STOCKREF, null);
+                        eTempItemLine line = _TempLine;
+                        eStockCard scard = await localStock.GetStockCard(line.STOCKREF, null);
+                        if (_TempLine == null || _TempLine != line)
+                            return;
                         if (scard != null)
                         {
                             _StockCard = scard;
