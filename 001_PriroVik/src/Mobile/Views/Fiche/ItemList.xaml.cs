@@ -141,7 +141,7 @@ namespace PriroVik.Views.Fiche
                     }
                 }
                 var newList = list;
-                if (!string.IsNullOrEmpty(SearchText))
+                if (newList != null && !string.IsNullOrEmpty(SearchText))
                 {
                     newList = (from c in newList
                                where c.STOCK_NAME.ToLower().Contains(SearchText.ToLower()) ||
