@@ -265,6 +265,13 @@ namespace PriroVik.Views.Fiche.Search
                                         await Navigation.PushAsync(new CollectionMain(customerCard.CardDefination, Fiche.NET_TOTAL));
                                         hideIndicator(indicator);
                                     }
+                                    else
+                                    {
+                                        ShortMessage(Language.Customer.lngCustomerMessage.CustomerNotFoundMessage);
+                                        await Task.Delay(50);
+                                        hideIndicator(indicator);
+                                        lstFicheList.SelectedItem = null;
+                                    }
                                 }
                                 else if (Result == Copy)
                                 {
@@ -416,13 +423,16 @@ namespace PriroVik.Views.Fiche.Search
                                             _Parameters.RefNo = FicheID;
                                             _Parameters.LogoRecRefNo = LogoRefNo;
                                             _Parameters.ForOrderUpdate = true;
-                                            ficheGlobal = await manager.GetFicheFromService(_Parameters);
+                                            if (_Parameters.LogoRecRefNo > 0 && _Parameters.RefNo == 0)
+                                                ficheGlobal = await manager.GetFicheFromService(_Parameters);
+                                            else
+                                                ficheGlobal = FLDB.GetFICHE(_Parameters.FicheSource, _Parameters.RefNo);
                                             if (ficheGlobal != null && ficheGlobal.FicheHeader != null)
 
                                             {
                                                 eOperationResult<FICHE> TransferRes;
 
-                                                FLDB.CreateOrderFicheForUpdate(ficheGlobal, _Parameters, out TransferRes);
+                                                FLDB.CopyFiche(ficheGlobal, _Parameters, out TransferRes);
                                                 if (TransferRes.IsSucceeded)
                                                 {
                                                     eTempFiche Fiche = TransferRes.ReturnData as eTempFiche;
@@ -545,7 +555,7 @@ namespace PriroVik.Views.Fiche.Search
                             }
                             else
                             {
-                                if (Fiche.COMMON_REFNO > 0)
+                                if (tFiche.COMMON_REFNO > 0)
                                 {
                                     lstFicheList.SelectedItem = null;
                                     await Task.Delay(50);
