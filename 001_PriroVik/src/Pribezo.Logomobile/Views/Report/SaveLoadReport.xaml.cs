@@ -66,6 +66,11 @@ namespace PriroVik.Views.Report
                 Helper.sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.ServerConnectionErrorShortMessage);
                 return;
             }
+            if (pickerCompany.SelectedItem == null)
+            {
+                Helper.sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.OperationErrorMessage);
+                return;
+            }
             string ActCompany = pickerCompany.SelectedItem.ToString();
             IFolder rootFolder = PCLStorage.FileSystem.Current.LocalStorage;
             IFolder activeCompanyFolder = await rootFolder.CreateFolderAsync(ActCompany, CreationCollisionOption.OpenIfExists);
@@ -237,7 +242,7 @@ namespace PriroVik.Views.Report
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             finally
             {
