@@ -78,7 +78,7 @@ namespace PriroVik.Helper.ShareDialog
                 }
             }
             sData.hideIndicator(indicator);
-            return true;
+            return false;
         }
         public async Task<bool> DownloadFileForFiche(SfBusyIndicator indicator, PriroVik.EntityMain.Report.FichePrint.eFichePrint Fiche, string Folder)
         {
