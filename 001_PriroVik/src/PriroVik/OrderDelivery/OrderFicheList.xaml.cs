@@ -405,6 +405,8 @@ namespace PriroVik.Views.OrderDelivery
                         {
                             _OrderFiche = JsonConvert.DeserializeObject<FICHE>(result.ReturnData.ToString());
                         }
+                        else
+                            _OrderFiche = null;
                     }
                     else if (_Parameters.Status == 1)
                     {
