@@ -86,7 +86,7 @@ namespace PriroVik.SQLiteManager.Customer
                     parameters.CustomerCustomSql = PriroVik.Helper.sData.ActiveUser.UserDetail.CustomerCustomSql;
                 }
 
-                var oldCL = Code;
+                var oldCL = Code ?? "";
                 var oldCU = oldCL.ToUpper().Replace('Ü', 'U').Replace('İ', 'I').Replace('Ö', 'O').Replace('Ç', 'C').Replace('Ş', 'S').Replace('Ğ', 'G');
                 var CInb = oldCL.ToUpper().Replace('U', 'Ü').Replace('I', 'İ').Replace('O', 'Ö').Replace('C', 'Ç').Replace('G', 'Ğ').Replace('S', 'Ş');
                 var oldCd = oldCL.ToLower().Replace('ü', 'u').Replace('i', 'ı').Replace('ö', 'o').Replace('ç', 'c').Replace('ş', 's').Replace('ğ', 'g');
