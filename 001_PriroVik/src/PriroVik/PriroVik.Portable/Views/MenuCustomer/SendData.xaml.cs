@@ -384,6 +384,7 @@ namespace PriroVik.Views.Transfer
                                     
                                     List<FICHE> returnList = Source == 1 ? _InvoiceList : Source == 2 ? _WaybillList : Source == 3 ? _OrderList :  null;
                                     dlg.PercentComplete = 10;
+                                    isCompleted = true;
                                     if (returnList != null && returnList.Count > 0)
                                     {
                                         dlg.Title = Language.Main.lngMainMessage.TransferringDocuments;
@@ -510,6 +511,7 @@ namespace PriroVik.Views.Transfer
                                     List<FICHE> returnList = _OrderDeliveryList;
 
                                     dlg.PercentComplete = 10;
+                                    isCompleted = true;
                                     if (returnList != null && returnList.Count > 0)
                                     {
                                         dlg.Title = Language.Main.lngMainMessage.TransferringDocuments;
@@ -631,6 +633,7 @@ namespace PriroVik.Views.Transfer
                                 List<STOCKFICHE> returnList = Type == CountType ? _CountList : Type == WarehouseType ? _WarehouseList : (Type == 12 || Type == 13 || Type == 200) ? _ProductionList : null;
 
                                 dlg.PercentComplete = 10;
+                                isCompleted = true;
                                 if (returnList != null && returnList.Count > 0)
                                 {
                                     dlg.Title = Language.Main.lngMainMessage.TransferringDocuments;
@@ -756,6 +759,7 @@ namespace PriroVik.Views.Transfer
                                         await Task.Delay(TimeSpan.FromMilliseconds(500));
 
                                         dlg.PercentComplete = 10;
+                                        isCompleted = true;
                                         if (_CollectionList != null && _CollectionList.Count > 0)
                                         {
                                             dlg.Title = Language.Main.lngMainMessage.TransferringDocuments;
@@ -879,6 +883,7 @@ namespace PriroVik.Views.Transfer
                                     await Task.Delay(TimeSpan.FromMilliseconds(500));
 
                                     dlg.PercentComplete = 10;
+                                    isCompleted = true;
                                     if (_VisitList != null && _VisitList.Count > 0)
                                     {
                                         dlg.Title = Language.Main.lngMainMessage.TransferringDocuments;
