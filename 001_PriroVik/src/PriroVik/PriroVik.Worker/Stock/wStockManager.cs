@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -1231,7 +1232,7 @@ namespace PriroVik.Worker.Stock
                         }
                         break;
                     case 1:
-                        _List = await StockVariantList(ItemRef);
+                        _List = f.StockVariantList(ItemRef);
                         break;
                     case 2:
                         if (await sData.isServerConnected())
@@ -1253,7 +1254,7 @@ namespace PriroVik.Worker.Stock
                         }
                         else
                         {
-                            _List = await StockVariantList(ItemRef);
+                            _List = f.StockVariantList(ItemRef);
                         }
                         break;
                 }
@@ -1851,7 +1852,7 @@ namespace PriroVik.Worker.Stock
                     SecondIndex = Formula.IndexOf('/') - FirtstStarInder - 1;
                 }
                 Formula = Formula.Substring(FirtstStarInder + 1, SecondIndex);
-                _Result = Convert.ToDouble(Formula);
+                _Result = Convert.ToDouble(Formula, CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
