@@ -46,6 +46,11 @@ namespace PriroVik.SQLiteManager.General
             {
                 eActiveFiche ActiveFiche = sData.ActiveFiche != null ? sData.ActiveFiche : null;
 
+                if (ActiveFiche == null)
+                {
+                    return null;
+                }
+
                 int StockMovementType = (ActiveFiche.InputOutput == 1 || ActiveFiche.InputOutput == 0) ? 1 : 2;
 
                 string aranacakKelime = Code;
