@@ -90,6 +90,11 @@ namespace PriroVik.SQLiteManager.Fiche
                 l.AMOUNT = l.AMOUNT_TOBE_DELIVERED;
                 
                 AddOrUpdateItemLine(l, null, false, out eLineResult);
+                if (!eLineResult.IsSucceeded)
+                {
+                    Result = new eOperationResult<FICHE>(eOperationResultType.Failed, "", eLineResult.Message);
+                    return;
+                }
             }
 
             if (Fiche.GeneralDiscounts != null && Fiche.GeneralDiscounts.Count > 0)
@@ -101,6 +106,11 @@ namespace PriroVik.SQLiteManager.Fiche
                 }
                 
                 InsertDiscount(Fiche.GeneralDiscounts, out DisResult);
+                if (!DisResult.IsSucceeded)
+                {
+                    Result = new eOperationResult<FICHE>(eOperationResultType.Failed, "", DisResult.Message);
+                    return;
+                }
             }
 
             Result = new eOperationResult<FICHE>(eOperationResultType.Succeeded, "", Language.Common.lngCommon.OK);
@@ -292,6 +302,7 @@ namespace PriroVik.SQLiteManager.Fiche
                         if (Customer != null)
                         {
                             eCustomerCardDefination Defination = Customer.CardDefination;
+                            Balance = Defination.BALANCE;
                             if (s.SHIPPED_TYPE == 1)
                             {
                                 if (sData.ActiveFiche.InputOutput == 4)
@@ -488,7 +499,8 @@ namespace PriroVik.SQLiteManager.Fiche
                         _Fiche = ReCalculateFiche(_Fiche);
                     }
                     
-                    ListRet.Add(_Fiche);
+                    if (_Fiche != null)
+                        ListRet.Add(_Fiche);
                 }
             }
 
@@ -819,7 +831,7 @@ namespace PriroVik.SQLiteManager.Fiche
                                 var ExistLine = GetLine(activeFiche.FicheID, e.ID);
                                 if (ExistLine != null)
                                 {
-                                    DelAmount = (ExistLine.AMOUNT * ExistLine.UINFO2) / ExistLine.UINFO1;
+                                    DelAmount = (ExistLine.SHIPPED_AMOUNT * ExistLine.UINFO2) / ExistLine.UINFO1;
                                 }
                             }
                             TotalAmont = TotalAmont - DelAmount;
@@ -863,7 +875,7 @@ namespace PriroVik.SQLiteManager.Fiche
                                     var ExistLine = GetLine(activeFiche.FicheID, e.ID);
                                     if (ExistLine != null)
                                     {
-                                        DelAmount = (ExistLine.AMOUNT * ExistLine.UINFO2) / ExistLine.UINFO1; ;
+                                        DelAmount = (ExistLine.SHIPPED_AMOUNT * ExistLine.UINFO2) / ExistLine.UINFO1; ;
                                     }
                                 }
                                 TotalAmont = TotalAmont - DelAmount;
@@ -1411,7 +1423,7 @@ namespace PriroVik.SQLiteManager.Fiche
 
                 if (ItemList != null && ItemList.Count > 0)
                 {
-                    return ItemList.Sum(s => (s.AMOUNT * s.UINFO2) / s.UINFO1);
+                    return ItemList.Sum(s => (s.SHIPPED_AMOUNT * s.UINFO2) / s.UINFO1);
                 }
                 else
                 {
