@@ -97,12 +97,12 @@ namespace PriroVik.Views.Collection
                             break;
                         }
                 }
-                BindingContext = DetailHeader;
+                Device.BeginInvokeOnMainThread(() => BindingContext = DetailHeader);
                 UiControlsOpening();
             }
             catch (Exception ex)
             {
-                DisplayAlert(MobileLanguages.Translate.Hata, ex.Message, MobileLanguages.Translate.Tamam);
+                Device.BeginInvokeOnMainThread(() => DisplayAlert(MobileLanguages.Translate.Hata, ex.Message, MobileLanguages.Translate.Tamam));
             }
         }
         bool ClassSetData(CollectionProfile CProfile, CollectionDetailHeader CDetailHeader, CollectionDetailLine CDetailLine)
