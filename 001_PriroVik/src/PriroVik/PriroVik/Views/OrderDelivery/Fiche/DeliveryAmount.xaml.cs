@@ -262,7 +262,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
 
                             if (_StockUnit != null)
                             {
-                                double _Amount = !string.IsNullOrWhiteSpace(txtDeliveryAmount.Text) ? Convert.ToDouble(txtDeliveryAmount.Text) : 0;
+                                double _Amount = !string.IsNullOrWhiteSpace(txtDeliveryAmount.Text) ? sData.convertDoubleFromString(txtDeliveryAmount.Text) : 0;
 
                                 _Amount = (_Amount * _StockUnit.UINFO2) / _StockUnit.UINFO1;
 
@@ -313,7 +313,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
 
                                 if (_StockUnit != null)
                                 {
-                                    double _Amount = !string.IsNullOrWhiteSpace(txtDeliveryAmount.Text) ? Convert.ToDouble(txtDeliveryAmount.Text) : 0;
+                                    double _Amount = !string.IsNullOrWhiteSpace(txtDeliveryAmount.Text) ? sData.convertDoubleFromString(txtDeliveryAmount.Text) : 0;
 
                                     _Amount = (_Amount * _StockUnit.UINFO2) / _StockUnit.UINFO1;
 
