@@ -538,7 +538,7 @@ namespace PriroVik.Views.Stock
                 eStockCard Card = gesture.CommandParameter as eStockCard;
                 if (Card != null) {
                     if (Card.TRACKTYPE == 2/*Seri*/ || Card.TRACKTYPE == 1 /*Lot*/) {
-                        if (sData.ActiveFiche.Source != 3/*Mal Alım Toplu İşlem Değilse(üzerinde hala seri bulunmuyorsa.)*/) {
+                        if (sData.ActiveFiche == null || sData.ActiveFiche.Source != 3/*Mal Alım Toplu İşlem Değilse(üzerinde hala seri bulunmuyorsa.)*/) {
                             //Stok kart listesinden kart detayı : Hızlı Miktar girdi açma.
                             SelectStockCard(Card);
                             return;
@@ -676,6 +676,9 @@ namespace PriroVik.Views.Stock
                                 eActiveFiche activeFiche = sData.ActiveFiche;
                                 if (activeFiche == null) {
                                     await DisplayAlert(MobileLanguages.Language.Common.lngCommon.Error, MobileLanguages.Language.Fiche.lngFicheMessage.FicheNotFound, MobileLanguages.Language.Common.lngCommon.OK);
+                                    imgAddMultipleItem.IsEnabled = true;
+                                    btnSearch.IsEnabled = true;
+                                    lstStockCard.IsEnabled = true;
                                     return;
                                 }
 
