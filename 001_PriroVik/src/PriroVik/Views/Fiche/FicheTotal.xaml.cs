@@ -213,6 +213,7 @@ namespace PriroVik.Views.Fiche
                                 var _WCustomerRetVal = await cCard.transferCustomerCard();
                                 if(!_WCustomerRetVal.IsSucceeded)
                                 {
+                                    sData.hideIndicator(indicator);
                                     sData.ShortMessage(_WCustomerRetVal.Message);
                                     return;
                                 }
