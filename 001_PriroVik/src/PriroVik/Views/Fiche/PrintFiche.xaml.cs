@@ -318,12 +318,14 @@ namespace PriroVik.Views.Fiche
                         {
                             if (TmpDeviceList == null || TmpDeviceList.Count == 0)
                             {
+                                sData.hideIndicator(indicator);
                                 await DisplayAlert(lngCommon.Info, lngCommon.BuleutoothCannotFound, lngCommon.OK);
                                 return;
                             }
                         }
                         else
                         {
+                            sData.hideIndicator(indicator);
                             await DisplayAlert(lngCommon.Info, lngCommon.BuleutoothCannotFound, lngCommon.OK);
                             return;
                         }
