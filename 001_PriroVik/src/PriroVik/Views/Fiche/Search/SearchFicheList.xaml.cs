@@ -143,6 +143,14 @@ namespace PriroVik.Views.Fiche.Search
                                             }
                                         }
                                     }
+
+                                    if (Fiche == null || Fiche.FicheHeader == null)
+                                    {
+                                        sData.hideIndicator(this.indicator);
+                                        sData.ShortMessage(Language.Common.lngCommon.Error);
+                                        this.lstFicheList.SelectedItem = null;
+                                        return;
+                                    }
                                 }
                             }
                         }
