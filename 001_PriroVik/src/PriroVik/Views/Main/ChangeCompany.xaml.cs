@@ -127,10 +127,20 @@ namespace PriroVik.Views.Main
                         User = sData.ActiveUser,
                         ModuleName = new List<string> { "lorlarix", "General" }
                     };
-                    await fileTransfer.TransferDatabase(eFile, 90d);
+                    var g = await fileTransfer.TransferDatabase(eFile, 90d);
+                    if (!g.IsSucceeded)
+                    {
+                        sData.ShortMessage(Language.Common.lngCommon.ServerUpdateErrorMessage);
+                        return;
+                    }
 
                     eFile.ModuleName = new List<string> { "Currency", "Stock", "Customer", "Bank", "Cash" };
-                    await fileTransfer.TransferDatabase(eFile, 150d);
+                    var m = await fileTransfer.TransferDatabase(eFile, 150d);
+                    if (!m.IsSucceeded)
+                    {
+                        sData.ShortMessage(Language.Common.lngCommon.ServerUpdateErrorMessage);
+                        return;
+                    }
 
                     {
                         eFile.ModuleName = new List<string> { "Rota" };
