@@ -17,6 +17,7 @@ namespace PriroVik.Views.Report.Manager
     {
         PriroVik.EntityMain.User.eAuthorization _Auth;
         PriroVik.EntityMain.User.eGeneralSettings _General;
+        int _managerMainVersion;
 
         public ManagerReport()
         {
@@ -45,7 +46,10 @@ namespace PriroVik.Views.Report.Manager
                 param.Company = sData.Company;
                 param.Date1 = dtBeginDate.Date.Date;
                 param.Date2 = dtEndDate.Date.Date;
+                int version = ++_managerMainVersion;
                 var response = await w.ManagerMainReport(param);
+                if (version != _managerMainVersion)
+                    return;
                 if (response.IsSucceeded)
                 {
                     BindingContext = JsonConvert.DeserializeObject<Model.Report.Manager.eManagerMainReport>(response.ReturnData.ToString());
