@@ -80,6 +80,7 @@ namespace PriroVik.Views.Report.Manager
             base.OnAppearing();
 
 
+            if (oMethod == null) return;
             var objAppConfig = oMethod.fGetAppConfiguration(obj);
             CreditDebit = objAppConfig.show_Credit_Debit;
 
@@ -151,7 +152,7 @@ namespace PriroVik.Views.Report.Manager
                             Color = DifferentColors(item.Month)
                         });
                         
-                        var Percent = Math.Round((item.Amount / TotalAmount) * 100 , 2);
+                        var Percent = TotalAmount == 0 ? 0 : Math.Round((item.Amount / TotalAmount) * 100 , 2);
 
                         lstPercentage.Add(Percent);
                           
@@ -167,7 +168,7 @@ namespace PriroVik.Views.Report.Manager
                             Color = item.Type == "D" ? Color.LightCoral : Color.Teal
                         });
                         
-                        var Percent = Math.Round((item.Amount / TotalAmount) * 100 , 2);
+                        var Percent = TotalAmount == 0 ? 0 : Math.Round((item.Amount / TotalAmount) * 100 , 2);
 
                         lstPercentage.Add(Percent);
 
@@ -183,7 +184,7 @@ namespace PriroVik.Views.Report.Manager
                             Color = item.Type == "C" ? Color.LightCoral : Color.Teal
                         });
                         
-                        var Percent = Math.Round((item.Amount / TotalAmount) * 100 , 2);
+                        var Percent = TotalAmount == 0 ? 0 : Math.Round((item.Amount / TotalAmount) * 100 , 2);
 
                         lstPercentage.Add(Percent);
 
@@ -199,7 +200,7 @@ namespace PriroVik.Views.Report.Manager
                             Color = item.Type == "C" ? Color.LightCoral : Color.Teal
                         });
                         
-                        var Percent = Math.Round((item.Amount / TotalAmount) * 100 , 2);
+                        var Percent = TotalAmount == 0 ? 0 : Math.Round((item.Amount / TotalAmount) * 100 , 2);
 
                         lstPercentage.Add(Percent);
 
