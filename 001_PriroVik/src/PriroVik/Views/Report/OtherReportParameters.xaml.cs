@@ -292,6 +292,18 @@ namespace PriroVik.Views.Report
                             await Task.Delay(50);
                             sData.hideIndicator(indicator);
                         }
+                        else
+                        {
+                            await Task.Delay(50);
+                            sData.hideIndicator(indicator);
+                            lblCashCardBalance.Text = "---";
+                        }
+                    }
+                    else
+                    {
+                        await Task.Delay(50);
+                        sData.hideIndicator(indicator);
+                        lblCashCardBalance.Text = "---";
                     }
                 }
             }
