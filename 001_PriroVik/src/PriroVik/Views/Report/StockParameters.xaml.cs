@@ -484,7 +484,7 @@ namespace PriroVik.Views.Report
 
                         GetWarehouseList(branch?.NR, factory == null ? 0 : factory.NR);
                         var ware = _WarehouseList == null ? null : _WarehouseList.
-                                FirstOrDefault(x => x.NAME == sData.ActiveUser.UserDetail.Warehouse.NAME);
+                                FirstOrDefault(x => x.NAME == sData.ActiveUser.UserDetail.Warehouse?.NAME);
                         if(ware != null)
                         {
                             PickerWarehouseList.SelectedItem = ware.NAME;
