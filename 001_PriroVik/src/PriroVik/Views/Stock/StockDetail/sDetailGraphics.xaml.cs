@@ -2,6 +2,7 @@ using PriroVik.CustomControls;
 using PriroVik.EntityMain.Stock;
 using MobileLanguages.Language.Stock;
 using System;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace PriroVik.Views.Stock.StockDetail
@@ -14,9 +15,9 @@ namespace PriroVik.Views.Stock.StockDetail
             InitializeComponent();
             Title = lngStock.Graphics;
             IconImageSource = "graphicsCard.png";
-            ChartTop10Customers.Series[0].Label = Detail.Units == null ? "" : Detail.Units[0].NAME;
-            ChartSalesPerMonth.Series[0].Label = Detail.Units == null ? "" : Detail.Units[0].NAME;
-            ChartTop10Salesman.Series[0].Label = Detail.Units == null ? "" : Detail.Units[0].NAME;
+            ChartTop10Customers.Series[0].Label = Detail.Units == null || !Detail.Units.Any() ? "" : Detail.Units[0].NAME;
+            ChartSalesPerMonth.Series[0].Label = Detail.Units == null || !Detail.Units.Any() ? "" : Detail.Units[0].NAME;
+            ChartTop10Salesman.Series[0].Label = Detail.Units == null || !Detail.Units.Any() ? "" : Detail.Units[0].NAME;
             ChartSalesPerMonth.Title.TextColor = Color.Maroon;
             ChartSalesPerMonth.Title.FontSize = 12;
             ChartSalesPerMonth.Title.FontAttributes = FontAttributes.Bold;
