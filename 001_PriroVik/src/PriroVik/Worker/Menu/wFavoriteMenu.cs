@@ -1000,8 +1000,8 @@ namespace PriroVik.Worker.Menu
                   case "SatisSiparisListesi":
                      worker.SalesOrderReport_OnClick(null, navigation);
                      break;
-                  case "PurchOrderReport_OnClick":
-                     worker.TopStocksBuy_OnClick(null, navigation);
+                  case "AlisSiparisListesi":
+                     worker.PurchOrderReport_OnClick(null, navigation);
                      break;
                   case "BekleyenSatisSiparisler":
                      worker.PendingOrderSalesReport_OnClick(null, navigation);
