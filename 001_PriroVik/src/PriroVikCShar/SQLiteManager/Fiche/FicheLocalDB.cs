@@ -687,8 +687,8 @@ namespace PriroVik.SQLiteManager.Fiche
                                     TotalBalance = _CustomerCard.BALANCE + s.NET_TOTAL;
                                 else
                                     TotalBalance = _CustomerCard.BALANCE - s.NET_TOTAL;
+                                _CustLocalDB.UpdateCustomerCardBalance(s.CUSTOMERCODE, TotalBalance);
                             }
-                            _CustLocalDB.UpdateCustomerCardBalance(s.CUSTOMERCODE, TotalBalance);
                         }
                     }
                     Result = new eOperationResult<eTempFiche>(eOperationResultType.Succeeded, "", Language.Common.lngCommon.SaveSuccessMessage);
