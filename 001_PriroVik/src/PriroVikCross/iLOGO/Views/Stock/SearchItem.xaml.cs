@@ -205,6 +205,7 @@ namespace PriroVik.Views.Stock
 
 
                                                     var saveOperationResult = await sw.PrepareTempLineForSave(Card, TempLine1, false, serialList);
+                                                    Helper.sData.hideIndicator(indicator);
                                                     if (!saveOperationResult.IsSucceeded)
                                                     {
                                                         await DisplayAlert(MobileLanguages.Language.Common.lngCommon.Error, saveOperationResult.Message, MobileLanguages.Language.Common.lngCommon.OK);
