@@ -330,7 +330,7 @@ namespace PriroVik.Views.Stock.StockFiche
                     if (design != null)
                     {
                         var designSettings = design.TextField.Split('~');
-                        if (designSettings != null && designSettings.Length > 0)
+                        if (designSettings != null && designSettings.Length > 1)
                         {
                             IsTermalPrinter = designSettings[1] == "Termal";
                             IsBarcodePrint = designSettings.Length > 7 ? designSettings[7] == "1" : false;
