@@ -240,7 +240,7 @@ namespace PriroVik.Views.Stock
 
                     if (fromUnit.UINFO1 > fromUnit.UINFO2)
                     {
-                        Price = Price * (fromUnit.UINFO2 * fromUnit.UINFO1) * (_TempLine.UINFO2 * _TempLine.UINFO1);
+                        Price = Price * fromUnit.UINFO1 * _TempLine.UINFO2 / (fromUnit.UINFO2 * _TempLine.UINFO1);
                     }
                     else if (fromUnit.UINFO2 > fromUnit.UINFO1)
                     {
