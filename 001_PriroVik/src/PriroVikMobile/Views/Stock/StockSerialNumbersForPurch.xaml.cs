@@ -74,9 +74,9 @@ namespace PriroVik.Views.Stock
                     return;
                 }
                 sData.hideIndicator(indicator);
-                await Task.Delay(100);
-                await Navigation.PopAllPopupAsync(true);
             }
+            await Task.Delay(100);
+            await Navigation.PopAllPopupAsync(true);
         }
         async Task<bool> ControlSerialList(bool ShowAlert)
         {
@@ -189,7 +189,7 @@ namespace PriroVik.Views.Stock
         {
             var list = _SerialNumberList;
             if (!string.IsNullOrWhiteSpace(SearchText))
-                list = list.Where(c => c.NAME.Contains(SearchText) || c.CODE.Contains(SearchText) || c.NAME.ToLower().Contains(SearchText.ToLower()) || c.CODE.ToLower().Contains(SearchText.ToLower()) || c.NAME.ToUpper().Contains(SearchText.ToUpper()) || c.CODE.ToUpper().Contains(SearchText.ToUpper())).ToList();
+                list = list.Where(c => (c.NAME ?? "").Contains(SearchText) || c.CODE.Contains(SearchText) || (c.NAME ?? "").ToLower().Contains(SearchText.ToLower()) || c.CODE.ToLower().Contains(SearchText.ToLower()) || (c.NAME ?? "").ToUpper().Contains(SearchText.ToUpper()) || c.CODE.ToUpper().Contains(SearchText.ToUpper())).ToList();
             lstSerialNumbers.BindingContext = list?.ToList();
         }
         private void txtAddSerial_TextChanged(object sender, TextChangedEventArgs e)
