@@ -1605,7 +1605,7 @@ namespace PriroVik.Worker.Fiche
 
                         if (IOCODE == 4 && _Auth.SalesPriceControl)
                         {
-                            double SalePrice = GrossPrice - DISC_TOTAL;
+                            double SalePrice = TPrice;
                             if (e.VAT_INC == 1)
                             {
                                 SalePrice = Math.Round(SalePrice + (SalePrice * e.VAT / 100), _General.PriceDecimal, MidpointRounding.AwayFromZero);
