@@ -45,7 +45,8 @@ namespace PriroVik.Views.Main
                     imgCompanyLogo.Source = "MainLogo.png";
             }
 
-            lblActiveUserName.Text = Helper.sData.ActiveUser.SysUser.Name + " " + Helper.sData.ActiveUser.SysUser.Surname;
+            if (Helper.sData.ActiveUser != null)
+                lblActiveUserName.Text = Helper.sData.ActiveUser.SysUser.Name + " " + Helper.sData.ActiveUser.SysUser.Surname;
             lblToday.Text = Language.Main.lngMain.Today + " : " + DateTime.Now.Date.ToString("dd-MM-yyyy");
             EntityMain.Common.eProgramInfo programInfo = new EntityMain.Common.eProgramInfo();
             lblVersion.Text = "MIROLIA Mobil (Logo) (Vers." + programInfo.VersionNumber + ")";
@@ -62,7 +63,7 @@ namespace PriroVik.Views.Main
                 }
             }
 
-            if (Helper.sData.ActiveUser.UserDetail.Company == null)
+            if (Helper.sData.ActiveUser?.UserDetail.Company == null)
             {
                 Title = lblActiveUserName.Text;
             }
@@ -87,7 +88,7 @@ namespace PriroVik.Views.Main
 
             await UntransferredFiches();
 
-            if (Helper.sData.ActiveUser.AuthorizationDetail.AutoOpenFavorites)
+            if (Helper.sData.ActiveUser?.AuthorizationDetail.AutoOpenFavorites == true)
                 OpenFavoriteMenu(false);
 
             base.OnAppearing();
