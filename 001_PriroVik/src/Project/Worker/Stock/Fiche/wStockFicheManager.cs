@@ -483,7 +483,7 @@ namespace PriroVik.Worker.Fiche
                             {
                                 StockRef = e.STOCKREF,
                                 WarehouseNumber = _General.NegativeBalanceControlArea == 0 ? -1 : e.SOURCEINDEX,
-                                NegativeBalanceControlType = (int)PriroVik.EntityMain.User.eNegativeBalanceControlType.Connection
+                                NegativeBalanceControlType = _General.NegativeBalanceControlType
                             };
                             double balance = await stockManager.StockBalance(stockBalanceSP);
                             if (balance < total)
