@@ -212,6 +212,7 @@ namespace PriroVik.SQLiteManager.Currency
                             }
                             catch (Exception)
                             {
+                                throw;
                             }
                         }
                         else
@@ -225,6 +226,7 @@ namespace PriroVik.SQLiteManager.Currency
                             }
                             catch (Exception)
                             {
+                                throw;
                             }
                         }
                     }
