@@ -76,7 +76,7 @@ namespace PriroVik.Views.Report.Reports.OtherReport
                     }
                 }
 
-                Map.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(Convert.ToDouble(_GpsList[0].Latitude, Helper.sData.numberFormat), Convert.ToDouble(_GpsList[0].Longtitude, Helper.sData.numberFormat)), Distance.FromMeters(10000)));
+                Map.MoveToRegion(MapSpan.FromCenterAndRadius(Map.Pins[0].Position, Distance.FromMeters(10000)));
                 this.Content = Map;
             }
 
