@@ -38,6 +38,11 @@ namespace PriroVik.Views.Collection
         }
         protected override void OnAppearing()
         {
+            if (_Collection != null)
+            {
+                _Collection.DATE = Helper.sData.DateStringFromDatabase(_Collection.DATE);
+                _Collection = null;
+            }
             if (_CollectionList != null && _CollectionList.Count > 0)
             {
                 _CollectionList.ToList();
@@ -293,6 +298,11 @@ namespace PriroVik.Views.Collection
                             else
                             {
                                 lstCollectionList.SelectedItem = null;
+                            }
+                            if (action != Print)
+                            {
+                                _Collection.DATE = PriroVik.Helper.sData.DateStringFromDatabase(_Collection.DATE);
+                                _Collection = null;
                             }
                         }
                         else
