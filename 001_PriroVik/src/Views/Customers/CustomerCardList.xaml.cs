@@ -488,7 +488,7 @@ namespace PriroVik.Views.Customers
                              ).ToList();
                     }
 
-                    if (_customerCards is not null && _customerCards.Count > 0)
+                    if (_customerCards is not null)
                     {
                         OrderByCustomerList(_customerCards.ToList());
                     }
