@@ -23,6 +23,7 @@ using MobileLanguages.Language.Fiche;
 using MobileLanguages.Language.Main;
 using Rg.Plugins.Popup.Extensions;
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
@@ -790,7 +791,7 @@ namespace PriroVik.Views.Customers.CustomerDetail
                 return;
             }
 
-            _customerAddress = _CardDetail.Address == null ? null : _CardDetail.Address[0];
+            _customerAddress = _CardDetail.Address == null ? null : _CardDetail.Address.FirstOrDefault();
             if (!await isLocationCorrect())
             {
                 sData.hideIndicator(indicator);
