@@ -453,12 +453,12 @@ namespace PriroVik.Views.Fiche.Search
         {
             if (this.SegDateControl.SelectedIndex == 2)
             {
-                this.stackDateGroup.IsVisible = false;
+                ((View)this.dtBeginDate.Parent).IsVisible = false;
                 this.SegFicheTypeControl.WidthRequest = 100;
             }
             else
             {
-                this.stackDateGroup.IsVisible = true;
+                ((View)this.dtBeginDate.Parent).IsVisible = true;
                 this.SegFicheTypeControl.WidthRequest = 500;
             }
 
