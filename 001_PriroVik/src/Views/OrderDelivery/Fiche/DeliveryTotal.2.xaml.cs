@@ -70,6 +70,8 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                     return;
                 }
 
+                SetEDocumentInfo(2);
+
                 if (activeFiche.InputOutput == 4 && _Fiche.E_WAYBILL != 0 && string.IsNullOrWhiteSpace(srtTransporter))
                 {
                     if (string.IsNullOrWhiteSpace(driverName) || string.IsNullOrWhiteSpace(driverSurname) || string.IsNullOrWhiteSpace(driverTckNo) || string.IsNullOrWhiteSpace(driverPlateNo))
