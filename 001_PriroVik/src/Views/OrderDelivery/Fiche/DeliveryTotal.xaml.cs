@@ -355,6 +355,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
 
                         _Fiche.SHIPPED_TYPE = 1; //1-Temin Edecek 0-Kayit Yapildi
                         _Fiche.SOURCE = 1;
+                        bool isDeliveryOrder = _Fiche.TRCODE == (int)eOrderDeliveryTypes.DeliveryOrder;
                         _Fiche.TRCODE = _Fiche.TRCODE == (int)eOrderDeliveryTypes.SalesOrder ? sData.ActiveUser.AuthorizationDetail.SalesInvoiceType : sData.ActiveUser.AuthorizationDetail.PurchInvoiceType;
 
                         //Update date and time
@@ -365,7 +366,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                         stackSaveWaybill.IsVisible = false;
                         tempRecordForTotal();
 
-                        _Fiche.PAYMENT_CASH_ID = _Fiche.TRCODE == (int)eOrderDeliveryTypes.DeliveryOrder ? sData.ActiveUser.UserDetail.DefaultPaymentCash : 0;
+                        _Fiche.PAYMENT_CASH_ID = isDeliveryOrder ? sData.ActiveUser.UserDetail.DefaultPaymentCash : 0;
 
                         eOperationResult<eTempFiche> ficheOperationResult;
                         db.SaveFiche(_Fiche, out ficheOperationResult);
