@@ -361,12 +361,12 @@ namespace PriroVik.Views.OrderDelivery.OrderConfirm
         {
             if (System.Convert.ToInt32(SegDateControl.SelectedIndex) == 0)
             {
-                stackDateGroup.IsVisible = false;
+                ((View)dtBeginDate.Parent).IsVisible = false;
             }
             else
             {
                 stackDateGroup.StyleId = "stackDateGroup";
-                stackDateGroup.IsVisible = true;
+                ((View)dtBeginDate.Parent).IsVisible = true;
                 dtBeginDate.Date = System.DateTime.Now;
                 dtEndDate.Date = System.DateTime.Now;
             }
@@ -464,7 +464,7 @@ namespace PriroVik.Views.OrderDelivery.OrderConfirm
                     return;
                 }
                 this.indicator.IsBusy = true;
-                fiches.Clear();
+                fiches = new List<ExMasteFile>();
                 lblItemCount.Text = string.Empty;
                 DateRequestModel dateRequestModel = new DateRequestModel();
                 dateRequestModel.BeginDate = dtBeginDate.Date.ConvertTo(dfFormatDatetime, CultureHelper.CurrentCultureInfo.DateTimeFormat);
@@ -484,7 +484,7 @@ namespace PriroVik.Views.OrderDelivery.OrderConfirm
                     }
                     else
                     {
-                        fiches.Clear();
+                        fiches = new List<ExMasteFile>();
                         lstFicheList.ItemsSource = fiches;
                         lblItemCount.Text = Repository.LanguageRepository.GetString("lngRecordCount") + " 0";
                     }
@@ -549,7 +549,7 @@ namespace PriroVik.Views.OrderDelivery.OrderConfirm
                         customerTitle = fiche.CustomerTitle,
                         ficheNumber = fiche.FTRNHD,
                         ficheDate = fiche.FTRDTE,
-                        deliveryDate = (fiche.PRGDTE == null || fiche.PRGDTE == "00000000" ? (DateTime?) null : DateTime.ParseExact(fiche.PRGDTE, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)),
+                        deliveryDate = (string.IsNullOrEmpty(fiche.PRGDTE) || fiche.PRGDTE == "00000000" ? (DateTime?) null : DateTime.ParseExact(fiche.PRGDTE, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)),
                         sfReference = fiche.FRFRNO,
                         dispatchNumber = fiche.FRPRNO,
                         customerName = fiche.SPECODE,
@@ -586,7 +586,7 @@ namespace PriroVik.Views.OrderDelivery.OrderConfirm
                         customerTitle = fiche.CustomerTitle,
                         ficheNumber = fiche.FTRNHD,
                         ficheDate = fiche.FTRDTE,
-                        deliveryDate = (fiche.PRGDTE == null || fiche.PRGDTE == "00000000" ? (DateTime?)null : DateTime.ParseExact(fiche.PRGDTE, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)),
+                        deliveryDate = (string.IsNullOrEmpty(fiche.PRGDTE) || fiche.PRGDTE == "00000000" ? (DateTime?)null : DateTime.ParseExact(fiche.PRGDTE, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)),
                         sfReference = fiche.FRFRNO,
                         dispatchNumber = fiche.FRPRNO,
                         customerName = fiche.SPECODE,
