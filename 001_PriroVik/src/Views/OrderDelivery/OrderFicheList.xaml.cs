@@ -417,6 +417,7 @@ namespace PriroVik.Views.OrderDelivery
                     new frmMessageBox(MobileLanguages.Language.Common.lngCommon.NoResult, Enums.MessageBoxType.Warning);
                 }
             }
+            lstFicheList.IsRefreshing = false;
         }
     }
 }
