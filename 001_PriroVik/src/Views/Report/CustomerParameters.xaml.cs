@@ -58,7 +58,7 @@ namespace PriroVik.Views.Report
             GetFactoryList();
             var user = sData.ActiveUser.UserDetail;
             var branch = user.Branch;
-            PickerBranchList.SelectedItem = branch.NAME;
+            PickerBranchList.SelectedItem = branch?.NAME;
 
             var factory = user.Factory;
             PickerFactoryList.SelectedItem = factory?.NAME;
