@@ -363,7 +363,7 @@ namespace PriroVik.Views.Stock
                 disc.Add(disc6 / 100);
             if (disc.Count <= 0)
                 return null;
-            else if (disc.Count != disc.Distinct().Count())
+            else if (disc.Count(x => x != 0) != disc.Where(x => x != 0).Distinct().Count())
             {
                 if (disc.FindAll(x => x == disc1 / 100).Count >= 2)
                     txtIsk1.TextColor = Color.Red;
@@ -406,7 +406,7 @@ namespace PriroVik.Views.Stock
                 disc.Add(disc6 / 100);
             if (disc.Count <= 0)
                 return null;
-            else if (disc.Count != disc.Distinct().Count())
+            else if (disc.Count(x => x != 0) != disc.Where(x => x != 0).Distinct().Count())
             {
                 if (disc.FindAll(x => x == disc1 / 100).Count >= 2)
                     txtIsk1.TextColor = Color.Red;
@@ -452,7 +452,7 @@ namespace PriroVik.Views.Stock
                     (sender as Entry).Text = "0";
                 }
 
-                if (decimal.Parse(txtPrice.Text) == 0)
+                if (!decimal.TryParse(txtPrice.Text, out decimal priceValue) || priceValue == 0)
                 {
 
                     decimal ln, ln2;
@@ -618,6 +618,7 @@ namespace PriroVik.Views.Stock
             NETFIYAT = 0;
             LineTotalAmount = 0;
             PriceOthr = 0;
+            LineAmount = Convert.ToDouble(stv.LineAmount);
 
             string vl, lv = stv.TRPAYMENTCODE;
 
@@ -643,7 +644,7 @@ namespace PriroVik.Views.Stock
                 PriceOthr = stv.priceDB;
             }
             if ((sender as Entry).Text != "")
-                NETFIYAT = Convert.ToDecimal(decimal.Parse((sender as Entry).Text) / decimal.Parse(stv.AMOUNT.Replace(".", ",")));
+                NETFIYAT = Convert.ToDecimal(decimal.Parse((sender as Entry).Text) / decimal.Parse(stv.AMOUNT));
             else
                 NETFIYAT = 0;
             stv.TXTFlatRate = ((StockVM)BindingContext).ApplyItFlatRate(NETFIYAT, ((StockVM)BindingContext).ForSearch.VAT);
