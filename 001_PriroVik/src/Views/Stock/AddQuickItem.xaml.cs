@@ -193,7 +193,7 @@ namespace PriroVik.Views.Stock
 
         protected override void OnDisappearing()
         {
-            _TempLine.AMOUNT = PriroVik.Helper.sData.convertDoubleFromString(lblMainAmount.Text);
+            _TempLine.AMOUNT = PriroVik.Helper.sData.convertDoubleFromString(_General.UseOnlyMainUnit ? lblMainAmount.Text : txtAmount.Text);
             _TempLine.SECOND_AMOUNT = PriroVik.Helper.sData.convertDoubleFromString(txtAmount.Text);
             _TempLine.PRICE = PriroVik.Helper.sData.convertDoubleFromString(txtPrice.Text);
             _TempLine.DISC1_RATE = PriroVik.Helper.sData.convertDoubleFromString(txtIsk1.Text);
