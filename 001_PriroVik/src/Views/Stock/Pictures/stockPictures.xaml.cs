@@ -134,7 +134,7 @@ namespace PriroVik.Views.Stock.Pictures
 
                         if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1) // 2 :Serial Code 1: Lot Code
                         {
-                            if (sData.ActiveFiche.Source != 3) // Demirbaş fişi serial code
+                            if (sData.ActiveFiche == null || sData.ActiveFiche.Source != 3) // Demirbaş fişi serial code
                             {
                                 await sm.SelectStockCard(this, null, indicator, 0, _Source, Card);
                                 return;
