@@ -254,7 +254,16 @@ namespace PriroVik.Views.Stock.SeePrice
             {
                 sData.showIndicator(ref indicator);
 
-                List_StockPriceList = await sm.GetPriceList(txtSearchBar.Text.Trim(), IPriceList);
+                try
+                {
+                    List_StockPriceList = await sm.GetPriceList(((eStockCard)stackDetail.BindingContext).CODE.Trim(), IPriceList);
+                }
+                catch (Exception ex)
+                {
+                    sData.hideIndicator(ref indicator);
+                    await DisplayAlert(Language.Common.lngCommon.Error, ex.Message, Language.Common.lngCommon.OK);
+                    return;
+                }
 
                 sData.hideIndicator(ref indicator);
 
