@@ -312,20 +312,20 @@ namespace PriroVik.Views.Stock.StockFiche.Search
                 string SearchText = txtSearchBar.Text;
                 list = _TempFicheList.Where(c =>
                c.MAIN_WAREHOUSE_CODE.ToLower().Contains(SearchText.ToLower()) ||
-               c.TARGET_WAREHOUSE_CODE.ToLower().Contains(SearchText.ToLower()) ||
-               c.DOCUMENT_NUMBER.ToLower().Contains(SearchText.ToLower())
+               (c.TARGET_WAREHOUSE_CODE ?? "").ToLower().Contains(SearchText.ToLower()) ||
+               (c.DOCUMENT_NUMBER ?? "").ToLower().Contains(SearchText.ToLower())
                ||
                c.LOGO_REC_REFNO.ToString().Contains(SearchText.ToLower()) ||
                c.MAIN_WAREHOUSE_CODE.ToUpper().Contains(SearchText.ToUpper()) ||
-               c.TARGET_WAREHOUSE_CODE.ToUpper().Contains(SearchText.ToUpper()) ||
-               c.DOCUMENT_NUMBER.ToUpper().Contains(SearchText.ToUpper())
+               (c.TARGET_WAREHOUSE_CODE ?? "").ToUpper().Contains(SearchText.ToUpper()) ||
+               (c.DOCUMENT_NUMBER ?? "").ToUpper().Contains(SearchText.ToUpper())
                ||
                c.LOGO_REC_REFNO.ToString().Contains(SearchText.ToUpper()) ||
                c.MAIN_WAREHOUSE_CODE.Contains(SearchText) ||
-               c.DOCUMENT_NUMBER.Contains(SearchText)
+               (c.DOCUMENT_NUMBER ?? "").Contains(SearchText)
                ||
                c.LOGO_REC_REFNO.ToString().Contains(SearchText) ||
-               c.TARGET_WAREHOUSE_CODE.Contains(SearchText)).ToList();
+               (c.TARGET_WAREHOUSE_CODE ?? "").Contains(SearchText)).ToList();
             }
             lstFicheList.BindingContext = list;
             if (list != null)
