@@ -123,7 +123,7 @@ namespace PriroVik.Views.Stock
             {
                 return;
             }
-            if (sData.ActiveFiche.TRCODE != 50)
+            if (await ControlSerialList(true))
             {
                 await Task.Delay(100);
                 await Navigation.PopAllPopupAsync(true);
@@ -183,9 +183,9 @@ namespace PriroVik.Views.Stock
             if (!string.IsNullOrWhiteSpace(SearchText))
             {
                 seriaList = seriaList.Where(c =>
-                (c.NAME.Contains(SearchText) || c.CODE.Contains(SearchText) ||
-                c.NAME.ToLower().Contains(SearchText.ToLower()) || c.CODE.ToLower().Contains(SearchText.ToLower()) ||
-                c.NAME.ToUpper().Contains(SearchText.ToUpper()) || c.CODE.ToUpper().Contains(SearchText.ToUpper()))).ToList();
+                ((c.NAME ?? "").Contains(SearchText) || c.CODE.Contains(SearchText) ||
+                (c.NAME ?? "").ToLower().Contains(SearchText.ToLower()) || c.CODE.ToLower().Contains(SearchText.ToLower()) ||
+                (c.NAME ?? "").ToUpper().Contains(SearchText.ToUpper()) || c.CODE.ToUpper().Contains(SearchText.ToUpper()))).ToList();
             }
             var li = seriaList?.ToList();
             lstSerialNumbers.BindingContext = li;
