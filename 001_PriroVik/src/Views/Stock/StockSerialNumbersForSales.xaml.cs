@@ -205,7 +205,7 @@ namespace PriroVik.Views.Stock
 
                 _data.REM_AMOUNT = item.REM_AMOUNT;
                 _data.SLREF = item.SLREF;
-                _data.SOURCE_LINEREF = item.SOURCE_LINEREF;
+                _data.EXPDATE = item.EXPDATE;
                 _list.Add(_data);
             }
 
