@@ -152,6 +152,7 @@ namespace PriroVik.Views.Visit
                         {
                             Helper.sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.LocationPermissionRequried);
                             lstVisitList.SelectedItem = null;
+                            Helper.sData.hideIndicator(indicator);
                             return;
                         }
 
@@ -297,15 +298,15 @@ namespace PriroVik.Views.Visit
                 string SearchText = txtSearchBar.Text;
                 DataList = _VisitList.Where(c =>
 
-        c.CustomerCode.ToLower().Contains(SearchText.ToLower()) ||
+        (c.CustomerCode ?? "").ToLower().Contains(SearchText.ToLower()) ||
         c.CustomerName.ToLower().Contains(SearchText.ToLower()) ||
         c.SalesmanName.ToString().ToLower().Contains(SearchText.ToLower()) ||
 
-        c.CustomerCode.ToUpper().Contains(SearchText.ToUpper()) ||
+        (c.CustomerCode ?? "").ToUpper().Contains(SearchText.ToUpper()) ||
         c.CustomerName.ToUpper().Contains(SearchText.ToUpper()) ||
         c.SalesmanName.ToString().ToUpper().Contains(SearchText.ToUpper()) ||
 
-        c.CustomerCode.Contains(SearchText) ||
+        (c.CustomerCode ?? "").Contains(SearchText) ||
         c.CustomerName.Contains(SearchText) ||
         c.SalesmanName.ToString().Contains(SearchText)
 
