@@ -478,6 +478,8 @@ namespace PriroVik.Views.Visit
 
                 if (status != PermissionStatus.Granted)
                 {
+                    btnGetGPS.IsVisible = true;
+                    btnSaveVisit.IsVisible = true;
                     Helper.sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.LocationPermissionRequried);
                     Helper.sData.hideIndicator(indicator);
                     return;
