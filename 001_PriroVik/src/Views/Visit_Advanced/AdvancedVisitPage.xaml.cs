@@ -420,6 +420,8 @@ namespace PriroVik.Views.Visit_Advanced
                 var status_whi = await CheckPermission.Check<Permissions.LocationWhenInUse>(new Permissions.LocationWhenInUse());
                 if (status_whi != Xamarin.Essentials.PermissionStatus.Granted)
                 {
+                    btnGetGPS.IsVisible = true;
+                    btnSaveVisit.IsVisible = true;
                     sData.ShortMessage(Language.Common.lngCommon.LocationPermissionRequried);
                     sData.hideIndicator(indicator);
                     return;
