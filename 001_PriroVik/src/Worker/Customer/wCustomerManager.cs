@@ -332,8 +332,8 @@ namespace PriroVik.Worker.Customer
                                         eCustomerCard Customers = offlineCustomers[i];
                                         Customers.CardDefination.ROOT_USERCODE = sData.ActiveUser.SysUser.Code;
 
-                                        eOperationResult<string> Result = await saveCustomerCard(Customers);
-                                        if (Result.IsSucceeded)
+                                        eOperationResult<string> Result = await serviceCustomer.saveCustomerCard(Customers);
+                                        if (Result != null && Result.IsSucceeded)
                                         {
                                             string retVal = Result.ReturnData as string;
                                             string newCustCode = "";
@@ -376,7 +376,7 @@ namespace PriroVik.Worker.Customer
                                         }
                                         else
                                         {
-                                            opResult = new eOperationResult<string>(eOperationResultType.Failed, "Save CustomerCard", lngCommon.OperationErrorMessage + " ( " + Result.Message + " )");
+                                            opResult = new eOperationResult<string>(eOperationResultType.Failed, "Save CustomerCard", lngCommon.OperationErrorMessage + " ( " + Result?.Message + " )");
                                             break;
                                         }
                                     }
