@@ -93,8 +93,8 @@ namespace PriroVik.Views.Stock
                 eStockGroup stockGroup = lstItemSubGroup.SelectedItem as eStockGroup;
                 if (stockGroup != null)
                 {
-                     _SubGroupList = ws.StockSubGroupList(_CriteriaNumber + 1, stockGroup.CODE, false);
-                    if ((_SubGroupList != null) && (_SubGroupList.Count > 0))
+                     List<eStockGroup> childList = ws.StockSubGroupList(_CriteriaNumber + 1, stockGroup.CODE, false);
+                    if ((childList != null) && (childList.Count > 0))
                     {
                         await Task.Delay(50);
                         await Navigation.PushPopupAsync(new ItemSubGroup(_Source, stockGroup.CODE,  _CriteriaNumber + 1));
@@ -118,6 +118,7 @@ namespace PriroVik.Views.Stock
                     if (temp == null)
                     {
                         lstItemSubGroup.SelectedItem = null;
+                        sData.hideIndicator(indicator);
                         return;
                     }
                     await Task.Delay(50);
