@@ -42,7 +42,7 @@ namespace PriroVik.Views.Customers
             indicator.IsVisible = true;
             try
             {
-                CreateMap();
+                await CreateMap();
             }
             catch (Exception)
             {
@@ -52,7 +52,7 @@ namespace PriroVik.Views.Customers
             indicator.IsBusy = false;
             indicator.IsVisible = false;
         }
-        private async void CreateMap()
+        private async Task CreateMap()
         {
             string address = "";
             geoCoder = new Geocoder();
@@ -60,7 +60,7 @@ namespace PriroVik.Views.Customers
             try
             {
                 var positions = (await geoCoder.GetAddressesForPositionAsync(currentPosition));
-                address = positions.FirstOrDefault();
+                address = positions.FirstOrDefault() ?? "";
             }
             catch (Exception)
             {
