@@ -45,7 +45,7 @@ namespace PriroVik.Views.Visit_Advanced
                     CustomAreaGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.5, GridUnitType.Star) });
                     CustomAreaGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(7, GridUnitType.Star) });
 
-                    string header = CurrentDefinition.HeaderList == null ? "" : CurrentDefinition.HeaderList.FirstOrDefault(x => x.Language == sData.DefaultLanguage).HeaderText;
+                    string header = CurrentDefinition.HeaderList == null ? "" : CurrentDefinition.HeaderList.FirstOrDefault(x => x.Language == sData.DefaultLanguage)?.HeaderText;
                     string Text = "";
                     eAdvancedVisitCustomArea  EditValue = _Visit == null || _Visit.CustomDefinedAreas == null ? null : _Visit.CustomDefinedAreas.FirstOrDefault(x => x.KeyCode == CurrentDefinition.KeyCode);
                     if (EditValue != null)
