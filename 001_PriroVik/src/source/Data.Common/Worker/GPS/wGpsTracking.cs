@@ -53,7 +53,11 @@ namespace PriroVik.Worker.GPS
             }
             catch (Exception)
             {
+                if (string.IsNullOrEmpty(_GpsInfo?.Latitude) || string.IsNullOrEmpty(_GpsInfo.Longtitude))
+                    throw;
 
+                _GpsInfo.Address = "";
+                await SaveGpsInfo(_GpsInfo);
             }
         }
 
