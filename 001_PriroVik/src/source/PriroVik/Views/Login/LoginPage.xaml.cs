@@ -122,8 +122,8 @@ namespace PriroVik.Views.Login
             eProgramInfo eProgramInfo = new eProgramInfo();
             UserSP Parameters = new UserSP
             {
-                UserName = txtUserName.Text.Trim(),
-                Password = txtUserPassword.Text.Trim(),
+                UserName = (txtUserName.Text ?? "").Trim(),
+                Password = (txtUserPassword.Text ?? "").Trim(),
                 DeviceCode = deviceCode,
                 VersionNumber = eProgramInfo.VersionNumber,
                 IsFromLoginScreen = true
