@@ -178,8 +178,10 @@ namespace PriroVik.Droid.Helper
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Failed, "", ex.ToString());
+                return;
             }
 
             Result = new eOperationResult<IBluetoothManager>(eOperationResultType.Succeeded, "");
@@ -188,6 +190,7 @@ namespace PriroVik.Droid.Helper
 
         private void WriteAsync(byte[] data)
         {
+            var socket = this.socket;
             Device.BeginInvokeOnMainThread(async () => {
 
                 try
@@ -197,7 +200,7 @@ namespace PriroVik.Droid.Helper
                     await socket.OutputStream.WriteAsync(data, 0, data.Length);
                     await Task.Delay(500);
                     await socket.OutputStream.FlushAsync();
-                    Thread.Sleep(3000);
+                    await Task.Delay(3000);
                     if (socket != null)
                     {
                         socket.Close();
