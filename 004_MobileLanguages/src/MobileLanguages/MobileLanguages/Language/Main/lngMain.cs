@@ -2529,7 +2529,7 @@ namespace MobileLanguages.Language.Main
                     case Languages.GERMANY:
                         return "Purchase Orders";
                     case Languages.SORANI:
-                        return "ئۆردەرەکانی فرۆشتن";
+                        return "ئۆردەرەکانی کڕین";
                     default:
                         return "Purchase Orders";
                 }
