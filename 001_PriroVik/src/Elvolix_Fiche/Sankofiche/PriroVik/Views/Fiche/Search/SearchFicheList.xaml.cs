@@ -87,6 +87,9 @@ namespace PriroVik.Views.Fiche.Search
                                             }
                                             else
                                             {
+                                                var createdFiche = commonFicheOperationResult.ReturnData as eTempFiche;
+                                                PriroVik.Model.eOperationResult<eTempFiche> deleteResult;
+                                                if (createdFiche != null) f.DeleteFiche(createdFiche, out deleteResult);
                                                 this.lstFicheList.SelectedItem = null;
                                                 sData.ShortMessage(MobileLanguages.Language.Fiche.lngFicheMessage.CommonFicheUpdateStatusError);
                                                 await Task.Delay(50);
