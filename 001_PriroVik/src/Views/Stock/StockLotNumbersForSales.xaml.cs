@@ -229,6 +229,7 @@ namespace PriroVik.Views.Stock
                 newItem.REM_AMOUNT = item.REM_AMOUNT;
                 newItem.SLREF = item.SLREF;
                 newItem.SOURCE_LINEREF = item.SOURCE_LINEREF;
+                newItem.EXPDATE = item.EXPDATE;
 
                 returnList.Add(newItem);
             }
