@@ -239,7 +239,7 @@ namespace PriroVik.Views.Stock
                 a.NAME = c.NAME;
                 a.REM_AMOUNT = c.REM_AMOUNT;
                 a.SLREF = c.SLREF;
-                a.SOURCE_LINEREF = c.SOURCE_LINEREF;
+                a.EXPDATE = c.EXPDATE;
 
                 temp.Add(a);
             }
