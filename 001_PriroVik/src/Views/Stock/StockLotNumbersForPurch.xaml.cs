@@ -280,7 +280,7 @@ namespace PriroVik.Views.Stock
                 t.NAME = item.NAME;
                 t.REM_AMOUNT = item.REM_AMOUNT;
                 t.SLREF = item.SLREF;
-                t.SOURCE_LINEREF = item.SOURCE_LINEREF;
+                t.EXPDATE = item.EXPDATE;
                 temp.Add(t);
             }
             return temp;
