@@ -132,6 +132,32 @@ namespace PriroVik.Tests
             }
         }
 
+        [Fact]
+        public void ACountFichesSerialAndLotNumbersAreTakenWithSelect()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                StockMenu(s, "SAYIM  FİŞİ");
+                s.Run("tap btnSelect", "tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "type txtSearchByCode ST005", "tap btnSearchByCode", "item lstStockCard 1", "type txtAmount 1");
+                var screen = s.Run("tap frameSeriLotTapped", "type txtAddSerial KM-3001", "enter txtAddSerial", "tap Seç", "show");
+                Assert.Contains("(page: Ürün Ekle (sfItemLine))", screen);
+                Assert.Contains("[KM-3001]", screen);
+                s.Run("tap imgSaveTempLine", "back");
+
+                // the lot item: Seç closes the lot popup too (the line itself is left unsaved)
+                s.Run("tap Ürün Ara", "pick SegStkCardControl Kod/Ad", "type txtSearchByCode ST006", "tap btnSearchByCode", "item lstStockCard 1", "type txtAmount 4");
+                screen = s.Run("tap frameSeriLotTapped", "type txtAddLot LOT-C", "enter txtAddLot", "type txtAddAmount 4", "enter txtAddAmount", "tap Seç", "show");
+                Assert.Contains("(page: Ürün Ekle (sfItemLine))", screen);
+                Assert.Contains("[LOT-C]", screen);
+                s.Run("back", "back");
+                Assert.Contains("Transfer işlemi başarıyla tamamlandı.", SaveFiche(s));
+
+                var store = StoreOf(s.Service.DataFolder, out var company);
+                Assert.Equal("KM-3001", store.StockFiche(company, 50, 1).SerialNumbers.Single().CODE);
+            }
+        }
+
         #endregion
 
         #region Rules
