@@ -314,6 +314,8 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                             await DisplayAlert(lngCommon.Error, lngFicheMessage.FicheNotFound, lngCommon.OK);
                             return;
                         }
+                        SetEDocumentInfo((int)eSaveTypes.Invoice);
+
                         //e-İrsaliye gönderilmesi istenmiyor ise tasiyici ve sofor bilgilerini kontrol etmiyoruz..
                         if (FicheHeader.InputOutput == (int)eInvoiceTypes.DELIVERY && _Fiche.E_INVOICE != (int)eB2BInvoice.NotSending && _Fiche.INSTEADOF_DESP != (int)eInsteadOfDispatch.True && string.IsNullOrWhiteSpace(TransporterCode))
                         {
