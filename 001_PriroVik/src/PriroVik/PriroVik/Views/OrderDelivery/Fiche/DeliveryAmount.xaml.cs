@@ -345,6 +345,8 @@ namespace PriroVik.Views.OrderDelivery.Fiche
             using (OrderDeliveryLocalDB _OrderDeliveryLocalDB = new OrderDeliveryLocalDB())
             {
                 await Task.Delay(100);
+                if (_TempLine == null)
+                    return;
                 CalculateMainAmount();
 
                 btnSave.IsEnabled = false;
