@@ -178,6 +178,27 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void AnOrderNoLongerShippableShowsNoLinesOfTheOrderSeenBefore()
+        {
+            using (var s = new Session())
+            {
+                var store = StoreOf(s.Service.DataFolder, out var company);
+                PlaceOrder(store, company, "120.001", 4, ("ST001", 10));
+                var other = PlaceOrder(store, company, "120.002", 4, ("ST003", 6));
+                s.LogIn();
+
+                DeliveryMenu(s, "SİPARİŞ TESLİMATI");
+                Assert.Contains("1. ST001 | Su 0,5 L", s.Run("item lstFicheList 1", "answer İncele", "show"));
+                s.Run("tap Kapat");
+                // meanwhile the second order is set back to a suggestion: the service no longer gives it
+                store.SetOrderStatus(company, other, OrderStatuses.Suggestion);
+                var screen = s.Run("item lstFicheList 2", "answer İncele", "show");
+                Assert.Contains("Fiş bilgisine ulaşılamadı.", screen);
+                Assert.DoesNotContain("popOrderDetail", screen);
+            }
+        }
+
+        [Fact]
         public void AWaitingDeliveryIsResumedAndAnUnsentOneIsEditedAndSentAgain()
         {
             using (var s = new Session())
