@@ -136,7 +136,7 @@ namespace PriroVik.Helper.ShareDialog
                 }
             }
             sData.hideIndicator(indicator);
-            return true;
+            return false;
         }
         public async Task<bool> DownloadFileForCollection(SfBusyIndicator indicator, PriroVik.EntityMain.Report.Collection.eCollectionPrint Collection, string Folder)
         {
@@ -194,7 +194,7 @@ namespace PriroVik.Helper.ShareDialog
                 }
             }
             sData.hideIndicator(indicator);
-            return true;
+            return false;
         }
         public async Task ShareFile(string title, string filePath)
         {
