@@ -31,7 +31,7 @@ namespace PriroVik.Views.Report
                 eFactory factory = _FactoryList == null ? null : _FactoryList[PickerFactoryList.SelectedIndex];
                 GetWarehouseList(tmpBranch?.NR, factory == null ? 0 : factory.NR);
 
-                eWareHouse Warehouse = _WarehouseList == null ? null : _WarehouseList.FirstOrDefault(x => x.NAME == sData.ActiveUser.UserDetail.Warehouse.NAME);
+                eWareHouse Warehouse = _WarehouseList == null ? null : _WarehouseList.FirstOrDefault(x => x.NAME == sData.ActiveUser.UserDetail.Warehouse?.NAME);
                 if (Warehouse != null)
                 {
                     PickerWarehouseList.SelectedItem = Warehouse.NAME;
