@@ -68,7 +68,10 @@ namespace PriroVik.Views.Report
             SetSpecodesValue();
 
             if (!_General.BranchWarehouseRelation)
+            {
                 GetWarehouseList(null, null);
+                PickerWarehouseList.SelectedItem = ware?.NAME;
+            }
             sData.hideIndicator(indicator);
         }
 
