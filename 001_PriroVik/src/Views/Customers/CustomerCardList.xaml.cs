@@ -524,12 +524,14 @@ namespace PriroVik.Views.Customers
                     }
                     else
                     {
+                        OrderByCustomerList(_CustomerList.ToList());
                         lblCustomerCount.Text = lngCommon.Total + " " + 0.ToString() + " " + lngCommon.Records.ToLower();
                     }
 
                 }
                 else
                 {
+                    lstCustomerCard.BindingContext = null;
                     lblCustomerCount.Text = lngCommon.Total + " " + 0.ToString() + " " + lngCommon.Records.ToLower();
                 }
 
