@@ -402,7 +402,7 @@ namespace PriroVik.Views.Customers
 
                         if (_detail is not null)
                         {
-                            _customerAddress = (_detail.Address == null) ? null : _detail.Address[0];
+                            _customerAddress = (_detail.Address == null) ? null : _detail.Address.FirstOrDefault();
 
                             if (!await isLocationCorrect())
                             {
