@@ -310,9 +310,9 @@ namespace PriroVik.Views.Visit_Advanced
             {
                 string SearchText = txtSearchBar.Text;
 
-                _temp = _VisitList.Where(c => c.CustomerCode.ToLower().Contains(SearchText.ToLower()) || c.CustomerName.ToLower().Contains(SearchText.ToLower()) || c.SalesmanName.ToString().ToLower().Contains(SearchText.ToLower())
-                                           || c.CustomerCode.ToUpper().Contains(SearchText.ToUpper()) || c.CustomerName.ToUpper().Contains(SearchText.ToUpper()) || c.SalesmanName.ToString().ToUpper().Contains(SearchText.ToUpper())
-                                           || c.CustomerCode.Contains(SearchText)                     || c.CustomerName.Contains(SearchText)                     || c.SalesmanName.ToString().Contains(SearchText)
+                _temp = _VisitList.Where(c => (c.CustomerCode ?? "").ToLower().Contains(SearchText.ToLower()) || c.CustomerName.ToLower().Contains(SearchText.ToLower()) || c.SalesmanName.ToString().ToLower().Contains(SearchText.ToLower())
+                                           || (c.CustomerCode ?? "").ToUpper().Contains(SearchText.ToUpper()) || c.CustomerName.ToUpper().Contains(SearchText.ToUpper()) || c.SalesmanName.ToString().ToUpper().Contains(SearchText.ToUpper())
+                                           || (c.CustomerCode ?? "").Contains(SearchText)                     || c.CustomerName.Contains(SearchText)                     || c.SalesmanName.ToString().Contains(SearchText)
                                           ).ToList();
             }
 
