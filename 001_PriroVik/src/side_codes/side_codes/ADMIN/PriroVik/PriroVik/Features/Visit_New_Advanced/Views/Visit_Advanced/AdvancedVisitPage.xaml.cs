@@ -218,7 +218,7 @@ namespace PriroVik.Views.Visit_Advanced
                         string value = "";
 
                         //Header
-                        string header = CurrentDefinition.HeaderList == null ? "" : CurrentDefinition.HeaderList.FirstOrDefault(x => x.Language == sData.DefaultLanguage).HeaderText;
+                        string header = CurrentDefinition.HeaderList == null ? "" : CurrentDefinition.HeaderList.FirstOrDefault(x => x.Language == sData.DefaultLanguage)?.HeaderText;
 
 
 
