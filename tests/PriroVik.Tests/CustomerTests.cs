@@ -196,6 +196,27 @@ namespace PriroVik.Tests
         }
 
         [Fact]
+        public void InOfflineUsageANewCustomerIsSentToTheServiceWithTheNextTransfer()
+        {
+            using (var s = new Session())
+            {
+                s.LogIn();
+                s.Run("tap menu", "tap Sunucu Ayarları", "pick SegConnectionTypeControl Offline", "tap Kaydet", "back");
+                s.Run("tap CARİ", "tap btnNewCustomer", "type txtCustomerName Ege Kırtasiye", "type txtCustomerTaxNumber 1111111114",
+                      "type txtCustomerAddress1 Çarşı Cad. No: 1", "type txtCustomerCity İzmir", "tap imgSaveCustomer");
+                var list = s.Run("type txtSearchBar ege", "tap btnSearch", "show");
+                Assert.Contains("Ege Kırtasiye | M-", list);
+                s.Run("item lstCustomerCard 1", "tap ZİYARET", "pick PickerVisitType 1", "pick PickerStatus 1", "tap Ziyareti Tamamla", "answer Kaydet");
+
+                // sending the visit first sends the customer card to the service (wCustomerManager.transferCustomerCard)
+                s.Run("back", "back", "back", "tap GÜNCELLEME(1)", "tap CİHAZDAKİ VERİLERİ GÖNDER", "tap ZİYARET ( 1 )", "answer Evet");
+                var store = new Store(s.Service.DataFolder);
+                var card = store.Customers(Company(store)).Cards.Single(c => c.DEFINITION_ == "Ege Kırtasiye");
+                Assert.Equal("120.004", card.CODE);
+            }
+        }
+
+        [Fact]
         public void WithGpsRequiredWorkStartsOnlyNearTheCustomersAddress()
         {
             using (var s = new Session())
