@@ -14,7 +14,7 @@ using eCollection = PriroVik.Model.lorlarixProcess.Collection.eCollection;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Collections (issue 10): take a collection on-line and off-line, its receipt, the lists, reprint, delete; then the rules they rest on.</summary>
+    /// <summary>Collections: take a collection on-line and off-line, its receipt, the lists, reprint, delete; then the rules they rest on.</summary>
     public class CollectionTests
     {
 

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Issue 6: customers: find, view, contact, create, near me.</summary>
+    /// <summary>Customers: find, view, contact, create, near me.</summary>
     public class CustomerTests
     {
         static eCompanyInfo Company(Store store)

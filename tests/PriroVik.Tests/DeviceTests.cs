@@ -15,7 +15,7 @@ using static PriroVik.Tests.Session;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Issue 5: device registration and approval (the licence stays refused), printer and scanner settings.</summary>
+    /// <summary>Device registration and approval (the licence stays refused), printer and scanner settings.</summary>
     public class DeviceTests
     {
         #region Jobs

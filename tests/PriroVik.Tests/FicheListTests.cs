@@ -19,7 +19,7 @@ using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 namespace PriroVik.Tests
 {
     /// <summary>
-    /// Documents' lists (issue 8 jobs 3, 4, 7, 8, 9): transferred documents, shared drafts, order tracking, the general
+    /// Documents' lists: transferred documents, shared drafts, order tracking, the general
     /// discount and campaigns; then the rules they rest on.
     /// </summary>
     public class FicheListTests

@@ -16,7 +16,7 @@ using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Sales and purchase documents (issue 8 jobs 1, 2, 5, 6): create and send, lines, park/resume/discard, untransferred; then the rules they rest on.</summary>
+    /// <summary>Sales and purchase documents: create and send, lines, park/resume/discard, untransferred; then the rules they rest on.</summary>
     public class FicheTests
     {
 

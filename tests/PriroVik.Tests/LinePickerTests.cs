@@ -17,7 +17,7 @@ using eLineSerial = PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber;
 namespace PriroVik.Tests
 {
     /// <summary>
-    /// What a document line picks (issue 6 job 6, issue 7 jobs 7, 9, 10): the quick item, the customer's last prices,
+    /// What a document line picks: the quick item, the customer's last prices,
     /// the variant, warehouse balance and special-code pickers, serial and lot numbers; then the rules they rest on.
     /// </summary>
     public class LinePickerTests

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Issue 4: server settings, log in, the main page's tiles and side menu, favourites, change company, log out.</summary>
+    /// <summary>Server settings, log in, the main page's tiles and side menu, favourites, change company, log out.</summary>
     public class MainTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PriroVik.Tests
 {
-    /// <summary>The manager dashboard and the daily summary (issue 15); then the rules they rest on.</summary>
+    /// <summary>The manager dashboard and the daily summary; then the rules they rest on.</summary>
     public class ManagerTests
     {
         #region Jobs

@@ -17,7 +17,7 @@ using eTempItemLine = PriroVik.Model.lorlarixProcess.ItemLine.eTempItemLine;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Order confirmation and order delivery (issue 9): confirm orders, deliver an order in parts (with serials) as a waybill and an invoice, waiting and unsent deliveries; then the rules they rest on.</summary>
+    /// <summary>Order confirmation and order delivery: confirm orders, deliver an order in parts (with serials) as a waybill and an invoice, waiting and unsent deliveries; then the rules they rest on.</summary>
     public class OrderTests
     {
 

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Order, invoice, waybill and other reports (issue 14 jobs 3-6); then the rules they rest on.</summary>
+    /// <summary>Order, invoice, waybill and other reports; then the rules they rest on.</summary>
     public class OtherReportTests
     {
         static string Reports(Session s, string group)

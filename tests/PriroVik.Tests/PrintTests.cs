@@ -18,8 +18,8 @@ using eRoot = PriroVik.Model.Rota.eRoot;
 namespace PriroVik.Tests
 {
     /// <summary>
-    /// Printing (issue 16 job 1) of the collection receipt: the print server, the paired Bluetooth printer, the Wi-Fi
-    /// printer, share as PDF and e-mail; with issue 10's open points on the way (the route stop, the project picker).
+    /// Printing of the collection receipt: the print server, the paired Bluetooth printer, the Wi-Fi
+    /// printer, share as PDF and e-mail; on the way the collection takes a project from the picker and marks its route stop.
     /// </summary>
     public class PrintTests
     {

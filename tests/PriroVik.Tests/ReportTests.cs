@@ -20,7 +20,7 @@ using FICHE = PriroVik.Model.lorlarixProcess.Fiche.FICHE;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Customer and stock reports, a report e-mailed or shared, report designs backed up and restored (issue 14 jobs 1, 2, 7, 8); then the rules they rest on.</summary>
+    /// <summary>Customer and stock reports, a report e-mailed or shared, report designs backed up and restored; then the rules they rest on.</summary>
     public class ReportTests
     {
 

@@ -11,9 +11,9 @@ using static PriroVik.Tests.Session;
 namespace PriroVik.Tests
 {
     /// <summary>
-    /// Product pictures (issue 16 job 3); the camera scanner (job 2) on a warehouse fiche: a plain read hands the code back to the search (the
-    /// line opens), a serial read adds the item to the fiche at once, each read beeps; then the GPS trail (job 4) the
-    /// saved fiche records, the fiche printed on the print server, and the maps (job 5) that pin the points.
+    /// Product pictures; the camera scanner on a warehouse fiche: a plain read hands the code back to the search (the
+    /// line opens), a serial read adds the item to the fiche at once, each read beeps; then the GPS trail the
+    /// saved fiche records, the fiche printed on the print server, and the maps that pin the points.
     /// </summary>
     public class ScannerTests
     {

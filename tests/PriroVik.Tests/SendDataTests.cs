@@ -12,7 +12,7 @@ using eTempStockFiche = PriroVik.Model.lorlarixProcess.Stock.eTempStockFiche;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Send data (issue 13 job 2): what waits on the phone is counted by group and each group is sent; a refusal keeps the row with its error.</summary>
+    /// <summary>Send data: what waits on the phone is counted by group and each group is sent; a refusal keeps the row with its error.</summary>
     public class SendDataTests
     {
         const string Send = "tap CİHAZDAKİ VERİLERİ GÖNDER";

@@ -16,7 +16,7 @@ using STOCKFICHE = PriroVik.Model.lorlarixProcess.Stock.STOCKFICHE;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Warehouse fiches (issue 11): transfer, count and fast production fiches made, saved and sent; the lists of sent and unsent fiches; then the rules they rest on.</summary>
+    /// <summary>Warehouse fiches: transfer, count and fast production fiches made, saved and sent; the lists of sent and unsent fiches; then the rules they rest on.</summary>
     public class StockFicheTests
     {
 

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Stock cards (issue 7): search, list, details, barcodes, new items, price check; then the service rules they rest on.</summary>
+    /// <summary>Stock cards: search, list, details, barcodes, new items, price check; then the service rules they rest on.</summary>
     public class StockTests
     {
         static StockData Stored(Session s)

@@ -8,7 +8,7 @@ using eTempFiche = PriroVik.Model.lorlarixProcess.Fiche.eTempFiche;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Data transfer (issue 13): receive master data, send unsent documents, the transfer hub and its wipe, product pictures.</summary>
+    /// <summary>Data transfer: receive master data, send unsent documents, the transfer hub and its wipe, product pictures.</summary>
     public class TransferTests
     {
         const string Hub = "tap frameTransferMain";

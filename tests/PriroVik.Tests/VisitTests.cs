@@ -7,7 +7,7 @@ using eRoot = PriroVik.Model.Rota.eRoot;
 
 namespace PriroVik.Tests
 {
-    /// <summary>Issue 12: visits (simple and advanced), the visit lists and the daily route, as the phone runs them against the service.</summary>
+    /// <summary>Visits (simple and advanced), the visit lists and the daily route, as the phone runs them against the service.</summary>
     public class VisitTests
     {
         const string Here = "gps 40.991 29.031";   // Kadıköy, a place the phone's map knows
