@@ -302,17 +302,17 @@ namespace PriroVik.Views.Stock
                 if (_CurrentFiche.LINEEXCTYP == 0)
                 {
                     txtLineCurrencyRate.Text = "1";
-                    PickerCurrencyCode.SelectedItem = (object)_General.DefaultCurrencyCode;
+                    PickerCurrencyCode.SelectedItem = _General.DefaultCurrencyCode;
                 }
                 else if (_CurrentFiche.LINEEXCTYP == 2)
                 {
                     txtLineCurrencyRate.Text = (_CurrentFiche.TRCURRCODE == _General.DefaultCurrencyCode ? "1" : Helper.sData.convertStringFromDouble("N4", _CurrentFiche.TRRATE));
-                    PickerCurrencyCode.SelectedItem = (object)_CurrentFiche.TRCURRCODE;
+                    PickerCurrencyCode.SelectedItem = _CurrentFiche.TRCURRCODE;
                 }
                 else if (_CurrentFiche.LINEEXCTYP == 4)
                 {
                     txtLineCurrencyRate.Text = (_CurrentFiche.TRCURRCODE == _General.DefaultCurrencyCode ? "1" : Helper.sData.convertStringFromDouble("N4", _CurrentFiche.TRRATE));
-                    PickerCurrencyCode.SelectedItem = (object)_CurrentFiche.TRCURRCODE;
+                    PickerCurrencyCode.SelectedItem = _CurrentFiche.TRCURRCODE;
                 }
 
                 if (FromNetPrice)
@@ -337,12 +337,12 @@ namespace PriroVik.Views.Stock
                         if (_CurrentFiche.LINEEXCTYP == 0)
                         {
                             txtLineCurrencyRate.Text = "1";
-                            PickerCurrencyCode.SelectedItem = (object)_General.DefaultCurrencyCode;
+                            PickerCurrencyCode.SelectedItem = _General.DefaultCurrencyCode;
                         }
                         else if (_CurrentFiche.LINEEXCTYP == 2)
                         {
                             txtLineCurrencyRate.Text = (_CurrentFiche.TRCURRCODE == _General.DefaultCurrencyCode ? "1" : Helper.sData.convertStringFromDouble("N4", _CurrentFiche.TRRATE));
-                            PickerCurrencyCode.SelectedItem = (object)_CurrentFiche.TRCURRCODE;
+                            PickerCurrencyCode.SelectedItem = _CurrentFiche.TRCURRCODE;
                         }
                         else if (_CurrentFiche.LINEEXCTYP == 4)
                         {
@@ -351,7 +351,7 @@ namespace PriroVik.Views.Stock
                             if (curCode != null)
                             {
                                 txtLineCurrencyRate.Text = Helper.sData.convertStringFromDouble("N4", (Rate));
-                                PickerCurrencyCode.SelectedItem = (object)curCode.CURCODE;
+                                PickerCurrencyCode.SelectedItem = curCode.CURCODE;
                             }
                         }
 

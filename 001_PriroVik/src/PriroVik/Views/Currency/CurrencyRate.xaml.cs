@@ -101,7 +101,7 @@ namespace PriroVik.Views.Currency
         {
             using (CurrencyLocalDB CurrRate = new CurrencyLocalDB())
             {
-                var _childs = (stackCurrency as StackLayout).Children;
+                var _childs = stackCurrency.Children;
                 for (int i = 0; i < _childs.Count; i++)
                 {
                     Grid grd = (_childs[i] as Frame).Content as Grid;

@@ -209,7 +209,7 @@ namespace PriroVik.Views.Stock
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();
                                         Serial.ITEMREF = Card.LOGICALREF;
-                                        var defSNList = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, (int)activeFiche.WarehouseNR);
+                                        var defSNList = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, activeFiche.WarehouseNR);
                                         if (defSNList != null && defSNList.Count > 0)
                                         {
                                             Card.DefaultSerialNumber = defSNList.FirstOrDefault(g => g.CODE == BarcodeCode.ToUpper());
@@ -263,7 +263,7 @@ namespace PriroVik.Views.Stock
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();
                                         Serial.ITEMREF = Card.LOGICALREF;
-                                        var defSNList = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, (int)activeFiche.WarehouseNR);
+                                        var defSNList = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, activeFiche.WarehouseNR);
                                         if (defSNList != null && defSNList.Count > 0)
                                         {
                                             Card.DefaultSerialNumber = defSNList.FirstOrDefault(g => g.CODE == BarcodeCode.ToUpper());
@@ -292,7 +292,7 @@ namespace PriroVik.Views.Stock
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();
                                         Serial.ITEMREF = Card.LOGICALREF;
-                                        var defSNList = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, (int)activeFiche.WarehouseNR);
+                                        var defSNList = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, activeFiche.WarehouseNR);
                                         if (defSNList != null && defSNList.Count > 0)
                                         {
                                             Card.DefaultSerialNumber = defSNList.FirstOrDefault(g => g.CODE == BarcodeCode.ToUpper());

@@ -151,7 +151,7 @@ namespace PriroVik.Views.Stock.StockFiche
                         {
                             sData.showIndicator(indicator);
                             int DepotNR = sData.ActiveFiche.WarehouseNR;
-                            List<eStockSerialNumber> serialList = await sm.StockSerialNumberListForSales(_StockCard.LOGICALREF, (int)_StockCard.TRACKTYPE, DepotNR);
+                            List<eStockSerialNumber> serialList = await sm.StockSerialNumberListForSales(_StockCard.LOGICALREF, _StockCard.TRACKTYPE, DepotNR);
                             if (serialList != null && serialList.Count > 0)
                             {
                                 if (_SerialNumbers != null && _SerialNumbers.Count > 0)
@@ -175,7 +175,7 @@ namespace PriroVik.Views.Stock.StockFiche
                                     double Amount = !String.IsNullOrWhiteSpace(txtAmount.Text) ? Convert.ToDouble(txtAmount.Text) : 0;
                                     Amount = Amount * stockUnit.UINFO2 / stockUnit.UINFO1;
                                     await Task.Delay(50);
-                                    if ((int)_StockCard.TRACKTYPE == 2) // Seri
+                                    if (_StockCard.TRACKTYPE == 2) // Seri
                                         await Navigation.PushPopupAsync(new StockSerialNumbersForSales(serialList, Amount));
                                     else
                                         await Navigation.PushPopupAsync(new StockLotNumbersForSales(serialList, Amount, false));
@@ -200,10 +200,10 @@ namespace PriroVik.Views.Stock.StockFiche
                                 double Amount = !String.IsNullOrWhiteSpace(txtAmount.Text) ? Convert.ToDouble(txtAmount.Text) : 0;
                                 Amount = Amount * stockUnit.UINFO2 / stockUnit.UINFO1;
                                 await Task.Delay(50);
-                                if ((int)_StockCard.TRACKTYPE == 2) // Seri
-                                    await Navigation.PushPopupAsync(new StockSerialNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, (int)_StockCard.TRACKTYPE));
+                                if (_StockCard.TRACKTYPE == 2) // Seri
+                                    await Navigation.PushPopupAsync(new StockSerialNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, _StockCard.TRACKTYPE));
                                 else
-                                    await Navigation.PushPopupAsync(new StockLotNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, (int)_StockCard.TRACKTYPE));
+                                    await Navigation.PushPopupAsync(new StockLotNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, _StockCard.TRACKTYPE));
                             }
                             sData.hideIndicator(indicator);
                         }

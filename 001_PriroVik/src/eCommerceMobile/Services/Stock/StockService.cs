@@ -155,7 +155,7 @@ namespace PriroVik.Services.Stock
             context.WarehouseNumber = activeUser.UserDetail.Warehouse.NR;
             context.ShelfArea = activeUser.GeneralSettings.WarehouseShelfArea;
             context.MinPriceControl = activeUser.AuthorizationDetail.MinPriceControl;
-            context.MinPriceRate = (double)activeUser.AuthorizationDetail.MinPriceRate;
+            context.MinPriceRate = activeUser.AuthorizationDetail.MinPriceRate;
 
             int priceType = 2;
             if (activeFiche != null)
