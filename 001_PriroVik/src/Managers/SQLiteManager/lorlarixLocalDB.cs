@@ -328,8 +328,7 @@ namespace PriroVik.SQLiteManager.lorlarix
 			{
 				lock (locker)
 				{
-					var _sysUsers = _sqLiteConnection.Table<eSysUsers>().ToList();
-					return _sysUsers;
+					return _sqLiteConnection.Table<eSysUsers>().ToList();
 				}
 			}
 			catch (Exception)

@@ -267,8 +267,7 @@ namespace PriroVik.SQLiteManager.Visit
             {
                 lock (locker)
                 {
-                    var result = _sqLiteConnection.Query<eVisit>(SQLquery, _parameters.ToArray());
-                    return result;
+                    return _sqLiteConnection.Query<eVisit>(SQLquery, _parameters.ToArray());
                 }
             }
             catch (Exception)
@@ -283,8 +282,7 @@ namespace PriroVik.SQLiteManager.Visit
             {
                 lock (locker)
                 {
-                    var result = _sqLiteConnection.Get<eVisit>(s => s.ID == Parameters.VisitID && s.CompanyID == Parameters.CompanyID);
-                    return result;
+                    return _sqLiteConnection.Get<eVisit>(s => s.ID == Parameters.VisitID && s.CompanyID == Parameters.CompanyID);
                 }
             }
             catch (Exception)

@@ -207,8 +207,7 @@ namespace PriroVik.SQLiteManager.Collection
 
             try
             {
-                var result = _sqLiteConnection.Query<eCollection>(query, args.ToArray());
-                return result;
+                return _sqLiteConnection.Query<eCollection>(query, args.ToArray());
             }
             catch (Exception)
             {
@@ -242,8 +241,7 @@ namespace PriroVik.SQLiteManager.Collection
             {
                 lock (locker)
                 {
-                    eCollection result = _sqLiteConnection.Get<eCollection>(s => s.ID == FicheID);
-                    return result;
+                    return _sqLiteConnection.Get<eCollection>(s => s.ID == FicheID);
                 }
             }
             catch (Exception)

@@ -35,8 +35,7 @@ namespace PriroVik.SQLiteManager.DailyProcess
                 lock (locker)
                 {
                     _sqLiteConnection.DeleteAll<eDailyInvoiceProcess>();
-                    var l = _sqLiteConnection.Insert(s);
-                    return l;
+                    return _sqLiteConnection.Insert(s);
                 }
             }
             catch (Exception e)
@@ -69,8 +68,7 @@ namespace PriroVik.SQLiteManager.DailyProcess
                 lock (locker)
                 {
                     _sqLiteConnection.DeleteAll<eDailyWaybillProcess>();
-                    var l = _sqLiteConnection.Insert(s);
-                    return l;
+                    return _sqLiteConnection.Insert(s);
                 }
             }
             catch (Exception e)
@@ -104,8 +102,7 @@ namespace PriroVik.SQLiteManager.DailyProcess
                 lock (locker)
                 {
                     _sqLiteConnection.DeleteAll<eDailyOrderProcess>();
-                    var l = _sqLiteConnection.Insert(s);
-                    return l;
+                    return _sqLiteConnection.Insert(s);
                 }
             }
             catch (Exception e)
