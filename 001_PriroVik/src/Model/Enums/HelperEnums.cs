@@ -370,7 +370,7 @@ namespace PriroVik.Model.lorlarixProcess
     public enum eFicheTransactions
     {
         SalesOrderFiche = 1,
-        OrderSalesFiche = 2
+        PurchaseOrderFiche = 2
     }
 
     /// <summary>

@@ -254,7 +254,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                     {
                         var _ActiveFiche = Helper.sData.ActiveFiche;
 
-                        if (_ActiveFiche.TRCODE == (int)Model.lorlarixProcess.eFicheTransactions.OrderSalesFiche)
+                        if (_ActiveFiche.TRCODE == (int)Model.lorlarixProcess.eFicheTransactions.PurchaseOrderFiche)
                         {
                             var _PickerSelectedItem = (PickerShippedUnitList.SelectedItem == null) ? "" : PickerShippedUnitList.SelectedItem.ToString();
 
