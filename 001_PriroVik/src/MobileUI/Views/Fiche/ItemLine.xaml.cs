@@ -28,13 +28,13 @@ namespace PriroVik.Views.Stock
                 PriroVik.Model.lorlarixProcess.eActiveFiche ActiveFiche = Helper.sData.ActiveFiche;
 
                 //Alış faturası serino ekranı kapandı.
-                if ((_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1) && ActiveFiche.Source != 3 && ActiveFiche.InputOutput == 1)
+                if ((_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot) && ActiveFiche.Source != 3 && ActiveFiche.InputOutput == 1)
                 {
                     MessagingCenter.Unsubscribe<StockSerialNumbersForPurch, List<PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber>>(this, "serialNumberListForPurche");
                     MessagingCenter.Unsubscribe<StockLotNumbersForPurch, List<PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber>>(this, "lotNumberListForPurche");
 
                 }
-                else if ((_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1) && ActiveFiche.Source != 3 && ActiveFiche.InputOutput == 4) //Satış faturaları serino ekranı kapandı
+                else if ((_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot) && ActiveFiche.Source != 3 && ActiveFiche.InputOutput == 4) //Satış faturaları serino ekranı kapandı
                 {
                     MessagingCenter.Unsubscribe<StockSerialNumbersForSales, List<PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber>>(this, "serialNumberListForSales");
                     MessagingCenter.Unsubscribe<StockLotNumbersForSales, List<PriroVik.Model.lorlarixProcess.ItemLine.eStockSerialNumber>>(this, "lotNumberListForSales");
@@ -299,17 +299,17 @@ namespace PriroVik.Views.Stock
 
                 //Stok da varyanta girilmiş fiyat döviz cinsinden ise. Local currency ye göre fiyat hesaplanacak
                 txtLineCurrencyRate.Text = "1";
-                if (_CurrentFiche.LINEEXCTYP == 0)
+                if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Local_Currency)
                 {
                     txtLineCurrencyRate.Text = "1";
                     PickerCurrencyCode.SelectedItem = _General.DefaultCurrencyCode;
                 }
-                else if (_CurrentFiche.LINEEXCTYP == 2)
+                else if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Transaction_Currency)
                 {
                     txtLineCurrencyRate.Text = (_CurrentFiche.TRCURRCODE == _General.DefaultCurrencyCode ? "1" : Helper.sData.convertStringFromDouble("N4", _CurrentFiche.TRRATE));
                     PickerCurrencyCode.SelectedItem = _CurrentFiche.TRCURRCODE;
                 }
-                else if (_CurrentFiche.LINEEXCTYP == 4)
+                else if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Ref_Currency)
                 {
                     txtLineCurrencyRate.Text = (_CurrentFiche.TRCURRCODE == _General.DefaultCurrencyCode ? "1" : Helper.sData.convertStringFromDouble("N4", _CurrentFiche.TRRATE));
                     PickerCurrencyCode.SelectedItem = _CurrentFiche.TRCURRCODE;
@@ -334,17 +334,17 @@ namespace PriroVik.Views.Stock
 
                         txtLinePrice.Text = Helper.sData.convertStringFromDouble(Helper.sData.PriceDecimal(), _Price * Rate);
 
-                        if (_CurrentFiche.LINEEXCTYP == 0)
+                        if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Local_Currency)
                         {
                             txtLineCurrencyRate.Text = "1";
                             PickerCurrencyCode.SelectedItem = _General.DefaultCurrencyCode;
                         }
-                        else if (_CurrentFiche.LINEEXCTYP == 2)
+                        else if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Transaction_Currency)
                         {
                             txtLineCurrencyRate.Text = (_CurrentFiche.TRCURRCODE == _General.DefaultCurrencyCode ? "1" : Helper.sData.convertStringFromDouble("N4", _CurrentFiche.TRRATE));
                             PickerCurrencyCode.SelectedItem = _CurrentFiche.TRCURRCODE;
                         }
-                        else if (_CurrentFiche.LINEEXCTYP == 4)
+                        else if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Ref_Currency)
                         {
                             PriroVik.EntityMain.Currency.eCurrencyCode curCode = currencies.GetCurrency(price.CURRENCY);
 

@@ -157,7 +157,7 @@ namespace PriroVik.Views.Stock
                                 if (CardList.Count == 1)
                                 {
                                     eStockCard Card = CardList[0];
-                                    if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                                    if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                                     {
                                         List<eStockSerialNumber> SNList = new List<eStockSerialNumber>();
                                         eStockSerialNumber defSerialNumber = new eStockSerialNumber();
@@ -204,7 +204,7 @@ namespace PriroVik.Views.Stock
                                 if (CardList.Count == 1)
                                 {
                                     eStockCard Card = CardList[0];
-                                    if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                                    if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                                     {
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();
@@ -233,7 +233,7 @@ namespace PriroVik.Views.Stock
                                 eStockCard Card = CardList[0];
                                 if (CardList.Count == 1)
                                 {
-                                    if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                                    if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                                     {
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();
@@ -258,7 +258,7 @@ namespace PriroVik.Views.Stock
                                 if (CardList.Count == 1)
                                 {
                                     eStockCard Card = CardList[0];
-                                    if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                                    if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                                     {
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();
@@ -287,7 +287,7 @@ namespace PriroVik.Views.Stock
                                 if (CardList.Count == 1)
                                 {
                                     eStockCard Card = CardList[0];
-                                    if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                                    if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                                     {
                                         eStockSerialNumber Serial = new eStockSerialNumber();
                                         Serial.CODE = BarcodeCode.ToUpper();

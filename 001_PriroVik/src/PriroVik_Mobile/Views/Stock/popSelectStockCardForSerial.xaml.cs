@@ -69,7 +69,7 @@ namespace PriroVik.Views.Stock
                 {
                     if (activeFiche.Source != 3)
                     {
-                        if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                        if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                         {
                             List<eStockSerialNumber> PurchBarcodeInfo = await ws.ControlSerialNumberListForPurch(Card.LOGICALREF, Card.TRACKTYPE, eNewSerialNumbers);
                             if (PurchBarcodeInfo != null && PurchBarcodeInfo.Count > 0)
@@ -101,12 +101,12 @@ namespace PriroVik.Views.Stock
                 {
                     if (activeFiche.Source != 3)
                     {
-                        if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                        if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                         {
                             List<eStockSerialNumber> SalesReBarcodeInfo = await ws.GetStockSerialNumberForSalesReturns(Card.LOGICALREF, Card.TRACKTYPE, activeFiche.CustomerID);
                             if (SalesReBarcodeInfo != null && SalesReBarcodeInfo.Count > 0)
                             {
-                                if (Card.TRACKTYPE == 2)
+                                if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial)
                                 {
                                     Card.DefaultSerialNumber = SalesReBarcodeInfo.FirstOrDefault(g => g.CODE == BarcodeCode.ToUpper());
                                 }
@@ -118,12 +118,12 @@ namespace PriroVik.Views.Stock
                 {
                     if (activeFiche.Source != 3)
                     {
-                        if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                        if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                         {
                             List<eStockSerialNumber> SalesBarcodeInfo = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, activeFiche.WarehouseNR);
                             if (SalesBarcodeInfo != null && SalesBarcodeInfo.Count > 0)
                             {
-                                if (Card.TRACKTYPE == 2)
+                                if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial)
                                 {
                                     Card.DefaultSerialNumber = SalesBarcodeInfo.FirstOrDefault(g => g.CODE == BarcodeCode.ToUpper());
                                 }
@@ -133,12 +133,12 @@ namespace PriroVik.Views.Stock
                 }
                 else if (activeFiche.TRCODE == 25 || activeFiche.TRCODE == 12)
                 {
-                    if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                    if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                     {
                         List<eStockSerialNumber> SalesBarcodeInfo = await ws.StockSerialNumberListForSales(Card.LOGICALREF, Card.TRACKTYPE, activeFiche.WarehouseNR);
                         if (SalesBarcodeInfo != null && SalesBarcodeInfo.Count > 0)
                         {
-                            if (Card.TRACKTYPE == 2)
+                            if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial)
                             {
                                 Card.DefaultSerialNumber = SalesBarcodeInfo.FirstOrDefault(g => g.CODE == BarcodeCode.ToUpper());
                             }

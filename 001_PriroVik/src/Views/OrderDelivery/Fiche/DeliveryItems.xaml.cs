@@ -475,7 +475,7 @@ namespace PriroVik.Views.OrderDelivery.Fiche
                                     Line.SHIPPED_AMOUNT = Line.AMOUNT;
                                     Line.REMAINED_AMOUNT = 0;
 
-                                    if (Line.TRACKTYPE == 2 || Line.TRACKTYPE == 1)
+                                    if (Line.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial || Line.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot)
                                     {
                                         await Task.Delay(20);
                                         await DisplayAlert(Language.Common.lngCommon.Error, Line.STOCK_NAME + "\n" + Language.Stock.lngStockMessage.BatchProcessSerialError, Language.Common.lngCommon.OK);

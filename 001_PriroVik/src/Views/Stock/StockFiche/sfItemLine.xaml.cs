@@ -175,7 +175,7 @@ namespace PriroVik.Views.Stock.StockFiche
                                     double Amount = !String.IsNullOrWhiteSpace(txtAmount.Text) ? Convert.ToDouble(txtAmount.Text) : 0;
                                     Amount = Amount * stockUnit.UINFO2 / stockUnit.UINFO1;
                                     await Task.Delay(50);
-                                    if (_StockCard.TRACKTYPE == 2) // Seri
+                                    if (_StockCard.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial) // Seri
                                         await Navigation.PushPopupAsync(new StockSerialNumbersForSales(serialList, Amount));
                                     else
                                         await Navigation.PushPopupAsync(new StockLotNumbersForSales(serialList, Amount, false));
@@ -200,7 +200,7 @@ namespace PriroVik.Views.Stock.StockFiche
                                 double Amount = !String.IsNullOrWhiteSpace(txtAmount.Text) ? Convert.ToDouble(txtAmount.Text) : 0;
                                 Amount = Amount * stockUnit.UINFO2 / stockUnit.UINFO1;
                                 await Task.Delay(50);
-                                if (_StockCard.TRACKTYPE == 2) // Seri
+                                if (_StockCard.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial) // Seri
                                     await Navigation.PushPopupAsync(new StockSerialNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, _StockCard.TRACKTYPE));
                                 else
                                     await Navigation.PushPopupAsync(new StockLotNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, _StockCard.TRACKTYPE));

@@ -126,7 +126,7 @@ namespace PriroVik.Views.Stock
                         Title = _isUpdate ? MobileLanguages.Language.Stock.lngStock.UpdateProduct : MobileLanguages.Language.Stock.lngStock.AddProduct;
                         lblSaveDocument.Text = _isUpdate ? MobileLanguages.Language.Common.lngCommon.Update : MobileLanguages.Language.Common.lngCommon.Add;
                         
-                        if (_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1)
+                        if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot)
                         {
                             if (_isUpdate)
                             {
@@ -237,13 +237,13 @@ namespace PriroVik.Views.Stock
             {
                 eActiveFiche _fiche = Helper.sData.ActiveFiche;
 
-                if (_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1)
+                if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot)
                 {
                     if (_fiche.Source != 3)
                     {
                         if (_fiche.TRCODE == 1 || _fiche.TRCODE == 26)
                         {
-                            if (_StockCard.TRACKTYPE == 2)
+                            if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial)
                             {
                                 MessagingCenter.Subscribe<StockSerialNumbersForPurch, List<eStockSerialNumber>>(this, "serialNumberListForPurche", (page, listSerialNumber) =>
                                 {
@@ -279,7 +279,7 @@ namespace PriroVik.Views.Stock
                                 });
                             }
                         }
-                        else if (_StockCard.TRACKTYPE == 2)
+                        else if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial)
                         {
                             if (_fiche.TRCODE == 7 || _fiche.TRCODE == 8 || _fiche.TRCODE == 2 ||
                             _fiche.TRCODE == 3 || _fiche.TRCODE == 6)

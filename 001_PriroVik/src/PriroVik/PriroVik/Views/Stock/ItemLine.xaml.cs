@@ -47,7 +47,7 @@ namespace PriroVik.Views.Stock
                                         Amount *= unit.UINFO2 / unit.UINFO1;//ürünün birim miktarı
 
                                         await Task.Delay(50);
-                                        if (_StockCard.TRACKTYPE == 2)
+                                        if (_StockCard.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial)
                                         {
                                             await Navigation.PushPopupAsync(new StockSerialNumbersForPurch(_SerialNumbers, Amount, _StockCard.LOGICALREF, _StockCard.TRACKTYPE));
                                         }
@@ -91,7 +91,7 @@ namespace PriroVik.Views.Stock
                                             Amount *= unit.UINFO2 / unit.UINFO1;//ürünün birim miktarı
                                             
                                             await Task.Delay(50);
-                                            if (_StockCard.TRACKTYPE == 2)
+                                            if (_StockCard.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial)
                                             {
                                                 await Navigation.PushPopupAsync(new StockSerialNumbersForSales(sendSerialNrs, Amount));
                                             }
@@ -133,7 +133,7 @@ namespace PriroVik.Views.Stock
                                             Amount *= unit.UINFO2 / unit.UINFO1;//ürünün birim miktarı
                                             
                                             await Task.Delay(50);  
-                                            if (_StockCard.TRACKTYPE == 2)
+                                            if (_StockCard.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial)
                                             {
                                                 await Navigation.PushPopupAsync(new StockSerialNumbersForSales(sendSerialNrs, Amount));
                                             }
@@ -178,7 +178,7 @@ namespace PriroVik.Views.Stock
                                             Amount *= unit.UINFO2 / unit.UINFO1;//ürünün birim miktarı
 
                                             await Task.Delay(50);
-                                            if (_StockCard.TRACKTYPE == 2)
+                                            if (_StockCard.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial)
                                             {
                                                 await Navigation.PushPopupAsync(new StockSerialNumbersForSales(sendSerialNrs, Amount));
                                             }
@@ -292,7 +292,7 @@ namespace PriroVik.Views.Stock
 
         void PickerCurrencyCode_Focused(object sender, FocusEventArgs e)
         {
-            if (_CurrentFiche.LINEEXCTYP == 4)
+            if (_CurrentFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Ref_Currency)
             {
                 if (sData.ActiveUser != null && !_Auth.ChangePrice)
                 {

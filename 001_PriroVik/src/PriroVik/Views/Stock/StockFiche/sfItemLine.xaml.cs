@@ -78,7 +78,7 @@ namespace PriroVik.Views.Stock.StockFiche
 
                 lblSaveDocument.Text = (!_isUpdate) ? MobileLanguages.Language.Common.lngCommon.Add : MobileLanguages.Language.Common.lngCommon.Update;
 
-                if (_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1)
+                if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot)
                 {
                     if (_isUpdate)
                     {
@@ -127,13 +127,13 @@ namespace PriroVik.Views.Stock.StockFiche
 
 
             #region MessaggingCenter
-            if (_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1)
+            if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot)
             {
                 if (sData.ActiveFiche != null)
                 {
                     if (ActiveFiche.TRCODE == 25 || ActiveFiche.TRCODE == 12)
                     {
-                        if (_StockCard.TRACKTYPE == 2)
+                        if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial)
                         {
                             MessagingCenter.Subscribe<StockSerialNumbersForSales, List<eStockSerialNumber>>(this, "serialNumberListForSales", (page, listSerialNumber) =>
                             {
@@ -174,7 +174,7 @@ namespace PriroVik.Views.Stock.StockFiche
                     }
                     else
                     {
-                        if (_StockCard.TRACKTYPE == 2)
+                        if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial)
                         {
                             MessagingCenter.Subscribe<StockSerialNumbersForPurch, List<eStockSerialNumber>>(this, "serialNumberListForPurche", (page, listSerialNumber) =>
                             {
@@ -243,7 +243,7 @@ namespace PriroVik.Views.Stock.StockFiche
             if (sData.ActiveFiche != null)
             {
                 eActiveFiche ActiveFiche = sData.ActiveFiche;
-                if (_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1)
+                if (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot)
                 {
                     if (ActiveFiche.TRCODE == 25 || ActiveFiche.TRCODE == 12)
                     {
@@ -354,7 +354,7 @@ namespace PriroVik.Views.Stock.StockFiche
 
             if (sData.ActiveFiche != null)
             {
-                stackSeriLot.IsVisible = (_StockCard.TRACKTYPE == 2 || _StockCard.TRACKTYPE == 1) ? true : false;
+                stackSeriLot.IsVisible = (_StockCard.TRACKTYPE == (int)eStockTrackTypes.Serial || _StockCard.TRACKTYPE == (int)eStockTrackTypes.Lot) ? true : false;
             }
             txtLinePrice.Text = sData.convertStringFromDouble(sData.PriceDecimal(), et.PRICE);
             stackVariant.IsVisible = (_StockCard.CANCONFIGURE == 1) ? true : false;

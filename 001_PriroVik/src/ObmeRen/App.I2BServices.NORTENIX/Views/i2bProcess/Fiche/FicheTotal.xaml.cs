@@ -71,7 +71,7 @@ namespace PriroVik.Views.Fiche
                         txtSpecode.Text = _Fiche.SPECODE1;
                         lblFicheTime.Text = _Fiche.TIME;
                         dtDeliveryDate.Date = sData.DateTimeFromDatabase(_Fiche.DELIVERY_DATE);
-                        PickerLineExch.SelectedItem = _Fiche.LINEEXCTYP == 0 ? lngFiche.LocalCurrency : _Fiche.LINEEXCTYP == 2 ? lngFiche.TransactionCurrency : _Fiche.LINEEXCTYP == 4 ? lngFiche.PricingCurrency : "";
+                        PickerLineExch.SelectedItem = _Fiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Local_Currency ? lngFiche.LocalCurrency : _Fiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Transaction_Currency ? lngFiche.TransactionCurrency : _Fiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Ref_Currency ? lngFiche.PricingCurrency : "";
                         PickerCurrencyCode.SelectedItem = _Fiche.TRCURRCODE;
                         var _PayPlan = _PayPlanList == null ? null : _PayPlanList.FirstOrDefault(z => z.LOGICALREF == _Fiche.PAYMENT_REF);
                         if (_PayPlan != null)
