@@ -897,7 +897,7 @@ namespace PriroVik.SQLiteManager.Fiche
 
             if (!FromCommonFiche && !FromOrderUpdate)
             {
-                _TempItemLine.LINE_NUMBER = MaxOrderNumber((int)_TempItemLine.SOURCE_, _TempItemLine.FICHE_ID);
+                _TempItemLine.LINE_NUMBER = MaxOrderNumber(_TempItemLine.SOURCE_, _TempItemLine.FICHE_ID);
             }
             InsertLine(_TempItemLine, SerialNumbers, FromOrderUpdate, out Result);
 

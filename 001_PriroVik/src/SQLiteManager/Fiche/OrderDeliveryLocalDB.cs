@@ -177,14 +177,14 @@ namespace PriroVik.SQLiteManager.Fiche
                             if (RetFiche.IS_EINVOCE_CUSTOMER == 1)
                             {
                                 RetFiche.E_INVOICE_SENARYO = Defination.EINVOCE_PROFIL == 0 ? _General.DefaultEInvoiceSenaryo : Defination.EINVOCE_PROFIL;
-                                RetFiche.E_WAYBILL_SENARYO = (byte)1;
+                                RetFiche.E_WAYBILL_SENARYO = 1;
                             }
                             else
                             {
                                 RetFiche.E_INVOICE = 2;
-                                RetFiche.E_INVOICE_SENARYO = (byte)1;
+                                RetFiche.E_INVOICE_SENARYO = 1;
                                 RetFiche.E_WAYBILL = 1;
-                                RetFiche.E_WAYBILL_SENARYO = (byte)1;
+                                RetFiche.E_WAYBILL_SENARYO = 1;
                             }
                         }
                         else

@@ -290,7 +290,7 @@ namespace PriroVik.Views.Stock
                 {
                     using (SQLiteManager.Currency.CurrencyLocalDB c = new SQLiteManager.Currency.CurrencyLocalDB())
                     {
-                        var Rate = c.GetCurrencyRate(DateTime.Now.Date, (int)price.CURRENCY);
+                        var Rate = c.GetCurrencyRate(DateTime.Now.Date, price.CURRENCY);
                         if (Rate == 0)
                         {
                             PriroVik.Helper.sData.ShortMessage(MobileLanguages.Language.Common.lngCommon.ExchangeRatesNotFound);

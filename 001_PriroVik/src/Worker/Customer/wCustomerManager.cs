@@ -444,7 +444,7 @@ namespace PriroVik.Worker.Customer
 
         public async Task<string> isExistTaxNumber(string TaxNumber)
         {
-            string retVal = "" as string;
+            string retVal = "";
             switch (sData.LocalDb.UsageType)
             {
                 case 0:

@@ -1322,7 +1322,7 @@ namespace PriroVik.Worker.Stock
                     lstStockCard.IsEnabled = false;
                 await Task.Delay(50);
                 sData.showIndicator(indicator);
-                Card = await GetCard(Card.LOGICALREF, Card.CODE, _LineType, sData.ActiveFiche == null ? 0 : (int)sData.ActiveFiche.CustomerID);
+                Card = await GetCard(Card.LOGICALREF, Card.CODE, _LineType, sData.ActiveFiche == null ? 0 : sData.ActiveFiche.CustomerID);
                 if (Card == null)
                 {
                     sData.hideIndicator(indicator);
@@ -1446,7 +1446,7 @@ namespace PriroVik.Worker.Stock
             if (lstStockCard != null)
                 lstStockCard.IsEnabled = false;
 
-            eStockCard detail = await StockCardDetail(Card.LOGICALREF, Card.CODE, sData.ActiveFiche == null ? 0 : (int)sData.ActiveFiche.CustomerID);
+            eStockCard detail = await StockCardDetail(Card.LOGICALREF, Card.CODE, sData.ActiveFiche == null ? 0 : sData.ActiveFiche.CustomerID);
             if (detail != null)
             {
                 await Navigation.PushAsync(new PriroVik.Views.Stock.StockDetail.pageStockDetail(detail));

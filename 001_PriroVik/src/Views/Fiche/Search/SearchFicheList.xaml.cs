@@ -208,7 +208,7 @@ namespace PriroVik.Views.Fiche.Search
                                         _Parameters.Status = (int)DispatchStatus.Undelivered;
                                         if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                                         {
-                                            _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = (PriroVik.EntityMain.User.CyphCodes)(_Parameters.TRCODE == 1 ? CyphCodes.PurchOrder : CyphCodes.SalesOrder) }, true);
+                                            _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = _Parameters.TRCODE == 1 ? CyphCodes.PurchOrder : CyphCodes.SalesOrder }, true);
                                         }
 
                                         eOperationResult<eTempFiche> NotDelivered = await orderService.NotDeliveredOrders(_Parameters);
@@ -246,7 +246,7 @@ namespace PriroVik.Views.Fiche.Search
                                 _Parameters.Status = (int)DispatchStatus.Undelivered;
                                 if (sData.ActiveUser.UserDetail.isActiveCyphCodes)
                                 {
-                                    _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = (PriroVik.EntityMain.User.CyphCodes)(_Parameters.TRCODE == 1 ? CyphCodes.PurchOrder : CyphCodes.SalesOrder) }, true);
+                                    _Parameters.CyphCodes = general.CyphCode(new PriroVik.EntityMain.User.eCyphCode { ModuleName = _Parameters.TRCODE == 1 ? CyphCodes.PurchOrder : CyphCodes.SalesOrder }, true);
                                 }
                                 eOperationResult<eTempFiche> NotDelivered = await orderService.NotDeliveredOrders(_Parameters);
                                 if (NotDelivered.IsSucceeded)
