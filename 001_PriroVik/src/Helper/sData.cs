@@ -138,17 +138,13 @@ namespace PriroVik.Helper
         public static String Encrypt(String Text)
         {
             byte[] encData_byte = System.Text.Encoding.UTF8.GetBytes(Text);
-            string encodedData = Convert.ToBase64String(encData_byte);
-
-            return encodedData;
+            return Convert.ToBase64String(encData_byte);
         }
         public static String Decrypt(String EncryptedText)
         {
             byte[] EndodedText = Convert.FromBase64String(EncryptedText);
 
-            String decodedUTF8 = System.Text.Encoding.UTF8.GetString(EndodedText, 0, EndodedText.Length);
-
-            return decodedUTF8;
+            return System.Text.Encoding.UTF8.GetString(EndodedText, 0, EndodedText.Length);
         }
 
         public static Boolean isWorkingDateCorrect(out eOperationResult<bool> Result)
@@ -217,8 +213,7 @@ namespace PriroVik.Helper
 
             try
             {
-                var dec = Convert.ToDouble(Value, numberFormat);
-                return dec;
+                return Convert.ToDouble(Value, numberFormat);
             }
             catch (Exception)
             {
@@ -261,8 +256,7 @@ namespace PriroVik.Helper
         {
             try
             {
-                var CompanyDBPath = Path.Combine(FileSystem.Current.LocalStorage.Path, sData.CompanyInfo());
-                return CompanyDBPath;
+                return Path.Combine(FileSystem.Current.LocalStorage.Path, sData.CompanyInfo());
             }
             catch (Exception)
             {
@@ -273,8 +267,7 @@ namespace PriroVik.Helper
         {
             try
             {
-                var CompanyDBPath = Path.Combine(FileSystem.Current.LocalStorage.Path, "LoginDB");
-                return CompanyDBPath;
+                return Path.Combine(FileSystem.Current.LocalStorage.Path, "LoginDB");
             }
             catch (Exception)
             {
@@ -688,8 +681,7 @@ namespace PriroVik.Helper
         public static System.IO.Stream GetStreamFromFile(string filename)
         {
             var assembly = typeof(App).GetTypeInfo().Assembly;
-            Stream stream = assembly.GetManifestResourceStream("PriroVik.sounds." + filename);
-            return stream;
+            return assembly.GetManifestResourceStream("PriroVik.sounds." + filename);
         }
 
         #region Biçimlendirme (Converter'lar)

@@ -540,8 +540,7 @@ namespace PriroVik.SQLiteManager.General
             {
                 lock (locker)
                 {
-                    var result = _sqLiteConnection.Get<eWaybillType>(s => s.TRCODE == WaybillTypeNo);
-                    return result;
+                    return _sqLiteConnection.Get<eWaybillType>(s => s.TRCODE == WaybillTypeNo);
                 }
             }
             catch (Exception ex)
