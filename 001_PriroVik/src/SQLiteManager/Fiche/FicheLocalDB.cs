@@ -136,7 +136,7 @@ namespace PriroVik.SQLiteManager.Fiche
                         TempInvoice.VAT_RATE = _General.GeneralVat;
                         TempInvoice.LINEEXCTYP = _General.LineExchangeType;
 
-                        if (TempInvoice.LINEEXCTYP == 2)
+                        if (TempInvoice.LINEEXCTYP == (int)Model.Enums.stockPriceType.Transaction_Currency)
                         {
                             TempInvoice.TRCURRCODE = _Customer.CURRENCY_NAME;
                             TempInvoice.TRCURR = _Customer.CURRENCY;

@@ -912,7 +912,7 @@ namespace PriroVik.SQLiteManager.Fiche
                 #endregion
 
                 #region Seri & Lot somutları
-                if (e.TRACKTYPE == 2 && deliveryAmount != 0) //Seri
+                if (e.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial && deliveryAmount != 0) //Seri
                 {
                     if (SerialNumbers != null && SerialNumbers.Count > 0 && deliveryAmount != 0)
                     {
@@ -934,7 +934,7 @@ namespace PriroVik.SQLiteManager.Fiche
                     }
                 }
 
-                if (e.TRACKTYPE == 1 && deliveryAmount != 0) //Lot
+                if (e.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot && deliveryAmount != 0) //Lot
                 {
                     if (SerialNumbers != null && SerialNumbers.Count > 0)
                     {
@@ -1166,7 +1166,7 @@ namespace PriroVik.SQLiteManager.Fiche
 
                     #region Seri ve Lot No Kaydet
 
-                    if (s.TRACKTYPE == 2 || s.TRACKTYPE == 1)
+                    if (s.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial || s.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot)
                     {
                         if (SerialNumbers != null && SerialNumbers.Count > 0)
                         {
@@ -1228,7 +1228,7 @@ namespace PriroVik.SQLiteManager.Fiche
 
                     if (SResult.IsSucceeded)
                     {
-                        if (s.TRACKTYPE == 2 || s.TRACKTYPE == 1)
+                        if (s.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial || s.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot)
                         {
                             if (SerialNumbers != null && SerialNumbers.Count > 0)
                             {

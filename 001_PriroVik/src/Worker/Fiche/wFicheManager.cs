@@ -140,7 +140,7 @@ namespace PriroVik.Worker.Fiche
 
                             if (TempFiche != null)
                             {
-                                if (TempFiche.LINEEXCTYP == 2)
+                                if (TempFiche.LINEEXCTYP == (int)Model.Enums.stockPriceType.Transaction_Currency)
                                 {
                                     double Rate = cm.GetCurrencyRate(DateTime.Now.Date, TempFiche.TRCURR);
                                     TempFiche.TRRATE = Rate;
@@ -529,7 +529,7 @@ namespace PriroVik.Worker.Fiche
                                     {
                                         TempLine.AMOUNT = TempLine.SECOND_AMOUNT * TempLine.SECOND_UINFO2 / TempLine.SECOND_UINFO1;
 
-                                        if (Card.TRACKTYPE == 1 && Card.DefaultSerialNumber != null && Card.DefaultSerialNumber.REM_AMOUNT > 0)
+                                        if (Card.TRACKTYPE == (int)eStockTrackTypes.Lot && Card.DefaultSerialNumber != null && Card.DefaultSerialNumber.REM_AMOUNT > 0)
                                         {
                                             TempLine.AMOUNT = TempLine.AMOUNT * Card.DefaultSerialNumber.REM_AMOUNT;
                                         }
@@ -541,7 +541,7 @@ namespace PriroVik.Worker.Fiche
 
                                         TempLine.AMOUNT = 1;
 
-                                        if (Card.TRACKTYPE == 1 && Card.DefaultSerialNumber != null && Card.DefaultSerialNumber.REM_AMOUNT > 0)
+                                        if (Card.TRACKTYPE == (int)eStockTrackTypes.Lot && Card.DefaultSerialNumber != null && Card.DefaultSerialNumber.REM_AMOUNT > 0)
                                         {
                                             TempLine.AMOUNT = TempLine.AMOUNT * Card.DefaultSerialNumber.REM_AMOUNT;
                                         }
@@ -737,7 +737,7 @@ namespace PriroVik.Worker.Fiche
                             #region Currency
                             switch (tFiche.LINEEXCTYP)
                             {
-                                case 0:
+                                case (int)Model.Enums.stockPriceType.Local_Currency:
                                     TempLine.TRCURR = 0;
                                     TempLine.TRRATE = 0;
 
@@ -748,7 +748,7 @@ namespace PriroVik.Worker.Fiche
                                     TempLine.PRCURRCODE = _General.DefaultCurrencyCode;
                                     break;
 
-                                case 2:
+                                case (int)Model.Enums.stockPriceType.Transaction_Currency:
                                     TempLine.TRCURR = tFiche.TRCURR;
                                     TempLine.TRRATE = tFiche.TRRATE;
 
@@ -766,7 +766,7 @@ namespace PriroVik.Worker.Fiche
                                     TempLine.PRCURRCODE = tFiche.TRCURRCODE;
                                     break;
 
-                                case 4:
+                                case (int)Model.Enums.stockPriceType.Ref_Currency:
                                     TempLine.TRCURR = tFiche.TRCURR;
                                     TempLine.TRRATE = tFiche.TRRATE;
 
@@ -1876,7 +1876,7 @@ namespace PriroVik.Worker.Fiche
                             return new eOperationResult<eTempItemLine>(eOperationResultType.Failed, MobileLanguages.Language.Stock.lngStockMessage.ProductNotFoundMessage + " [ " + BarcodeCode + " ]");
                         }
 
-                        if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1)
+                        if (Card.TRACKTYPE == (int)eStockTrackTypes.Serial || Card.TRACKTYPE == (int)eStockTrackTypes.Lot)
                         {
                             if (sData.ActiveFiche.Source != 3)
                             {

@@ -1330,7 +1330,7 @@ namespace PriroVik.Worker.Stock
                         lstStockCard.IsEnabled = true;
                     return;
                 }
-                if ((Card.TRACKTYPE == 2) || (Card.TRACKTYPE == 1))
+                if ((Card.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial) || (Card.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot))
                 {
                     if (sData.ActiveFiche.Source != (int)eFicheSource.FastDocumentEntry)
                     {
@@ -1401,7 +1401,7 @@ namespace PriroVik.Worker.Stock
                         if ((sData.ActiveFiche.TRCODE == (int)eFicheType.VirementFiche || sData.ActiveFiche.TRCODE == (int)eFicheType.ConsumptionVoucher
                           || sData.ActiveFiche.TRCODE == ((int)eFicheType.Production) || (sData.ActiveFiche.TRCODE == (int)eFicheType.FreePriceProduction)))
                         {
-                            if (!(sData.ActiveUser.AuthorizationDetail.CombineSerials_Lots && ((Card.TRACKTYPE == 1) || (Card.TRACKTYPE == 2))))
+                            if (!(sData.ActiveUser.AuthorizationDetail.CombineSerials_Lots && ((Card.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot) || (Card.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial))))
                             {
                                 try
                                 {

@@ -132,7 +132,7 @@ namespace PriroVik.Views.Stock.Pictures
                             return;
                         }
 
-                        if (Card.TRACKTYPE == 2 || Card.TRACKTYPE == 1) // 2 :Serial Code 1: Lot Code
+                        if (Card.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Serial || Card.TRACKTYPE == (int)Model.lorlarixProcess.eStockTrackTypes.Lot) // 2 :Serial Code 1: Lot Code
                         {
                             if (sData.ActiveFiche == null || sData.ActiveFiche.Source != 3) // Demirbaş fişi serial code
                             {
