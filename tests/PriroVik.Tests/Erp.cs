@@ -17,7 +17,7 @@ namespace PriroVik.Tests
     /// <summary>What the ERP holds before the app asks: documents and collections stored through the service's own calls on its data folder.</summary>
     public sealed class Erp
     {
-        public static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
+        public static string Today => DateTime.Today.ToString("yyyy-MM-dd");
         static readonly Dictionary<string, string> Names = new Dictionary<string, string>
         {
             ["120.001"] = "Yıldız Market", ["120.002"] = "Deniz Büfe", ["120.003"] = "Güneş Toptan Ltd.", ["120.101"] = "Kaya İnşaat",

@@ -24,7 +24,7 @@ namespace PriroVik.Tests
     /// </summary>
     public class FicheListTests
     {
-        static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
+        static string Today => DateTime.Now.ToString("yyyy-MM-dd");
 
         /// <summary>A sales document of Yıldız Market (120.001) as a device sends it: 12 ADET of ST001 at 10,00, VAT 10 %.</summary>
         static FICHE Document(int source, int trcode, string guid, double discount = 0, int shippedRef = 0)
