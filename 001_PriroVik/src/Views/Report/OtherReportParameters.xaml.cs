@@ -58,6 +58,7 @@ namespace PriroVik.Views.Report
             if (!_General.BranchWarehouseRelation)
             {
                 GetWarehouseList(null, null);
+                PickerWarehouse.SelectedItem = PriroVik.Helper.sData.ActiveUser.UserDetail.Warehouse.NAME;
             }
         }
         protected override void OnAppearing()
