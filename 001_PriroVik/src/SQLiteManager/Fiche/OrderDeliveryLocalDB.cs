@@ -1202,7 +1202,7 @@ namespace PriroVik.SQLiteManager.Fiche
                     }
                 }
 
-                UpdateItemListAndFiche(out HResult);
+                UpdateItemListAndFiche(out HResult, s.FICHE_ID);
 
                 
 
@@ -1640,9 +1640,9 @@ namespace PriroVik.SQLiteManager.Fiche
             }
         }
 
-        public void UpdateItemListAndFiche(out eOperationResult<eTempFiche> Result)
+        public void UpdateItemListAndFiche(out eOperationResult<eTempFiche> Result, int FicheID = 0)
         {
-            if (sData.ActiveFiche == null)
+            if (FicheID == 0 && sData.ActiveFiche == null)
             {
                 Result = new eOperationResult<eTempFiche>(eOperationResultType.Failed, "Active Fiche", Language.Fiche.lngFicheMessage.FicheNotFound);
                 return;
@@ -1650,7 +1650,7 @@ namespace PriroVik.SQLiteManager.Fiche
 
             eOperationResult<eTempFiche> eResult;
 
-            var _FID = sData.ActiveFiche.FicheID;
+            var _FID = FicheID == 0 ? sData.ActiveFiche.FicheID : FicheID;
 
             var Ficheheader = GetFicheLocalDB(_FID);
             if (Ficheheader == null)
