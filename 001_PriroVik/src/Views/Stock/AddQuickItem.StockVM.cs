@@ -577,12 +577,6 @@ namespace PriroVik.Views.Stock
                 else
                     Common.GLOBALBASKET.WARNINGS = false;
             }
-            if (((StockVM)BindingContext).Quick == null)
-                ((StockVM)BindingContext).PickToBasket(true);
-            else
-                ((StockVM)BindingContext).PickToBasket(false);
-
-            (BindingContext as StockVM).PopAsync();
         }
         private void TxtPrice_Focused(object sender, FocusEventArgs e)
         {
